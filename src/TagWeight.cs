@@ -1,0 +1,10 @@
+using System;
+using Framework;
+using UnityEngine;
+
+[Serializable]
+public class TagWeight
+{
+    public ItemTag tag;
+    public float weight;
+}

@@ -695,7 +695,7 @@ public class AccessoryItemPath : AccessoryItem
         {
             var path = MeshHelpers.InterpolateUVToWorld(start.textureCoord, end.textureCoord,
                 Vector3.Distance(start.point, end.point), start.collider.GetComponent<MeshFilter>().sharedMesh,
-                start.collider.transform, steps: 200, surfaceLift: SURFACE_LIFT);
+                start.collider.transform, steps: 200, heightOffset: SURFACE_LIFT);
             return path ?? RaymarchInterpolate(startPoint, startNormal, endPoint, endNormal);
         }
         

@@ -16,7 +16,7 @@ public class AccessoryItemState
     public float normalOffset;
     public float scale = 1f;
     // Path mode
-    public List<(Vector3 worldPos, Vector3 surfaceNormal)> nodes = new();
+    public List<(Vector3 position, Vector3 normal)> nodes = new();
     /// <summary>
     /// Sums straight segment lengths between consecutive nodes; zero or one node gives 0, e.g.
     /// three nodes 2 and 3 apart give 5.
@@ -25,7 +25,7 @@ public class AccessoryItemState
     {
         float l = 0;
         for (int i = 0; i < nodes.Count - 1; i++)
-            l += Vector3.Distance(nodes[i].worldPos, nodes[i + 1].worldPos);
+            l += Vector3.Distance(nodes[i].position, nodes[i + 1].position);
         return l;
     }
 

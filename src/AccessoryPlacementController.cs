@@ -480,7 +480,7 @@ public class AccessoryPlacementController : MonoBehaviour
                                 newPoint = reprojected.point;
                                 newNorm = reprojected.normal;
                             }
-                            item.AddNode(newPoint, newNorm, addAtStart: true);
+                            item.AddNode(newPoint, newNorm, insert: true);
                         }
                         else
                         {

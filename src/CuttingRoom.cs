@@ -428,7 +428,7 @@ public class CuttingRoom : SingletonBehaviour<CuttingRoom>
         _camTargetPos.x += 0.5f;
         _camTargetPos.x = ClampCamTargetX();
         if (!Mathf.Approximately(prev, _camTargetPos.x))
-            GameManager.Instance.soundController.fabricRolloutExtraCuttingroom.Play();
+            SoundController.Instance.fabricRolloutExtraCuttingroom.Play();
     }
 
     public void PanLeft()
@@ -476,7 +476,7 @@ public class CuttingRoom : SingletonBehaviour<CuttingRoom>
     private IEnumerator ReturnToInventoryAnimation(PatternPanel panel)
     {
         if (panel.beingCut) yield break;
-        GameManager.Instance.soundController.fabricGrab.Play();
+        SoundController.Instance.fabricGrab.Play();
         if (panel == interactor.SelectedPanel)
         {
             interactor.ClearSelection();
@@ -489,7 +489,7 @@ public class CuttingRoom : SingletonBehaviour<CuttingRoom>
         while (tw.isAlive)
             yield return null;
 
-        GameManager.Instance.soundController.fabricDrop.Play();
+        SoundController.Instance.fabricDrop.Play();
 
         panel.ShowRepresentation2D();
         panel.lastPlacedOn = null;
@@ -543,7 +543,7 @@ public class CuttingRoom : SingletonBehaviour<CuttingRoom>
 
             for (int i = 0; i < path.Length; i++)
             {
-                GameManager.Instance.soundController.scissorsSound.Play();
+                SoundController.Instance.scissorsSound.Play();
                 Vector3 prevPos = cutout.transform.position;
                 Vector3 newPos = piece.PatternRenderer.transform.TransformPoint(path[i]);
 
@@ -606,7 +606,7 @@ public class CuttingRoom : SingletonBehaviour<CuttingRoom>
             }
 
             GameManager.Instance.ShowPopupLabel(piece.cutOutPiece.gameObject,
-                LocalizedContent.Format(UiTemplates.GrainQuality, piece.state.grainQuality));
+                LocalizedContent.Format(UiTemplates.GrainQuality, piece.state.grainQuality), 2f);
 
             SidebarPanel.Instance.UpdateScores();
         }
@@ -684,7 +684,7 @@ public class CuttingRoom : SingletonBehaviour<CuttingRoom>
 
         scissors3d.gameObject.SetActive(true);
 
-        GameManager.Instance.soundController.discardStartSound.Play();
+        SoundController.Instance.discardStartSound.Play();
 
         Vector3 prevPos = fabric.transform.position.WithY(-fabricHeight / 2f).WithX(cutWorldX);
         Vector3 newPos = fabric.transform.position.WithY(fabricHeight / 2f).WithX(cutWorldX);
@@ -729,7 +729,7 @@ public class CuttingRoom : SingletonBehaviour<CuttingRoom>
 
         yield return SlideFabricAfterDiscard(cutWorldX, discardLength);
 
-        GameManager.Instance.soundController.discardEndSound.Play();
+        SoundController.Instance.discardEndSound.Play();
 
         fabricScissors.HideForCut(false);
         fabricScissors.ActivateScissors(false);
@@ -967,7 +967,7 @@ public class CuttingRoom : SingletonBehaviour<CuttingRoom>
             c.gameObject.SetActive(c.cutOutFrom == currentFabricPiece);
         }
 
-        GameManager.Instance.soundController.fabricRolloutCuttingroom.Play();
+        SoundController.Instance.fabricRolloutCuttingroom.Play();
 
         Bounds startBounds = new Bounds();
         if (GameManager.Instance.activeDress)

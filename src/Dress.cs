@@ -5,6 +5,7 @@ using System.Linq;
 using Deform;
 using Framework;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Owns one garment: builds a pattern panel per definition panel on the mannequin, derives joins

@@ -123,7 +123,7 @@ public class GameManager : SingletonBehaviour<GameManager>
 
         if (optionsMenu.IsShowing)
         {
-            optionsMenu.Hide(instant: true);
+            optionsMenu.Hide(immediate: true);
         }
 
         RefreshUI();

@@ -668,7 +668,7 @@ public class PatternPanel : MonoBehaviour
 
         if (!warningFlash)
         {
-            if (!SharedPanelInteractor.Instance.SelectedPanel == this ||
+            if (SharedPanelInteractor.Instance.SelectedPanel != this ||
                 SharedPanelInteractor.Instance.IsDragging)
             {
                 HideOutline();

@@ -653,7 +653,7 @@ public class PhotoScene : SingletonBehaviour<PhotoScene>
 		// Load unfinished dress in mannequin
 		Dress dress = Instantiate(GameManager.Instance.dressPrefab);
 		GameManager.Instance.activeDress = dress;
-		dress.Initialize(quest.dress);
+		dress.Initialize(quest.dress, false);
 		dress.LoadDressState();
 		GameManager.Instance.SetScene(GameManager.Scene.Mannequin);
 	}

@@ -665,7 +665,7 @@ public class PlayerProgress
                 SingletonBehaviour<GameManager>.Instance.ClearDress();
                 var dressObj = MonoBehaviour.Instantiate(SingletonBehaviour<GameManager>.Instance.dressPrefab);
                 SingletonBehaviour<GameManager>.Instance.activeDress = dressObj;
-                dressObj.Initialize(currentQuestState.dress);
+                dressObj.Initialize(currentQuestState.dress, false);
                 // If rebuilding the dress fails, the dress is cleared and the saved dress state is
                 // dropped. This keeps a bad dress from failing again on every load, at the cost of
                 // losing that dress.

@@ -1377,6 +1377,6 @@ public class QuestDefinition : ScriptableEnum
     /// </summary>
     public enum QuestOutcome
     {
-        NotCompleted, Failed, Succeeded, Excelled
+        NotStarted = -1, NotCompleted, Failed, Succeeded, Excelled
     }
 }

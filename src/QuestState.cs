@@ -8,9 +8,9 @@ public class QuestState
 
    public QuestDefinition.QuestOutcome outcome;
    /// <summary>
-   /// Relies on the enum order: Customer and every outcome declared after it count as success.
+   /// Relies on the enum order: Succeeded and every outcome declared after it count as success.
    /// </summary>
-   public bool success => outcome >= QuestDefinition.QuestOutcome.Customer;
+   public bool success => outcome >= QuestDefinition.QuestOutcome.Succeeded;
    public DressState dress;
    public CharacterDefinition dressRecipient;
 

@@ -995,8 +995,8 @@ public class SewingController : Framework.SingletonBehaviour<SewingController>
             pathPoints,
             thickness,
             out var actualLength,
-            sharpCornerRejectionCap: 0.5f,
-            sharpRejectionAngle: 45f
+            pivot: 0.5f,
+            disconnectAngle: 45f
         );
 
         // Assign mesh to filter and set shader progress uniform

@@ -102,7 +102,7 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
                 if (result.gameObject.GetComponent<OnMouseDownInventoryButton>() != null)
                 {
                     var panel = result.gameObject.GetComponent<OnMouseDownInventoryButton>().panel;
-                    panel.ShowRepresentation3D(showOutline: true);
+                    panel.ShowRepresentation3D(); panel.ShowOutline();
                     Select(panel);
 
                     // Places the piece under the cursor before StartDrag records the offsets, so

@@ -380,7 +380,7 @@ public class Sketchbook : SingletonBehaviour<Sketchbook>
             fab.gameObject.SmartDestroy();
         }
         
-        sketchbookSprite.ClearColourTexture();
+        sketchbookSprite.ClearColourTexture(false);
         
         fabricSamplesDraft.Clear();
     }
@@ -935,7 +935,7 @@ public class Sketchbook : SingletonBehaviour<Sketchbook>
         
         foreach (var go in cheatObjects)
         {
-            cheatObjects.SetActive(GameManager.CheatsEnabled);
+            go.SetActive(GameManager.CheatsEnabled);
         }
 
         PopulateData();

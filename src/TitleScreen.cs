@@ -62,7 +62,7 @@ public class TitleScreen : MonoBehaviour
     {
         // An imported save always goes into slot 0, whatever slot it came from.
         PlayerProgress.CurrentSlot = 0;
-        int? lastSlot = ExportUtility.ImportSave();
+        var lastSlot = ExportUtility.ImportSave();
         // A null result means nothing was imported, so nothing is saved and the scene stays put.
         if (lastSlot != null)
         {

@@ -255,7 +255,7 @@ public class YarnBridge : MonoBehaviour
     [YarnCommand("cat_leave")]
     public static void CatLeave()
     {
-        SingletonBehaviour<Cat>.Instance.Hiss();
+        SingletonBehaviour<Cat>.Instance.Leave();
     }
 
     [YarnCommand("cat_pet")]
@@ -319,7 +319,7 @@ public class YarnBridge : MonoBehaviour
     public static void AddPrestige(float amount)
     {
         // The amount is added as a flat value, not as a percentage.
-        SingletonBehaviour<GameManager>.Instance.ModifyPrestige(amount, isPercentChange: false);
+        SingletonBehaviour<GameManager>.Instance.ModifyPrestige(amount, scale: false);
     }
     
     [YarnCommand("add_gold")]

@@ -141,6 +141,7 @@ namespace UnityEngine
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 if (!ctx.assetRefs) return null;
+                if (Resources.FindByFieldName(type, name) is Object named) return named;
                 var so = ScriptableObject.Create(type);
                 so.name = name;
                 ctx.path[type] = so;

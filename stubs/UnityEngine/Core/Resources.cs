@@ -125,6 +125,14 @@ namespace UnityEngine
             return token.ToObject(type);
         }
 
+        // A scene's reference to a data asset: the asset whose name matches the field's name (case and spaces aside).
+        internal static Object FindByFieldName(Type type, string fieldName)
+        {
+            string Key(string n) => new string(n.Where(char.IsLetterOrDigit).ToArray()).ToLowerInvariant();
+            var key = Key(fieldName);
+            return Index().Where(p => Key(Path.GetFileName(p)) == key).Select(Get).FirstOrDefault(o => o != null && type.IsInstanceOfType(o));
+        }
+
         private static Object FindAsset(string assetName, Type type)
         {
             foreach (var p in Index())

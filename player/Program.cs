@@ -10,11 +10,7 @@ public static class Program
 {
     public static int Main()
     {
-        StandIn.RegisterScene(SceneNames.Splash, typeof(SplashScreen));
-        StandIn.RegisterScene(SceneNames.TitleScreen, typeof(TitleScreen));
-        StandIn.RegisterScene(SceneNames.NewGame, typeof(NameInput));
-        StandIn.RegisterScene(SceneNames.PatternCutting, typeof(GameManager));
-
+        RegisterScenes();
         RunHooks(RuntimeInitializeLoadType.BeforeSceneLoad);
         SceneManager.LoadScene(SceneNames.Splash);
         RunHooks(RuntimeInitializeLoadType.AfterSceneLoad);
@@ -24,7 +20,20 @@ public static class Program
         return 0;
     }
 
-    static void RunHooks(RuntimeInitializeLoadType loadType)
+    // The scene table: each scene's root behaviour, plus the objects its code finds through Instance.
+    public static void RegisterScenes()
+    {
+        StandIn.RegisterScene(SceneNames.Splash, typeof(SplashScreen));
+        StandIn.RegisterScene(SceneNames.TitleScreen, typeof(TitleScreen), typeof(ScreenWipe));
+        StandIn.RegisterScene(SceneNames.NewGame, typeof(NameInput));
+        StandIn.RegisterScene(SceneNames.PatternCutting, typeof(GameManager), typeof(SidebarPanel), typeof(SidebarInventory),
+            typeof(PrestigeDisplaySidebar), typeof(ScreenFade), typeof(ControlHintDisplay), typeof(SoundController),
+            typeof(MusicController), typeof(NotificationHandler), typeof(TutorialManager), typeof(MessengerPigeon), typeof(Cat),
+            typeof(KnighthoodScene), typeof(CuttingRoom), typeof(DiscardBinUI), typeof(PatternRotationKnob),
+            typeof(SharedPanelInteractor), typeof(Shop), typeof(ShopPreviewCamera), typeof(YarnBridge), typeof(InputReader));
+    }
+
+    public static void RunHooks(RuntimeInitializeLoadType loadType)
     {
         var hooks = typeof(GameManager).Assembly.GetTypes()
             .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))

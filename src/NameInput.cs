@@ -53,6 +53,7 @@ public class NameInput : MonoBehaviour
 		// Progress is reset before the name is stored so a fresh game keeps only this name.
 		PlayerProgress.Reset();
 		PlayerProgress.Current.playerName = inputField.text;
+		PlayerProgress.Save();
 		StartCoroutine(AcceptRoutine());
 	}
 

@@ -225,7 +225,7 @@ public class PatternPanel : MonoBehaviour
 
     public void ShowRepresentation3D(bool
             resetPositionToCenter = true,
-        bool clearSelection = true,
+        bool clearSelection = false,
         bool hideInv = true)
     {
         // components

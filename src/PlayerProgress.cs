@@ -727,7 +727,7 @@ public class PlayerProgress
         // is missing or renamed, so these never error out — they just vanish from the list.
         unlockedPatterns.RemoveAll(p => p == null);
         // A piece whose fabric has lost its material is dropped along with any null entries.
-        ownedFabricPieces.RemoveAll(f => f == null || f.fabric.material == null);
+        ownedFabricPieces.RemoveAll(f => f == null || f.fabric == null || f.fabric.material == null);
         unlockedFabrics.RemoveAll(f => f == null || f.material == null);
         completedQuests?.RemoveAll(q => q == null);
         activeCommissions?.RemoveAll(q => q == null);

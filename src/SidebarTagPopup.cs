@@ -118,6 +118,11 @@ public class SidebarTagPopup : MonoBehaviour
         _target = row.gameObject;
         _hideTime = float.PositiveInfinity;
         gameObject.SetActive(true);
+        if (_isHiding)
+        {
+            _isHiding = false;
+            _canvasGroup.alpha = 1f;
+        }
         ItemTagBuilder.BuildAccessoryTags(accessory, tagPrototype, transform, true);
         PositionAt(row);
         if (Time.unscaledTime - _lastShowTime > 0.1f)

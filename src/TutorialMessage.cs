@@ -23,6 +23,7 @@ public class TutorialMessage : MonoBehaviour
     {
         text.text = message;
         show = true;
+        this.modal = modal;
         // Only a hidden popup jumps straight to the new spot; a visible one keeps its position and
         // Update glides it to targetPos, so chained messages slide rather than teleport.
         if (!gameObject.activeSelf)
@@ -98,8 +99,8 @@ public class TutorialMessage : MonoBehaviour
 
     private void Update()
     {
-        // The modal field is never assigned in the shown code (the Show parameter shadows it), so
-        // it stays false and only pulseTime decides between pulsing and flashing.
+        // A modal message pulses its control for as long as it is shown; a non-modal one for
+        // pulseTime, then flashes.
         if (_pulseTransform && (modal || pulseTime > 0f))
         {
             pulseTime -= Time.deltaTime;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application, Screen, Cursor and QualitySettings (Unity engine, not available here): a standalone player's settings.
+// Stand-in for UnityEngine.Application, Screen and Cursor (Unity engine, not available here): a standalone player's settings.
 using System;
 using System.IO;
 

@@ -63,7 +63,8 @@ namespace UnityEngine
             owner.coroutines.Add(c);
             all.Add(c);
             c.Step();
-            return c;
+            // As in Unity, a routine that ends within its first step gives no handle.
+            return c.done ? null : c;
         }
 
         internal void Stop()

@@ -9,7 +9,6 @@ namespace UnityEngine
     internal static class Engine
     {
         private const BindingFlags Inst = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        private static readonly List<GameObject> roots = new List<GameObject>();
         private static readonly List<GameObject> gameObjects = new List<GameObject>();
         internal static readonly List<Component> behaviours = new List<Component>();
         internal static readonly List<ScriptableObject> scriptableObjects = new List<ScriptableObject>();
@@ -247,10 +246,10 @@ namespace UnityEngine
                 if (c.started && c.enabledState && Live(c) && HasMessage(c, message)) Call(c, message);
         }
 
-        internal static void Broadcast(string message, params object[] args)
+        internal static void Broadcast(string message)
         {
             foreach (var c in behaviours.ToArray())
-                if (Live(c) && c.awoken) Call(c, message, args);
+                if (Live(c) && c.awoken) Call(c, message);
         }
 
         internal static void DestroyAll(bool keepDontDestroy)

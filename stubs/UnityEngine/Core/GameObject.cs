@@ -79,7 +79,7 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => Own(type) ?? Supply(type);
         internal Component Own(Type type) => components.FirstOrDefault(c => Engine.Live(c) && type.IsInstanceOfType(c));
-        // A placeholder object (invented for a scene or prefab reference) has whatever component the code asks it for.
+        // A placeholder object (invented for a scene or prefab reference) has whatever engine component the code asks it for.
         private Component Supply(Type type) => isPlaceholder && !destroyed ? Placeholders.Supply(this, type) : null;
         public T[] GetComponents<T>() => components.Where(c => Engine.Live(c) && c is T).Cast<T>().ToArray();
 

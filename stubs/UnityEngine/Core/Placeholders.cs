@@ -33,7 +33,7 @@ namespace UnityEngine
         internal static Component Supply(GameObject go, Type type)
         {
             if (type.IsInterface || !typeof(Component).IsAssignableFrom(type) || (type = Concrete(type)) == null) return null;
-            if (IsSingleton(type) && (go.isAsset || Object.FindObjectOfType(type, true) != null)) return null;
+            if (type.Assembly != typeof(Object).Assembly) return null;
             var c = Engine.AddComponent(go, type, false);
             if (c == null) return null;
             var ctx = new Context { root = go.isAsset ? go.transform : go.transform.root, asset = go.isAsset, assetRefs = true };
@@ -126,12 +126,13 @@ namespace UnityEngine
                     if (singletons.TryGetValue(type, out var s) && Object.IsAlive(s)) return s;
                     if (Object.FindObjectOfType(type, true) is Object live) return singletons[type] = live;
                 }
-                var go = NewObject(name, ctx, asset);
+                // A prefab is an asset of its own: its root is not a child of the object that names it.
+                var go = NewObject(name, prefab ? new Context() : ctx, asset);
                 if (type == typeof(GameObject)) { Activate(go); return go; }
                 if (typeof(Transform).IsAssignableFrom(type)) { Activate(go); return go.transform; }
                 var c = go.AddComponent(type);
                 if (IsSingleton(type)) singletons[type] = c;
-                var inner = asset && (!ctx.asset || ctx.root == null) ? new Context { root = go.transform, asset = true, assetRefs = ctx.assetRefs, path = ctx.path } : ctx;
+                var inner = asset && (prefab || !ctx.asset || ctx.root == null) ? new Context { root = go.transform, asset = true, assetRefs = ctx.assetRefs, path = ctx.path } : ctx;
                 inner.path[type] = c;
                 FillFields(c, inner);
                 inner.path.Remove(type);
@@ -142,6 +143,8 @@ namespace UnityEngine
             {
                 if (!ctx.assetRefs) return null;
                 if (Resources.FindByFieldName(type, name) is Object named) return named;
+                // An enumeration value (the game's ScriptableEnum) is a real asset or none: a blank one would join the values.
+                for (var t = type; t != null; t = t.BaseType) if (t.Name == "ScriptableEnum") return null;
                 var so = ScriptableObject.Create(type);
                 so.name = name;
                 ctx.path[type] = so;

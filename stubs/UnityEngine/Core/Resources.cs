@@ -98,7 +98,10 @@ namespace UnityEngine
         {
             if (token == null || token.Type == JTokenType.Null) return type.IsValueType ? Activator.CreateInstance(type) : null;
             if (typeof(ScriptableObject).IsAssignableFrom(type)) return FindAsset((string)token, type);
-            if (typeof(Object).IsAssignableFrom(type)) return Placeholders.MakeArt(type, token.Type == JTokenType.String ? (string)token : name);
+            // A prefab may name its component's own type: { "$type": "AccessoryItemPath" }.
+            if (typeof(Object).IsAssignableFrom(type))
+                return Placeholders.MakeArt(token is JObject art && FindType((string)art["$type"]) is Type own && type.IsAssignableFrom(own) ? own : type,
+                    token.Type == JTokenType.String ? (string)token : name);
             if (type.IsEnum) return token.Type == JTokenType.String ? Enum.Parse(type, (string)token, true) : Enum.ToObject(type, (long)token);
             if (type.IsArray)
             {

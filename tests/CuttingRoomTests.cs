@@ -1,0 +1,373 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The main scene as the cutting room, mannequin and sewing tests use it: built through the scene table, with what
+// the scene file would set (cameras, a dress whose two panels share a seam, values the prefabs carry).
+public static class Workshop
+{
+    public static T Get<T>(object target, string field)
+    {
+        for (var t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (f != null) return (T)f.GetValue(target);
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    public static void Set(object target, string field, object value)
+    {
+        for (var t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (f != null) { f.SetValue(target, value); return; }
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    public static GameManager Open()
+    {
+        Program.RegisterScenes();
+        SceneManager.LoadScene(SceneNames.PatternCutting);
+        var gm = GameManager.Instance;
+        gm.mainCamera.gameObject.tag = "MainCamera";
+        gm.activeDress = null;
+        Set(SidebarPanel.Instance, "comissionScoreDisplay", Child<ComissionScoreDisplay>(SidebarPanel.Instance));
+        Set(MannequinScene.Instance, "_accessoryPlacementController", StandIn.FillPlaceholders(MannequinScene.Instance.gameObject.AddComponent<AccessoryPlacementController>()));
+        // Each workspace's objects sit under the object its scene switch turns on and off.
+        CuttingRoom.Instance.transform.SetParent(Get<GameObject>(gm, "cuttingRoomObjects").transform);
+        SewingController.Instance.transform.SetParent(Get<GameObject>(gm, "sewingSceneObjects").transform);
+        Paint(Get<MeshRenderer>(CuttingRoom.Instance, "fabricRenderer"), Get<MeshRenderer>(CuttingRoom.Instance, "fabricRollRenderer"));
+        Set(SharedPanelInteractor.Instance, "interactionCamera", gm.mainCamera);
+        // The mannequin workspace's camera stands in front of the form, three metres back.
+        Get<Transform>(gm, "mannequinCameraPos").position = MannequinScene.Instance.cameraPos.position = new Vector3(0f, 1.1f, -3f);
+        var sewing = SewingController.Instance;
+        sewing.chevronColours.Add(new SewingController.ChevronColour { colorType = ColorType.Grey, colour = Color.grey });
+        Paint(sewing.patternLineMeshRenderer, Get<MeshRenderer>(sewing, "accuracyLight"));
+        for (int i = 0; i < 5; i++) StandIn.RunFrame();
+        // A player past the guided first dress: the tutorials have been shown.
+        var progress = PlayerProgress.Current;
+        progress.hasShownCuttingTutorial = progress.hasShownMannequinTutorial = progress.hasShownSewingTutorial = true;
+        progress.hasShownAccessoryPlaceTutorial = true;
+        return gm;
+    }
+
+    public static void Paint(params Renderer[] renderers)
+    {
+        foreach (var r in renderers) r.sharedMaterial = new Material(Shader.Find("Standard"));
+    }
+
+    // A flat 3x3 grid on the body's front (facing -z), rows from y0 to y1, with UVs laid out like its shape (or mirrored).
+    public static Mesh Grid(float y0, float y1, float width = 0.4f, bool mirrored = false)
+    {
+        var vertices = new List<Vector3>();
+        var uvs = new List<Vector2>();
+        for (int r = 0; r < 3; r++)
+            for (int c = 0; c < 3; c++)
+            {
+                var p = new Vector3(width * (c - 1) / 2f, y0 + (y1 - y0) * r / 2f, -0.15f);
+                vertices.Add(p);
+                uvs.Add(new Vector2(mirrored ? 0.5f - p.x : p.x + 0.5f, p.y - 0.5f));
+            }
+        var triangles = new List<int>();
+        for (int r = 0; r < 2; r++)
+            for (int c = 0; c < 2; c++)
+            {
+                int i = r * 3 + c;
+                triangles.AddRange(new[] { i, i + 3, i + 1, i + 1, i + 3, i + 4 });
+            }
+        var mesh = new Mesh { name = "grid", vertices = vertices.ToArray(), uv = uvs.ToArray(), triangles = triangles.ToArray() };
+        mesh.RecalculateNormals();
+        mesh.RecalculateBounds();
+        return mesh;
+    }
+
+    static T Garment<T>(string asset, Mesh mesh, Mannequin.Zones zones) where T : GarmentComponent
+    {
+        var garment = Object.Instantiate(Resources.Load<T>(asset));
+        var panel = new PatternPanelDefinition { zones = zones, mannequinMesh = mesh, grainDirection = Vector3.up, prettyName = zones.ToString() };
+        garment.variations = new List<GarmentComponentVariant> { new GarmentComponentVariant { panels = { panel }, mannequinMaterial = new Material(Shader.Find("Standard")) } };
+        return garment;
+    }
+
+    // A new dress as the sketchbook spawns it: a bodice panel above a skirt panel, joined along their shared edge.
+    // With cut, the dress as a saved one loads back with both panels cut from the first owned fabric (and placed on the form).
+    public static Dress NewDress(bool cut = false, bool placed = false)
+    {
+        var gm = GameManager.Instance;
+        var prefab = Get<PatternPanel>(gm.dressPrefab, "patternPanelPrefab");
+        prefab.WorldObj.AddComponent<PolygonCollider2D>();
+        prefab.MannequinObj.layer = LayerMask.NameToLayer("Mannequin");
+        Set(prefab, "idealGrainThreshold", 0.2f);
+        var state = new DressState
+        {
+            bodiceDefinition = Garment<BodiceDefinition>("Garments/Square Bodice", Grid(1.0f, 1.4f), Mannequin.Zones.BodiceFront),
+            skirtDefinition = Garment<SkirtDefinition>("Garments/Pencil Skirt", Grid(0.6f, 1.0f), Mannequin.Zones.SkirtFront),
+            measurements = new Measurements { bust = 0.5f, waist = 0.5f, hips = 0.5f },
+        };
+        if (cut)
+        {
+            var fabric = PlayerProgress.Current.ownedFabricPieces[0].fabric;
+            state.panelStates = new List<PanelState>
+            {
+                new PanelState { hasBeenCut = true, placedOnMannequin = placed, fabric = fabric, cutPos = new Vector3(0.5f, 0.1f, 0f), cutRotation = Quaternion.identity, grainQuality = 100f },
+                new PanelState { hasBeenCut = true, placedOnMannequin = placed, fabric = fabric, cutPos = new Vector3(1.4f, 0.1f, 0f), cutRotation = Quaternion.identity, grainQuality = 100f },
+            };
+            state.joinStates = new List<PanelJoinState> { new PanelJoinState() };
+            state.accessoryStates = new List<AccessoryItemState>();
+        }
+        gm.ClearDress();
+        var dress = Object.Instantiate(gm.dressPrefab);
+        gm.activeDress = dress;
+        dress.Initialize(state, !cut);
+        if (cut) dress.LoadDressState();
+        StandIn.RunFrame();
+        return dress;
+    }
+
+    public static T Child<T>(Component parent) where T : Component
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.transform.SetParent(parent.transform, false);
+        return StandIn.FillPlaceholders(go.AddComponent<T>());
+    }
+}
+
+public class CuttingRoomTests : GameTest
+{
+    static GameManager gm => GameManager.Instance;
+    static global::CuttingRoom Room => global::CuttingRoom.Instance;
+    static FabricScissors Scissors => Room.FabricScissors;
+
+    // The cutting room as its scene file sets it up: an orthographic camera over the fabric, the scissors' blade and
+    // discard band, the bin under the sidebar.
+    static Dress EnterCuttingRoom()
+    {
+        Workshop.Open();
+        Workshop.Get<Transform>(Room, "cameraPos").position = new Vector3(1f, 0f, -10f);
+        gm.mainCamera.orthographicSize = 1f;
+        SharedPanelInteractor.Instance.iconMask = new GameObject("iconMask", typeof(RectTransform)).transform;
+        Workshop.Set(Room, "cutSpeed", 2f);
+        Scissors.gameObject.layer = LayerMask.NameToLayer("Tool");
+        Workshop.Set(Scissors, "scissorsCollider", Box(Scissors.gameObject, Vector2.zero, new Vector2(0.04f, 0.04f)));
+        Workshop.Set(Scissors, "bottomEdgeCollider", Box(new GameObject("bottom edge"), new Vector2(1f, -0.7f), new Vector2(2f, 0.1f)));
+        var bin = (RectTransform)DiscardBinUI.Instance.gameObject.AddComponent<UnityEngine.UI.Image>().transform;
+        bin.position = new Vector3(1700f, 200f, 0f);
+        bin.sizeDelta = new Vector2(300f, 300f);
+        var dress = Workshop.NewDress();
+        gm.SetSceneCuttingRoom();
+        StandIn.RunFrame();
+        return dress;
+    }
+
+    static PolygonCollider2D Box(GameObject go, Vector2 centre, Vector2 size)
+    {
+        var box = go.AddComponent<PolygonCollider2D>();
+        var h = size / 2f;
+        box.points = new[] { centre - h, centre + new Vector2(h.x, -h.y), centre + h, centre + new Vector2(-h.x, h.y) };
+        return box;
+    }
+
+    static Vector3 OnScreen(Vector3 world) => gm.mainCamera.WorldToScreenPoint(world);
+
+    // Presses on the panel, moves the mouse to the screen point over some frames, releases.
+    static void Drag(PatternPanel panel, Vector3 toScreen)
+    {
+        StandIn.MousePosition = OnScreen(panel.WorldObj.transform.position);
+        StandIn.SetMouseButton(0, true);
+        StandIn.RunFrame();
+        StandIn.MousePosition = toScreen;
+        for (int i = 0; i < 60; i++) StandIn.RunFrame();
+        StandIn.SetMouseButton(0, false);
+        StandIn.RunFrame();
+    }
+
+    // Takes the scissors, holds them over the panel, clicks.
+    static void Cut(PatternPanel panel)
+    {
+        StandIn.MousePosition = OnScreen(panel.WorldObj.transform.position);
+        Scissors.OnPointerDown(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
+        for (int i = 0; i < 40; i++) StandIn.RunFrame();
+        Scissors.OnPointerUp(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
+        Assert.True(StandIn.RunUntil(() => panel.HasBeenCut && !panel.beingCut, 3000));
+        Scissors.ActivateScissors(false);
+    }
+
+    // The discard button takes the scissors to the bottom edge; a click there cuts the fabric at x.
+    static void Discard(float x)
+    {
+        Scissors.ActivateForDiscard();
+        StandIn.MousePosition = OnScreen(new Vector3(x, -0.7f, 0f));
+        for (int i = 0; i < 40; i++) StandIn.RunFrame();
+        StandIn.SetMouseButton(0, true);
+        StandIn.RunFrame();
+        StandIn.SetMouseButton(0, false);
+        StandIn.RunFrame();
+        Assert.True(StandIn.RunUntil(() => gm.allowSceneChange, 3000));
+        Scissors.ActivateScissors(false);
+    }
+
+    [Fact]
+    public void CuttingRoom()
+    {
+        var dress = EnterCuttingRoom();
+        var bodice = dress.PanelPieces[0];
+        var skirt = dress.PanelPieces[1];
+        var cotton = PlayerProgress.Current.ownedFabricPieces[0];
+
+        // Taken from the inventory, dragged onto the fabric, turned nine wheel notches, cut out.
+        bodice.ShowRepresentation3D();
+        Drag(bodice, OnScreen(new Vector3(0.5f, 0.1f, 0f)));
+        Assert.Same(bodice, PatternRotationKnob.Instance.SelectedPiece);
+        StandIn.MouseScroll = new Vector2(0f, 9f);
+        StandIn.RunFrame();
+        Cut(bodice);
+        Assert.Same(cotton.fabric, bodice.state.fabric);
+        Assert.Equal(0.5f, bodice.state.cutPos.x, 2);
+        Assert.Equal(0.1f, bodice.state.cutPos.y, 2);
+        Assert.Equal(81f, bodice.state.cutRotation.eulerAngles.z, 1);
+        Assert.Equal(Mathf.Pow(Mathf.Cos(9f * Mathf.Deg2Rad), 10f) * 100f, bodice.state.grainQuality, 1);
+        Assert.Contains(Room.CutOutPieces, c => c.cutOutFrom == cotton && c.sourceState == bodice.state);
+
+        // F6 hides the seam allowance, F5 shows it again.
+        var full = bodice.PatternMesh.triangles.Length;
+        StandIn.PressKey(KeyCode.F6);
+        StandIn.RunFrame();
+        StandIn.ReleaseKey(KeyCode.F6);
+        Assert.True(bodice.PatternMesh.triangles.Length < full);
+        Assert.True(Workshop.Get<UnityEngine.UI.Image>(Room, "hideSeamAllowanceImage").enabled);
+        StandIn.PressKey(KeyCode.F5);
+        StandIn.RunFrame();
+        StandIn.ReleaseKey(KeyCode.F5);
+        Assert.Equal(full, bodice.PatternMesh.triangles.Length);
+
+        // A second piece, cut and then dropped in the bin: the cut is undone.
+        skirt.ShowRepresentation3D();
+        Drag(skirt, OnScreen(new Vector3(1.4f, 0.1f, 0f)));
+        Cut(skirt);
+        var skirtCutout = Room.CutOutPieces.Single(c => c.sourceState == skirt.state);
+        Drag(skirt, new Vector3(1700f, 200f, 0f));
+        Assert.False(skirt.HasBeenCut);
+        Assert.False(skirt.IsWorld3D);
+        Assert.DoesNotContain(skirtCutout, Room.CutOutPieces);
+
+        // The used slice, up to 0.8 m, is cut off along the bottom edge: the piece is 0.8 m shorter.
+        Discard(0.8f);
+        Assert.Equal(2.2f, cotton.length, 3);
+        Assert.False(bodice.state.cutoutActive);
+
+        // The linen is picked in the sidebar: the cutting room shows it.
+        var linen = PlayerProgress.Current.ownedFabricPieces[1];
+        Workshop.Get<List<InventoryItem>>(SidebarInventory.Instance, "_fabricItems").First(i => i.FabricPiece == linen).OnPointerClick(null);
+        Assert.Same(linen, Room.GetCurrentDisplayedFabricPiece());
+    }
+
+    [Fact]
+    public void FabricLengthIsTakenOnlyByDiscardsAndAPieceUnder5CmIsGone()
+    {
+        var dress = EnterCuttingRoom();
+        var bodice = dress.PanelPieces[0];
+        var skirt = dress.PanelPieces[1];
+        var owned = PlayerProgress.Current.ownedFabricPieces;
+        var cotton = owned[0];
+        cotton.length = 1f;
+        Room.UpdateDisplayedFabric();
+        Assert.True(StandIn.RunUntil(() => Room.GetCurrentDisplayedFabricPieceRolloutLength() > 0.97f, 1200));
+        skirt.ShowRepresentation3D();
+        Drag(skirt, OnScreen(new Vector3(1.19f, 0.1f, 0f)));
+        bodice.ShowRepresentation3D();
+        Drag(bodice, OnScreen(new Vector3(0.3f, 0.1f, 0f)));
+
+        // An uncut panel left of the line blocks the slice.
+        Discard(0.97f);
+        Assert.Equal(1f, cotton.length);
+
+        // Sent back to the inventory, it no longer does: 3 cm are left, so the piece is gone, the uncut panel lying on
+        // it goes back to the inventory, and the next piece is shown.
+        StandIn.MousePosition = OnScreen(bodice.WorldObj.transform.position);
+        StandIn.SetMouseButton(1, true);
+        StandIn.RunFrame();
+        StandIn.SetMouseButton(1, false);
+        Assert.True(StandIn.RunUntil(() => !bodice.IsWorld3D, 120));
+        Discard(0.97f);
+        Assert.DoesNotContain(cotton, owned);
+        Assert.False(skirt.IsWorld3D);
+        Assert.Same(owned[0], Room.GetCurrentDisplayedFabricPiece());
+    }
+
+    [Fact]
+    public void PatternMeshLiesFlatCentredKeepsItsAreaAndFitsTheCloth()
+    {
+        Workshop.Open();
+        var lattice = gm.measureMannequinLattice;
+        var neutral = new Measurements { bust = lattice.GetNeutralBust(), waist = lattice.GetNeutralWaist(), hips = lattice.GetNeutralHips() };
+        var fuller = new Measurements { bust = neutral.bust + 1f, waist = neutral.waist + 1f, hips = neutral.hips };
+        var body = Workshop.Grid(1.0f, 1.4f);
+        var pattern = MeshHelpers.GeneratePatternMesh(body, neutral, GarmentComponent.Type.Bodice);
+        Assert.All(pattern.vertices, v => Assert.Equal(0f, v.z));
+        Assert.True(pattern.bounds.center.magnitude < 1e-4f);
+        Assert.Equal(0.16f * 0.96f * 0.96f, MeshHelpers.CalculateMeshArea(pattern), 4);
+
+        // A mirrored layout comes out the same way round, a bust and waist one over neutral widen a bodice by a fifth
+        // (a collar not at all), and a piece wider than the cloth is squeezed to its 1.2 m.
+        var mirrored = MeshHelpers.GeneratePatternMesh(Workshop.Grid(1.0f, 1.4f, mirrored: true), neutral, GarmentComponent.Type.Bodice);
+        Assert.All(pattern.vertices.Zip(mirrored.vertices, (a, b) => (a - b).magnitude), d => Assert.True(d < 1e-5f));
+        Assert.Equal(pattern.bounds.size.x * 1.2f, MeshHelpers.GeneratePatternMesh(body, fuller, GarmentComponent.Type.Bodice).bounds.size.x, 4);
+        Assert.Equal(pattern.bounds.size.x, MeshHelpers.GeneratePatternMesh(body, fuller, GarmentComponent.Type.Collar).bounds.size.x, 4);
+        Assert.Equal(1.2f, MeshHelpers.GeneratePatternMesh(Workshop.Grid(1.0f, 1.4f, width: 2f), neutral, GarmentComponent.Type.Collar).bounds.size.x, 3);
+    }
+
+    [Fact]
+    public void SeamAllowanceRingsThePatternOutward()
+    {
+        Workshop.Open();
+        foreach (var mirrored in new[] { false, true })
+        {
+            var pattern = MeshHelpers.GeneratePatternMesh(Workshop.Grid(1.0f, 1.4f, mirrored: mirrored), new Measurements(), GarmentComponent.Type.Collar);
+            var size = pattern.bounds.size;
+            int vertices = pattern.vertexCount, indices = pattern.triangles.Length;
+            MeshHelpers.ExtendMeshWithSeamAllowance(pattern);
+            Assert.Equal(vertices + 8, pattern.vertexCount);
+            Assert.Equal(indices + 8 * 6, pattern.triangles.Length);
+            Assert.Equal(size.x + 0.04f, pattern.bounds.size.x, 4);
+            Assert.Equal(size.y + 0.04f, pattern.bounds.size.y, 4);
+            Assert.Equal(Enumerable.Repeat((Color32)Color.white, vertices).Concat(Enumerable.Repeat(new Color32(0, 0, 0, 255), 8)), pattern.colors32);
+        }
+    }
+
+    [Fact]
+    public void GrainQualityFollowsTheAngleToTheWeave()
+    {
+        Workshop.Open();
+        var panel = Workshop.NewDress().PanelPieces[0];
+        float At(float degrees)
+        {
+            panel.WorldObj.transform.rotation = Quaternion.Euler(0f, 0f, degrees);
+            return panel.CalculateGrainQuality();
+        }
+
+        // The grain (up on the pattern) along the weave scores 100 either way round, across it 75, off both 0.
+        Assert.Equal(100f, At(90f), 3);
+        Assert.Equal(100f, At(270f), 3);
+        Assert.Equal(PatternPanel.Grain.Straight, panel.GetAlignment());
+        Assert.Equal(75f, At(0f), 0);
+        Assert.Equal(PatternPanel.Grain.Cross, panel.GetAlignment());
+        Assert.Equal(0f, At(45f));
+        Assert.Equal(PatternPanel.Grain.Bias, panel.GetAlignment());
+
+        // A bias-cut piece takes no cut for lying across; a piece with no grain direction is always 100.
+        panel.definition.isBiasCut = true;
+        Assert.Equal(100f, At(0f), 3);
+        panel.idealGrainDirection = Vector3.zero;
+        At(45f);
+        panel.SetGrainQuality();
+        Assert.Equal(100f, panel.GrainQuality);
+    }
+}

@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
+using Xunit;
+
+/// <summary>
+/// The main scene as the start builds it, with what its scene file would set for the shop, the photo studio and the
+/// progress displays; the session state the game keeps in statics cleared.
+/// </summary>
+public static class StudioScene
+{
+    public static GameManager Load(Action<PlayerProgress> saved = null)
+    {
+        SetStatic(typeof(PlayerProgress), "_current", null);
+        PlayerProgress.CurrentSlot = 0;
+        GameManager.CheatsEnabled = false;
+        if (saved != null)
+        {
+            saved(PlayerProgress.Current);
+            PlayerProgress.Save();
+            SetStatic(typeof(PlayerProgress), "_current", null);
+        }
+        Program.RegisterScenes();
+        SceneManager.LoadScene(SceneNames.PatternCutting);
+        var gm = GameManager.Instance;
+        Set(gm, "campaign", Resources.Load<CampaignDefinition>("Data/Campaign"));
+        // Set at run time, not in the scene.
+        gm.activeDress = null;
+        gm.proposedQuest = null;
+        // Workspaces the scene keeps under their scene objects (switched off with them).
+        CuttingRoom.Instance.transform.SetParent(Get<GameObject>(gm, "cuttingRoomObjects").transform);
+        Shop.Instance.transform.SetParent(Get<GameObject>(gm, "storeObjects").transform);
+        SewingController.Instance.transform.SetParent(Get<GameObject>(gm, "sewingSceneObjects").transform);
+        // The pigeon opens once the first commission is done.
+        MessengerPigeon.Instance.unlockRequirement = new QuestOutcomeRequirement
+        {
+            quest = Resources.Load<QuestDefinition>("Quests/Quest0"), comparison = QuestOutcomeRequirement.ComparisonType.AtLeast,
+            outcome = QuestDefinition.QuestOutcome.Failed
+        };
+        // The sidebar's score display is a child of the sidebar panel.
+        var scores = StandIn.FillPlaceholders(new GameObject("Scores").AddComponent<ComissionScoreDisplay>());
+        scores.transform.SetParent(SidebarPanel.Instance.transform);
+        Set(SidebarPanel.Instance, "comissionScoreDisplay", scores);
+        // Components the scene keeps beside the workspaces that fetch them in Awake.
+        Sibling<AccessoryPlacementController>(Get<MannequinScene>(gm, "mannequinScene"), "_accessoryPlacementController");
+        Sibling<ScreenshotCapture>(Get<PhotoScene>(gm, "photoScene"), "_capture");
+        SetUpShop(gm);
+        SetUpPhoto(gm);
+        // The unlock posters are cloned inside the unlock list.
+        var fanfare = Get<UnlockFanfare>(gm.PrestigeDisplay, "unlockFanfare");
+        Get<UnlockPosterItem>(fanfare, "unlockItemPrototype").transform.SetParent(Get<RectTransform>(fanfare, "unlockList"));
+        Set(MusicController.Instance, "standardMusicTracks", new[] { AudioClip.Create("Track", 44100 * 60, 1, 44100, false) });
+        gm.mainCamera.gameObject.tag = "MainCamera";
+        FrontDesk.Instance.bellButton.gameObject.AddComponent<FlashButton>();
+        Assert.True(StandIn.RunUntil(() => gm.CurrentScene == GameManager.Scene.FrontDesk && Time.frameCount > 4, 20));
+        return gm;
+    }
+
+    // The shop: the shelf camera, bolt spacing, holders with slots, the item info panel inside the shop, bolts the
+    // pointer can hit.
+    private static void SetUpShop(GameManager gm)
+    {
+        var shop = Shop.Instance;
+        Get<Transform>(gm, "shopCameraPos").position = new Vector3(0, 0, -5);
+        Set(shop, "boltWidth", 0.3f);
+        Set(shop, "holderWidthLarge", 0.5f);
+        Set(shop, "holderWidthSmall", 0.5f);
+        foreach (var holder in new[] { "accessoryHolderLargePrefab", "accessoryHolderSmallPrefab" })
+        {
+            var prefab = Get<AccessoryShopHolder>(shop, holder);
+            prefab.slots = Enumerable.Range(0, 4).Select(i => new GameObject("Slot" + i).transform).ToArray();
+            for (var i = 0; i < 4; i++) prefab.slots[i].SetParent(prefab.transform, false);
+            for (var i = 0; i < 4; i++) prefab.slots[i].localPosition = new Vector3(i * 0.1f, 0, 0);
+        }
+        shop.itemInfo.transform.SetParent(shop.transform);
+        ShopPreviewCamera.Instance.transform.position = new Vector3(0, -100, 0);
+        Get<ShopBolt>(shop, "boltPrefab").gameObject.AddComponent<BoxCollider>().size = new Vector3(0.25f, 1, 0.25f);
+        Get<ShopSpool>(shop, "spoolPrefab").gameObject.AddComponent<BoxCollider>().size = Vector3.one * 0.05f;
+    }
+
+    // The photo studio: backdrops, light colours, camera angles, viewfinder frames, a small capture with a watermark logo.
+    private static void SetUpPhoto(GameManager gm)
+    {
+        var photo = Get<PhotoScene>(gm, "photoScene");
+        photo.environments = Enumerable.Range(0, 3).Select(i => new GameObject("Backdrop" + i)).ToList();
+        photo.lightColors = new List<Color> { Color.white, new Color(1f, 0.8f, 0.6f) };
+        photo.cameraAngles = new[] { new Vector3(0, 1.5f, -3), new Vector3(2, 1.5f, -3) }.Select(p =>
+        {
+            var angle = new GameObject("Angle").transform;
+            angle.position = p;
+            return angle;
+        }).ToList();
+        Set(photo, "viewfinderObjects", new[] { new GameObject("Frame") });
+        Get<UnityEngine.UI.Slider>(photo, "lightPitch").maxValue = 90;
+        Get<UnityEngine.UI.Slider>(photo, "lightYaw").maxValue = 360;
+        var capture = Get<ScreenshotCapture>(photo, "_capture");
+        capture.SetResolution(96, 64);
+        capture.watermarkLogo = new Texture2D(8, 4);
+        for (var i = 0; i < 32; i++) capture.watermarkLogo.SetPixel(i % 8, i / 8, Color.red);
+        capture.watermarkLogo.Apply();
+    }
+
+    // The garments' art: the bodice and skirt front panels as flat grids that share the waist seam. Swapped into the
+    // data assets for the test and put back after it.
+    public static IDisposable GarmentArt()
+    {
+        var panels = new[] { ("Garments/Square Bodice", Grid(1.0f, 1.4f)), ("Garments/Pencil Skirt", Grid(0.6f, 1.0f)) }
+            .Select(g => (Resources.Load<GarmentComponent>(g.Item1).variations[0].panels[0], g.Item2)).ToList();
+        var blank = panels.Select(p => p.Item1.mannequinMesh).ToList();
+        foreach (var (panel, mesh) in panels) panel.mannequinMesh = mesh;
+        return new Undo(() => { for (var i = 0; i < panels.Count; i++) panels[i].Item1.mannequinMesh = blank[i]; });
+    }
+
+    private sealed class Undo : IDisposable
+    {
+        private readonly Action _undo;
+        public Undo(Action undo) => _undo = undo;
+        public void Dispose() => _undo();
+    }
+
+    // A flat grid on the body's front, rows from y0 to y1, its UVs laid out like its shape.
+    private static Mesh Grid(float y0, float y1)
+    {
+        var vertices = new List<Vector3>();
+        for (var r = 0; r < 3; r++)
+            for (var c = 0; c < 3; c++)
+                vertices.Add(new Vector3(-0.2f + 0.2f * c, y0 + (y1 - y0) * r / 2f, -0.15f));
+        var triangles = new List<int>();
+        for (var r = 0; r < 2; r++)
+            for (var c = 0; c < 2; c++)
+            {
+                var i = r * 3 + c;
+                triangles.AddRange(new[] { i, i + 3, i + 1, i + 1, i + 3, i + 4 });
+            }
+        var mesh = new Mesh
+        {
+            vertices = vertices.ToArray(), uv = vertices.Select(v => new Vector2(v.x + 0.5f, v.y - 0.5f)).ToArray(), triangles = triangles.ToArray()
+        };
+        mesh.RecalculateNormals();
+        mesh.RecalculateBounds();
+        return mesh;
+    }
+
+    // A commission of the quest, its dress made up as the workshop leaves it: every panel cut from the fabric with
+    // grain quality 80 (bodice from the first fabric, skirt from the last), on the mannequin, every seam sewn exactly;
+    // then finished.
+    public static Dress CommissionWithFinishedDress(string quest, params Fabric[] fabrics)
+    {
+        var gm = GameManager.Instance;
+        var qs = new QuestState { questDefinition = Resources.Load<QuestDefinition>("Quests/" + quest) };
+        PlayerProgress.Current.activeCommissions.Add(qs);
+        PlayerProgress.Current.activeCommissionIndex = PlayerProgress.Current.activeCommissions.Count - 1;
+        var character = qs.questDefinition.questGiverCharacter.measurements;
+        qs.dress = new DressState
+        {
+            bodiceDefinition = BodiceDefinition.SquareBodice, skirtDefinition = SkirtDefinition.PencilSkirt,
+            measurements = new Measurements { bust = character.bust, waist = character.waist, hips = character.hips },
+        };
+        var dress = Object.Instantiate(gm.dressPrefab);
+        gm.activeDress = dress;
+        dress.Initialize(qs.dress, true);
+        foreach (var panel in dress.PanelPieces)
+        {
+            panel.state.hasBeenCut = panel.state.placedOnMannequin = panel.state.hasBeenStitched = true;
+            panel.state.fabric = panel == dress.PanelPieces[0] ? fabrics[0] : fabrics[fabrics.Length - 1];
+            panel.state.grainQuality = 80;
+        }
+        foreach (var join in dress.panelJoins)
+        {
+            join.state.hasBeenStitched = true;
+            join.state.accuracy = 100;
+        }
+        gm.CheckDressCompletion();
+        dress.Finish();
+        StandIn.RunFrame();
+        return dress;
+    }
+
+    public static T Sibling<T>(Component owner, string field) where T : Component
+    {
+        var c = StandIn.FillPlaceholders(owner.gameObject.AddComponent<T>());
+        Set(owner, field, c);
+        return c;
+    }
+
+    public static T Get<T>(object target, string field) => (T)Field(target.GetType(), field).GetValue(target);
+    public static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
+    public static void SetStatic(Type type, string name, object value)
+        => type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
+
+    private static FieldInfo Field(Type type, string name)
+    {
+        for (var t = type; t != null; t = t.BaseType)
+        {
+            var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f != null) return f;
+        }
+        throw new MissingFieldException(type.Name, name);
+    }
+
+    // Frames of 1/20 s: a frame of the main scene here costs tens of milliseconds.
+    public static void Frames(float seconds)
+    {
+        for (var t = 0f; t < seconds; t += 0.05f) StandIn.RunFrame(0.05f);
+    }
+}
+
+public class ShopTests : GameTest
+{
+    private static string Title(Shop shop) => StudioScene.Get<TMPro.TextMeshProUGUI>(shop.itemInfo, "titleText").text;
+
+    private static ShopBolt[] Bolts() => Object.FindObjectsOfType<ShopBolt>();
+
+    // The pointer over a shop item, held there for two frames.
+    private static void Point(Component item)
+    {
+        StandIn.MousePosition = GameManager.Instance.mainCamera.WorldToScreenPoint(item.transform.position);
+        StandIn.RunFrame();
+        StandIn.RunFrame();
+    }
+
+    [Fact]
+    public void Shop()
+    {
+        var gm = StudioScene.Load();
+        var progress = PlayerProgress.Current;
+        progress.ModifyPrestige(1f);
+        foreach (var a in progress.unlockedAccessories) a.prefab.gameObject.AddComponent<BoxCollider>().size = Vector3.one * 0.05f;
+        gm.SetSceneStore();
+        StandIn.RunFrame();
+        var shop = global::Shop.Instance;
+
+        // The fabrics on their bolts, the one new at prestige 1 with a pip; hovering shows it and takes the pip off.
+        Assert.Equal(3, Bolts().Length);
+        var corduroy = Bolts().Single(b => b.Fabric == Fabric.CorduroyBlack);
+        var pip = corduroy.GetComponent<ShopPipTarget>().Pip;
+        Assert.True(pip.gameObject.activeSelf);
+        Point(corduroy);
+        Assert.Equal("Black Corduroy", Title(shop));
+        Assert.False(pip.gameObject.activeSelf);
+        Assert.DoesNotContain(Fabric.CorduroyBlack, progress.newFabrics);
+
+        // Five metres: 5 * 20 gold, a new piece first in the inventory.
+        shop.itemInfo.AddLength(4);
+        shop.itemInfo.Buy();
+        Assert.Equal(400 - 100, progress.gold);
+        Assert.Equal((Fabric.CorduroyBlack, 5f), (progress.ownedFabricPieces[0].fabric, progress.ownedFabricPieces[0].length));
+
+        // The filter tab opens the filters; linen only leaves one bolt, and more linen joins the piece owned.
+        var tab = shop.filterButton.gameObject.AddComponent<ShopFilterTab>();
+        tab.tabButton = shop.filterButton;
+        StandIn.FillPlaceholders(tab);
+        tab.tabButton.onClick.AddListener(shop.ShowFilterPopup);
+        tab.tabButton.onClick.AddListener(tab.Select);
+        tab.Initialize("Filter");
+        tab.tabButton.onClick.Invoke();
+        Assert.True(shop.filterPopup.IsShowing);
+        Assert.Equal(tab.selectedColour, tab.tabImage.color);
+        StudioScene.Get<Transform>(shop.filterPopup, "fabricTypeSection").GetComponentsInChildren<FilterToggleButton>()
+            .Single(t => t.FabricType == FabricType.Linen).Button.onClick.Invoke();
+        shop.filterPopup.Apply();
+        StudioScene.Frames(1f);
+        var linen = Bolts().Single();
+        Assert.Same(Fabric.LinenCoolGrey, linen.Fabric);
+        Assert.True(StudioScene.Get<UnityEngine.UI.Image>(shop, "filterActivePip").enabled);
+        Point(linen);
+        shop.itemInfo.Buy();
+        Assert.Equal(300 - 5 * 12, progress.gold);
+        Assert.Equal(3, progress.ownedFabricPieces.Count);
+        Assert.Equal((Fabric.LinenCoolGrey, 8f), (progress.ownedFabricPieces[0].fabric, progress.ownedFabricPieces[0].length));
+
+        // The accessory shelves: buttons on a holder, the new trim on a spool with its pip; a click unrolls it.
+        new GameObject("Accessories").AddComponent<ShopModeTab>().mode = global::Shop.Mode.Accessories;
+        Object.FindObjectOfType<ShopModeTab>().SwitchTo();
+        StudioScene.Frames(1f);
+        Assert.Empty(Bolts());
+        var spool = Object.FindObjectsOfType<ShopSpool>().Single();
+        Assert.NotNull(spool.GetComponent<ShopPipTarget>().Pip);
+        Point(spool);
+        StandIn.SetMouseButton(0, true);
+        StandIn.RunFrame();
+        StandIn.SetMouseButton(0, false);
+        Assert.True(spool.Selected);
+        Assert.Equal("Plain Trim", Title(shop));
+        shop.DeselectCurrent();
+
+        // Ten buttons at 2; with exactly enough gold for ten more they are bought, then nothing is left for more.
+        Point(Object.FindObjectsOfType<ShopInteractable>().Single(i => i.Accessory == AccessoryDefinition.ButtonRoundABlack));
+        shop.itemInfo.AddLength(5);
+        shop.itemInfo.Buy();
+        Assert.Equal(240 - 20, progress.gold);
+        progress.gold = 20;
+        shop.itemInfo.Buy();
+        Assert.Equal(0, progress.gold);
+        Assert.Equal(5 + 20, progress.ownedAccessories[AccessoryDefinition.ButtonRoundABlack]);
+        shop.itemInfo.Buy();
+        Assert.Equal(0, progress.gold);
+        Assert.Equal(25, progress.ownedAccessories[AccessoryDefinition.ButtonRoundABlack]);
+        StandIn.RunFrame();
+        var notice = NotificationHandler.Instance.GetComponentInChildren<Notification>();
+        Assert.Equal("Not Enough <sprite=0>!", StudioScene.Get<TMPro.TextMeshProUGUI>(notice, "notificationText").text);
+    }
+}

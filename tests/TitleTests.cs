@@ -1,0 +1,342 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using SFB;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Start-up area: the player's scene table, the session state the game keeps in statics cleared, and what the title
+/// scene's file would have set (inactive particles, popup and menu; three save slot buttons).
+/// </summary>
+public abstract class TitleAreaTest : GameTest
+{
+    protected TitleAreaTest()
+    {
+        Program.RegisterScenes();
+        SetStatic(typeof(PlayerOptions), "_current", null);
+        SetStatic(typeof(PlayerProgress), "_current", null);
+        PlayerProgress.CurrentSlot = 0;
+        SetStatic(typeof(TitleScreen), "haveShown", false);
+        GameManager.CheatsEnabled = false;
+    }
+
+    protected static string ActiveScene => SceneManager.GetActiveScene().name;
+
+    protected static void SetStatic(Type type, string name, object value)
+        => type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
+
+    protected static T Field<T>(object target, string name)
+        => (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+
+    protected static void SetField(object target, string name, object value)
+        => target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+
+    protected static TitleScreen LoadTitle()
+    {
+        SceneManager.LoadScene(SceneNames.TitleScreen);
+        var title = UnityEngine.Object.FindObjectOfType<TitleScreen>();
+        Field<GameObject>(title, "englishParticles").SetActive(false);
+        Field<GameObject>(title, "chineseParticles").SetActive(false);
+        title.importSaveButton.SetActive(false);
+        title.saveSlotPopup.popupRoot.SetActive(false);
+        title.optionsMenu.gameObject.SetActive(false);
+        typeof(PauseMenu).GetProperty(nameof(PauseMenu.IsShowing)).SetValue(title.optionsMenu, false);
+        title.saveSlotPopup.slots = Enumerable.Range(0, 3).Select(i =>
+        {
+            var button = StandIn.FillPlaceholders(new GameObject("Slot " + i).AddComponent<SaveSlotButton>());
+            button.slot = i;
+            button.popup = title.saveSlotPopup;
+            return button;
+        }).ToArray();
+        StandIn.RunFrame();
+        return title;
+    }
+
+    protected static float MixerValue(AudioMixer mixer, string name)
+    {
+        Assert.True(mixer.GetFloat(name, out var value));
+        return value;
+    }
+
+    protected static void SaveSlot(int slot, string playerName, float prestige = 0)
+    {
+        PlayerProgress.CurrentSlot = slot;
+        SetStatic(typeof(PlayerProgress), "_current", null);
+        PlayerProgress.Current.playerName = playerName;
+        PlayerProgress.Current.prestige = prestige;
+        PlayerProgress.Save();
+        SetStatic(typeof(PlayerProgress), "_current", null);
+        PlayerProgress.CurrentSlot = 0;
+    }
+
+    /// <summary>Stands behind StandaloneFileBrowser while in use: the open panel answers with the given paths.</summary>
+    protected sealed class FileBrowser : IStandaloneFileBrowser, IDisposable
+    {
+        private static readonly FieldInfo Wrapper = typeof(StandaloneFileBrowser).GetField("_platformWrapper", BindingFlags.Static | BindingFlags.NonPublic);
+        private readonly object _previous = Wrapper.GetValue(null);
+        private readonly string[] _picked;
+
+        public FileBrowser(params string[] picked)
+        {
+            _picked = picked;
+            Wrapper.SetValue(null, this);
+        }
+
+        public string[] OpenFilePanel(string title, string directory, ExtensionFilter[] extensions, bool multiselect) => _picked;
+        public string[] OpenFolderPanel(string title, string directory, bool multiselect) => _picked;
+        public string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions) => "";
+        public void Dispose() => Wrapper.SetValue(null, _previous);
+    }
+}
+
+public class TitleTests : TitleAreaTest
+{
+    [Fact]
+    public void Splash()
+    {
+        SceneManager.LoadScene(SceneNames.Splash);
+        Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.TitleScreen, 600));
+        // fade in 0.5 s, wait 2.5 s, wipe 1 s
+        Assert.InRange(Time.time, 4f, 4.2f);
+    }
+
+    [Fact]
+    public void SplashAnyKeySkipsTheWait()
+    {
+        SceneManager.LoadScene(SceneNames.Splash);
+        StandIn.RunUntil(() => Time.time >= 1f);
+        StandIn.PressKey(KeyCode.Space);
+        Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.TitleScreen, 600));
+        // the wait ends at once and the wipe runs three times faster
+        Assert.InRange(Time.time, 1.3f, 1.45f);
+    }
+
+    [Fact]
+    public void TitleScreenStart()
+    {
+        PlayerOptions.Current.musicVolume = 0.1f;
+        var title = LoadTitle();
+        Assert.Equal(-20f, MixerValue(title.audioMixer, "MusicVolume"), 3);
+        Assert.True(Field<GameObject>(title, "englishParticles").activeSelf);
+        Assert.False(Field<GameObject>(title, "chineseParticles").activeSelf);
+        Assert.False(title.importSaveButton.activeSelf);
+    }
+
+    [Fact]
+    public void TitleScreenPlay()
+    {
+        var title = LoadTitle();
+        title.Play();
+        Assert.True(title.saveSlotPopup.popupRoot.activeSelf);
+        Assert.All(title.saveSlotPopup.slots, s => Assert.True(s.emptyState.activeSelf));
+    }
+
+    [Fact]
+    public void TitleScreenOptions()
+    {
+        var title = LoadTitle();
+        title.Options();
+        Assert.True(title.optionsMenu.IsShowing);
+        Assert.True(title.optionsMenu.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TitleScreenExit()
+    {
+        var title = LoadTitle();
+        title.Exit();
+        Assert.True(StandIn.RunUntilQuit(120) < 120);
+    }
+
+    [Fact]
+    public void TitleScreenWishlistOnSteamAndJoinDiscord()
+    {
+        var title = LoadTitle();
+        var output = new StringWriter();
+        var stdout = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            title.WishlistOnSteam();
+            title.JoinDiscord();
+        }
+        finally { Console.SetOut(stdout); }
+        var lines = output.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        Assert.StartsWith("Application.OpenURL: https://store.steampowered.com/app/", lines[0]);
+        Assert.StartsWith("Application.OpenURL: https://discord.gg/", lines[1]);
+    }
+
+    [Fact]
+    public void TitleScreenCheats()
+    {
+        var title = LoadTitle();
+        StandIn.PressKey(KeyCode.LeftShift);
+        StandIn.PressKey(KeyCode.LeftControl);
+        StandIn.PressKey(KeyCode.C);
+        StandIn.RunFrame();
+        Assert.True(GameManager.CheatsEnabled);
+        Assert.True(title.importSaveButton.activeSelf);
+
+        // cheats stay on for the session: the options show the export button, a new title scene the import button
+        title.Options();
+        Assert.True(title.optionsMenu.exportSaveButton.activeSelf);
+        Assert.True(LoadTitle().importSaveButton.activeSelf);
+    }
+
+    [Fact]
+    public void TitleScreenImportSave()
+    {
+        SaveSlot(2, "Imported", prestige: 3);
+        var picked = Path.Combine(DataPath, "Save_export.json");
+        File.Move(Path.Combine(DataPath, "player2.json"), picked);
+        var title = LoadTitle();
+        using (new FileBrowser(picked))
+        {
+            title.ImportSave();
+        }
+        Assert.Equal(0, PlayerProgress.CurrentSlot);
+        Assert.Equal("Imported", PlayerProgress.Peek(0).playerName);
+        Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.PatternCutting, 120));
+    }
+
+    [Fact]
+    public void TitleScreenImportSaveNothingPicked()
+    {
+        var title = LoadTitle();
+        using (new FileBrowser())
+        {
+            title.ImportSave();
+        }
+        StandIn.RunUntil(() => false, 120);
+        Assert.Equal(SceneNames.TitleScreen, ActiveScene);
+        Assert.False(PlayerProgress.HasSaveLoaded);
+        Assert.Empty(Directory.GetFiles(DataPath));
+    }
+
+    [Fact]
+    public void SaveSlots()
+    {
+        SaveSlot(1, "Ada", prestige: 7.5f);
+        var title = LoadTitle();
+        title.Play();
+        var slots = title.saveSlotPopup.slots;
+        Assert.True(slots[0].emptyState.activeSelf);
+        Assert.True(slots[1].filledState.activeSelf);
+        Assert.True(slots[1].deleteButton.activeSelf);
+        Assert.Equal(PlayerProgress.GetRankTitle(7), slots[1].rankText.text);
+        Assert.True(slots[1].noThumbnail.activeSelf);
+        Assert.True(slots[2].emptyState.activeSelf);
+    }
+
+    [Fact]
+    public void SaveSlotsShowTheLastDressThumbnail()
+    {
+        PlayerProgress.CurrentSlot = 1;
+        var tex = new Texture2D(4, 4);
+        PlayerProgress.Current.completedQuests.Add(new QuestState { thumbnailGuid = "dress-1", thumbnailTex = tex, thumbnailDirty = true });
+        PlayerProgress.Save();
+        PlayerProgress.CurrentSlot = 0;
+        var title = LoadTitle();
+        title.Play();
+        var slot = title.saveSlotPopup.slots[1];
+        Assert.Equal(4, slot.thumbnail.texture.width);
+        Assert.True(slot.thumbnail.gameObject.activeSelf);
+        Assert.False(slot.noThumbnail.activeSelf);
+    }
+
+    [Fact]
+    public void SaveSlotsNewGame()
+    {
+        var title = LoadTitle();
+        title.Play();
+        title.saveSlotPopup.slots[2].OnClicked();
+        Assert.Equal(2, PlayerProgress.CurrentSlot);
+        Assert.True(File.Exists(Path.Combine(DataPath, "player2.json")));
+        Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.PatternCutting, 120));
+    }
+
+    [Fact]
+    public void SaveSlotsContinue()
+    {
+        SaveSlot(1, "Ada");
+        var title = LoadTitle();
+        title.Play();
+        title.saveSlotPopup.slots[1].OnClicked();
+        Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.PatternCutting, 120));
+        StandIn.RunFrame();
+        Assert.Equal(1, PlayerProgress.CurrentSlot);
+        Assert.Equal("Ada", PlayerProgress.Current.playerName);
+    }
+
+    [Fact]
+    public void SaveSlotsDelete()
+    {
+        SaveSlot(1, "Ada");
+        var title = LoadTitle();
+        title.Play();
+        var popup = title.saveSlotPopup;
+        popup.slots[1].OnDeleteClicked();
+        Assert.True(popup.deleteConfirmDialog.activeSelf);
+        popup.OnCancelDelete();
+        Assert.False(popup.deleteConfirmDialog.activeSelf);
+        Assert.True(PlayerProgress.SlotExists(1));
+
+        popup.slots[1].OnDeleteClicked();
+        popup.OnConfirmDelete();
+        Assert.False(popup.deleteConfirmDialog.activeSelf);
+        Assert.True(popup.slots[1].emptyState.activeSelf);
+        Assert.Empty(Directory.GetFiles(DataPath));
+    }
+
+    [Fact]
+    public void SaveSlotsSecondClickWhileLaunchingIsIgnored()
+    {
+        SaveSlot(1, "Ada");
+        var title = LoadTitle();
+        title.Play();
+        title.saveSlotPopup.slots[1].OnClicked();
+        title.saveSlotPopup.slots[2].OnClicked();
+        Assert.Equal(1, PlayerProgress.CurrentSlot);
+        Assert.False(PlayerProgress.SlotExists(2));
+    }
+
+    [Fact]
+    public void SaveSlotCacheRebuiltWhenMissingAndIgnoredWithoutASave()
+    {
+        SaveSlot(1, "Ada");
+        var cache = Path.Combine(DataPath, "player1.json.cache");
+        File.Move(cache, Path.Combine(DataPath, "player2.json.cache"));
+        var title = LoadTitle();
+        title.Play();
+        Assert.True(title.saveSlotPopup.slots[1].filledState.activeSelf);
+        Assert.True(File.Exists(cache));
+        Assert.True(title.saveSlotPopup.slots[2].emptyState.activeSelf);
+    }
+
+    [Fact]
+    public void NewGameName()
+    {
+        PlayerProgress.Current.gold = 5;
+        SceneManager.LoadScene(SceneNames.NewGame);
+        var nameInput = UnityEngine.Object.FindObjectOfType<NameInput>();
+        SetField(nameInput, "randomNames", new[] { "Ada", "Bea" });
+        StandIn.RunFrame();
+        var field = Field<TMPro.TMP_InputField>(nameInput, "inputField");
+        nameInput.RandomName();
+        var first = field.text;
+        nameInput.RandomName();
+        // two presses go through both names, wherever the list started
+        Assert.Equal(new[] { "Ada", "Bea" }, new[] { first, field.text }.OrderBy(n => n));
+
+        field.text = "Cleo";
+        nameInput.AcceptName();
+        Assert.Equal(400, PlayerProgress.Current.gold);
+        Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.PatternCutting, 120));
+        StandIn.RunFrame();
+        Assert.Equal("Cleo", PlayerProgress.Current.playerName);
+    }
+}

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Steamworks;
 using UnityEngine;
 using Xunit;
@@ -12,8 +11,7 @@ public class AchievementTests : GameTest, IDisposable
     // The game launched by the Steam client: SteamManager as its start-up hook makes it, then a new game.
     public AchievementTests()
     {
-        SteamAPI.StandInClientRunning = true;
-        typeof(SteamManager).GetMethod("Bootstrap", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        MainScene.LaunchedBySteam();
         SteamAchievements.ResetAll();
         PlayerProgress.CurrentSlot = 0;
         PlayerProgress.Reset();

@@ -2,6 +2,7 @@ using Deform;
 using Deform.Masking;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class ArmMaskTests : GameTest
 {
@@ -11,7 +12,7 @@ public class ArmMaskTests : GameTest
     {
         var go = new GameObject("Body lattice");
         var body = go.AddComponent<LatticeRandomizer>();
-        SideScene.Set(body, "lattice", go.AddComponent<LatticeDeformer>());
+        Set(body, "lattice", go.AddComponent<LatticeDeformer>());
         var axis = new GameObject("Arm axis");
         axis.transform.position = new Vector3(0.3f, 0.4f, 0f);
         axis.transform.rotation = Quaternion.Euler(0f, 90f, 0f);

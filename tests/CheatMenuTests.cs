@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class CheatMenuTests : GameTest
 {
@@ -20,7 +21,7 @@ public class CheatMenuTests : GameTest
         menu.buttons.Single(b => b.qd.name == "SideQuest0").Click();
         Assert.False(menu.gameObject.activeSelf);
         Assert.True(StandIn.RunUntil(() => DeskScene.Runner.IsDialogueRunning, 300));
-        Assert.Equal(DeskScene.Quest("SideQuest0"), gm.proposedQuest);
+        Assert.Equal(Quest("SideQuest0"), gm.proposedQuest);
     }
 
     [Fact]

@@ -1,57 +1,24 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using Xunit;
-using Object = UnityEngine.Object;
+using static MainScene;
 
-// The main scene as the cutting room, mannequin and sewing tests use it: built through the scene table, with what
-// the scene file would set (cameras, a dress whose two panels share a seam, values the prefabs carry).
+// The main scene as the cutting room, mannequin and sewing tests use it, with what the scene file would set for them
+// (cameras, materials, values the prefabs carry) and a dress whose two panels share a seam.
 public static class Workshop
 {
-    public static T Get<T>(object target, string field)
-    {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) return (T)f.GetValue(target);
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
-
-    public static void Set(object target, string field, object value)
-    {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(target, value); return; }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
-
     public static GameManager Open()
     {
-        Program.RegisterScenes();
-        SceneManager.LoadScene(SceneNames.PatternCutting);
-        var gm = GameManager.Instance;
-        gm.mainCamera.gameObject.tag = "MainCamera";
-        gm.activeDress = null;
-        Set(SidebarPanel.Instance, "comissionScoreDisplay", Child<ComissionScoreDisplay>(SidebarPanel.Instance));
-        Set(MannequinScene.Instance, "_accessoryPlacementController", StandIn.FillPlaceholders(MannequinScene.Instance.gameObject.AddComponent<AccessoryPlacementController>()));
-        // Each workspace's objects sit under the object its scene switch turns on and off.
-        CuttingRoom.Instance.transform.SetParent(Get<GameObject>(gm, "cuttingRoomObjects").transform);
-        SewingController.Instance.transform.SetParent(Get<GameObject>(gm, "sewingSceneObjects").transform);
-        Paint(Get<MeshRenderer>(CuttingRoom.Instance, "fabricRenderer"), Get<MeshRenderer>(CuttingRoom.Instance, "fabricRollRenderer"));
+        var gm = MainScene.Load();
         Set(SharedPanelInteractor.Instance, "interactionCamera", gm.mainCamera);
         // The mannequin workspace's camera stands in front of the form, three metres back.
         Get<Transform>(gm, "mannequinCameraPos").position = MannequinScene.Instance.cameraPos.position = new Vector3(0f, 1.1f, -3f);
         var sewing = SewingController.Instance;
         sewing.chevronColours.Add(new SewingController.ChevronColour { colorType = ColorType.Grey, colour = Color.grey });
-        Paint(sewing.patternLineMeshRenderer, Get<MeshRenderer>(sewing, "accuracyLight"));
-        for (int i = 0; i < 5; i++) StandIn.RunFrame();
+        foreach (var r in new Renderer[] { sewing.patternLineMeshRenderer, Get<MeshRenderer>(sewing, "accuracyLight") }) r.sharedMaterial = new Material(Shader.Find("Standard"));
+        MainScene.Start();
         // A player past the guided first dress: the tutorials have been shown.
         var progress = PlayerProgress.Current;
         progress.hasShownCuttingTutorial = progress.hasShownMannequinTutorial = progress.hasShownSewingTutorial = true;
@@ -59,59 +26,14 @@ public static class Workshop
         return gm;
     }
 
-    public static void Paint(params Renderer[] renderers)
-    {
-        foreach (var r in renderers) r.sharedMaterial = new Material(Shader.Find("Standard"));
-    }
-
-    // A flat 3x3 grid on the body's front (facing -z), rows from y0 to y1, with UVs laid out like its shape (or mirrored).
-    public static Mesh Grid(float y0, float y1, float width = 0.4f, bool mirrored = false)
-    {
-        var vertices = new List<Vector3>();
-        var uvs = new List<Vector2>();
-        for (int r = 0; r < 3; r++)
-            for (int c = 0; c < 3; c++)
-            {
-                var p = new Vector3(width * (c - 1) / 2f, y0 + (y1 - y0) * r / 2f, -0.15f);
-                vertices.Add(p);
-                uvs.Add(new Vector2(mirrored ? 0.5f - p.x : p.x + 0.5f, p.y - 0.5f));
-            }
-        var triangles = new List<int>();
-        for (int r = 0; r < 2; r++)
-            for (int c = 0; c < 2; c++)
-            {
-                int i = r * 3 + c;
-                triangles.AddRange(new[] { i, i + 3, i + 1, i + 1, i + 3, i + 4 });
-            }
-        var mesh = new Mesh { name = "grid", vertices = vertices.ToArray(), uv = uvs.ToArray(), triangles = triangles.ToArray() };
-        mesh.RecalculateNormals();
-        mesh.RecalculateBounds();
-        return mesh;
-    }
-
-    static T Garment<T>(string asset, Mesh mesh, Mannequin.Zones zones) where T : GarmentComponent
-    {
-        var garment = Object.Instantiate(Resources.Load<T>(asset));
-        var panel = new PatternPanelDefinition { zones = zones, mannequinMesh = mesh, grainDirection = Vector3.up, prettyName = zones.ToString() };
-        garment.variations = new List<GarmentComponentVariant> { new GarmentComponentVariant { panels = { panel }, mannequinMaterial = new Material(Shader.Find("Standard")) } };
-        return garment;
-    }
-
-    // A new dress as the sketchbook spawns it: a bodice panel above a skirt panel, joined along their shared edge.
-    // With cut, the dress as a saved one loads back with both panels cut from the first owned fabric (and placed on the form).
+    // A new dress as the sketchbook spawns it. With cut, the dress as a saved one loads back with both panels cut from
+    // the first owned fabric (and placed on the form).
     public static Dress NewDress(bool cut = false, bool placed = false)
     {
-        var gm = GameManager.Instance;
-        var prefab = Get<PatternPanel>(gm.dressPrefab, "patternPanelPrefab");
-        prefab.WorldObj.AddComponent<PolygonCollider2D>();
+        var prefab = Get<PatternPanel>(GameManager.Instance.dressPrefab, "patternPanelPrefab");
         prefab.MannequinObj.layer = LayerMask.NameToLayer("Mannequin");
         Set(prefab, "idealGrainThreshold", 0.2f);
-        var state = new DressState
-        {
-            bodiceDefinition = Garment<BodiceDefinition>("Garments/Square Bodice", Grid(1.0f, 1.4f), Mannequin.Zones.BodiceFront),
-            skirtDefinition = Garment<SkirtDefinition>("Garments/Pencil Skirt", Grid(0.6f, 1.0f), Mannequin.Zones.SkirtFront),
-            measurements = new Measurements { bust = 0.5f, waist = 0.5f, hips = 0.5f },
-        };
+        var state = Draft(0.5f, 0.5f, 0.5f);
         if (cut)
         {
             var fabric = PlayerProgress.Current.ownedFabricPieces[0].fabric;
@@ -123,20 +45,10 @@ public static class Workshop
             state.joinStates = new List<PanelJoinState> { new PanelJoinState() };
             state.accessoryStates = new List<AccessoryItemState>();
         }
-        gm.ClearDress();
-        var dress = Object.Instantiate(gm.dressPrefab);
-        gm.activeDress = dress;
-        dress.Initialize(state, !cut);
+        var dress = Spawn(state, !cut);
         if (cut) dress.LoadDressState();
         StandIn.RunFrame();
         return dress;
-    }
-
-    public static T Child<T>(Component parent) where T : Component
-    {
-        var go = new GameObject(typeof(T).Name);
-        go.transform.SetParent(parent.transform, false);
-        return StandIn.FillPlaceholders(go.AddComponent<T>());
     }
 }
 
@@ -151,13 +63,13 @@ public class CuttingRoomTests : GameTest
     static Dress EnterCuttingRoom()
     {
         Workshop.Open();
-        Workshop.Get<Transform>(Room, "cameraPos").position = new Vector3(1f, 0f, -10f);
+        Get<Transform>(Room, "cameraPos").position = new Vector3(1f, 0f, -10f);
         gm.mainCamera.orthographicSize = 1f;
         SharedPanelInteractor.Instance.iconMask = new GameObject("iconMask", typeof(RectTransform)).transform;
-        Workshop.Set(Room, "cutSpeed", 2f);
+        Set(Room, "cutSpeed", 2f);
         Scissors.gameObject.layer = LayerMask.NameToLayer("Tool");
-        Workshop.Set(Scissors, "scissorsCollider", Box(Scissors.gameObject, Vector2.zero, new Vector2(0.04f, 0.04f)));
-        Workshop.Set(Scissors, "bottomEdgeCollider", Box(new GameObject("bottom edge"), new Vector2(1f, -0.7f), new Vector2(2f, 0.1f)));
+        Set(Scissors, "scissorsCollider", Box(Scissors.gameObject, Vector2.zero, new Vector2(0.04f, 0.04f)));
+        Set(Scissors, "bottomEdgeCollider", Box(new GameObject("bottom edge"), new Vector2(1f, -0.7f), new Vector2(2f, 0.1f)));
         var bin = (RectTransform)DiscardBinUI.Instance.gameObject.AddComponent<UnityEngine.UI.Image>().transform;
         bin.position = new Vector3(1700f, 200f, 0f);
         bin.sizeDelta = new Vector2(300f, 300f);
@@ -242,7 +154,7 @@ public class CuttingRoomTests : GameTest
         StandIn.RunFrame();
         StandIn.ReleaseKey(KeyCode.F6);
         Assert.True(bodice.PatternMesh.triangles.Length < full);
-        Assert.True(Workshop.Get<UnityEngine.UI.Image>(Room, "hideSeamAllowanceImage").enabled);
+        Assert.True(Get<UnityEngine.UI.Image>(Room, "hideSeamAllowanceImage").enabled);
         StandIn.PressKey(KeyCode.F5);
         StandIn.RunFrame();
         StandIn.ReleaseKey(KeyCode.F5);
@@ -265,7 +177,7 @@ public class CuttingRoomTests : GameTest
 
         // The linen is picked in the sidebar: the cutting room shows it.
         var linen = PlayerProgress.Current.ownedFabricPieces[1];
-        Workshop.Get<List<InventoryItem>>(SidebarInventory.Instance, "_fabricItems").First(i => i.FabricPiece == linen).OnPointerClick(null);
+        Get<List<InventoryItem>>(SidebarInventory.Instance, "_fabricItems").First(i => i.FabricPiece == linen).OnPointerClick(null);
         Assert.Same(linen, Room.GetCurrentDisplayedFabricPiece());
     }
 
@@ -309,7 +221,7 @@ public class CuttingRoomTests : GameTest
         var lattice = gm.measureMannequinLattice;
         var neutral = new Measurements { bust = lattice.GetNeutralBust(), waist = lattice.GetNeutralWaist(), hips = lattice.GetNeutralHips() };
         var fuller = new Measurements { bust = neutral.bust + 1f, waist = neutral.waist + 1f, hips = neutral.hips };
-        var body = Workshop.Grid(1.0f, 1.4f);
+        var body = Grid(1.0f, 1.4f);
         var pattern = MeshHelpers.GeneratePatternMesh(body, neutral, GarmentComponent.Type.Bodice);
         Assert.All(pattern.vertices, v => Assert.Equal(0f, v.z));
         Assert.True(pattern.bounds.center.magnitude < 1e-4f);
@@ -317,11 +229,11 @@ public class CuttingRoomTests : GameTest
 
         // A mirrored layout comes out the same way round, a bust and waist one over neutral widen a bodice by a fifth
         // (a collar not at all), and a piece wider than the cloth is squeezed to its 1.2 m.
-        var mirrored = MeshHelpers.GeneratePatternMesh(Workshop.Grid(1.0f, 1.4f, mirrored: true), neutral, GarmentComponent.Type.Bodice);
+        var mirrored = MeshHelpers.GeneratePatternMesh(Grid(1.0f, 1.4f, mirrored: true), neutral, GarmentComponent.Type.Bodice);
         Assert.All(pattern.vertices.Zip(mirrored.vertices, (a, b) => (a - b).magnitude), d => Assert.True(d < 1e-5f));
         Assert.Equal(pattern.bounds.size.x * 1.2f, MeshHelpers.GeneratePatternMesh(body, fuller, GarmentComponent.Type.Bodice).bounds.size.x, 4);
         Assert.Equal(pattern.bounds.size.x, MeshHelpers.GeneratePatternMesh(body, fuller, GarmentComponent.Type.Collar).bounds.size.x, 4);
-        Assert.Equal(1.2f, MeshHelpers.GeneratePatternMesh(Workshop.Grid(1.0f, 1.4f, width: 2f), neutral, GarmentComponent.Type.Collar).bounds.size.x, 3);
+        Assert.Equal(1.2f, MeshHelpers.GeneratePatternMesh(Grid(1.0f, 1.4f, width: 2f), neutral, GarmentComponent.Type.Collar).bounds.size.x, 3);
     }
 
     [Fact]
@@ -330,7 +242,7 @@ public class CuttingRoomTests : GameTest
         Workshop.Open();
         foreach (var mirrored in new[] { false, true })
         {
-            var pattern = MeshHelpers.GeneratePatternMesh(Workshop.Grid(1.0f, 1.4f, mirrored: mirrored), new Measurements(), GarmentComponent.Type.Collar);
+            var pattern = MeshHelpers.GeneratePatternMesh(Grid(1.0f, 1.4f, mirrored: mirrored), new Measurements(), GarmentComponent.Type.Collar);
             var size = pattern.bounds.size;
             int vertices = pattern.vertexCount, indices = pattern.triangles.Length;
             MeshHelpers.ExtendMeshWithSeamAllowance(pattern);

@@ -4,11 +4,12 @@ using Steamworks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MainScene;
 
 public class DialogueTests : GameTest
 {
     static CharacterDefinition Character(string name) => Resources.Load<CharacterDefinition>("Characters/" + name);
-    static T Presenter<T>(string field) => DeskScene.Get<T>(DeskScene.Presenter, field);
+    static T Presenter<T>(string field) => Get<T>(DeskScene.Presenter, field);
 
     // The desk's presenter shows the character, then the runner starts the node, as the desk does for a quest.
     static void Start(string node, CharacterDefinition character)
@@ -58,8 +59,7 @@ public class DialogueTests : GameTest
     [Fact]
     public void YarnBridgeCommandsActOnTheGame()
     {
-        SteamAPI.StandInClientRunning = true;
-        typeof(SteamManager).GetMethod("Bootstrap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+        LaunchedBySteam();
         var gm = DeskScene.Open();
         var rose = Character("Rose");
         var cat = Cat.Instance;
@@ -92,9 +92,9 @@ public class DialogueTests : GameTest
     [Fact]
     public void GossipReportPrintsItsNodeIntoTheNewspaper()
     {
-        var gm = DeskScene.Open("FinalQuest", p => p.completedQuests.Add(new QuestState { questDefinition = DeskScene.Quest("Quest0"), outcome = QuestDefinition.QuestOutcome.Failed }));
+        var gm = DeskScene.Open("FinalQuest", p => p.completedQuests.Add(new QuestState { questDefinition = Quest("Quest0"), outcome = QuestDefinition.QuestOutcome.Failed }));
         var report = FrontDesk.Instance.gossipReport;
-        var column = DeskScene.Get<TMPro.TextMeshProUGUI[]>(report, "columnText")[0];
+        var column = Get<TMPro.TextMeshProUGUI[]>(report, "columnText")[0];
         Assert.True(report.gameObject.activeSelf);
         Assert.Equal("Gossip0", report.Definition.name);
         Assert.Equal(

@@ -1,50 +1,19 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using SFB;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The file dialog answered by the test: put behind StandaloneFileBrowser in its one slot, the private static wrapper.
-internal class TestFileBrowser : IStandaloneFileBrowser
-{
-    private static readonly FieldInfo Slot = typeof(StandaloneFileBrowser).GetField("_platformWrapper", BindingFlags.NonPublic | BindingFlags.Static);
-    private readonly object _previous = Slot.GetValue(null);
-
-    public string Answer; // null: the player cancels
-    public readonly List<string> Calls = new List<string>();
-
-    public TestFileBrowser() => Slot.SetValue(null, this);
-
-    public void Restore() => Slot.SetValue(null, _previous);
-
-    public string[] OpenFilePanel(string title, string directory, ExtensionFilter[] extensions, bool multiselect)
-    {
-        Calls.Add($"{title} {string.Join(",", extensions.SelectMany(e => e.Extensions))} {multiselect}");
-        return Answer == null ? new string[0] : new[] { Answer };
-    }
-
-    public string[] OpenFolderPanel(string title, string directory, bool multiselect) => throw new NotSupportedException();
-
-    public string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions)
-    {
-        Calls.Add($"{title} {defaultName} {string.Join(",", extensions.SelectMany(e => e.Extensions))}");
-        return Answer ?? "";
-    }
-}
-
 public class ExportTests : GameTest, IDisposable
 {
-    private readonly TestFileBrowser _dialog = new TestFileBrowser();
+    private readonly FileDialog _dialog = new FileDialog();
 
     public ExportTests() => PlayerProgress.CurrentSlot = 0;
 
     void IDisposable.Dispose()
     {
-        _dialog.Restore();
+        _dialog.Dispose();
         Dispose();
     }
 

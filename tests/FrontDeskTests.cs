@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class FrontDeskTests : GameTest
 {
@@ -47,7 +48,7 @@ public class FrontDeskTests : GameTest
         var gm = DeskScene.Open(null);
         var desk = FrontDesk.Instance;
         Assert.True(StandIn.RunUntil(() => DeskScene.Runner.IsDialogueRunning, 300));
-        Assert.Equal(DeskScene.Quest("Quest0"), gm.proposedQuest);
+        Assert.Equal(Quest("Quest0"), gm.proposedQuest);
         Assert.Equal("Rose", desk.nameText.text);
 
         Assert.Equal(new[]
@@ -55,7 +56,7 @@ public class FrontDeskTests : GameTest
             "Hello! Are you the new dressmaker?", "I start a new job soon and I need a dress for it.",
             "It should look neat and professional.", "Please take my measurements, and thank you."
         }, DeskScene.Lines());
-        var portrait = DeskScene.Get<UnityEngine.UI.Image>(DeskScene.Presenter, "characterSprite").sprite;
+        var portrait = Get<UnityEngine.UI.Image>(DeskScene.Presenter, "characterSprite").sprite;
         Assert.Same(Rose.happySprite, portrait);
         Assert.NotSame(Rose.sprite, portrait);
         Assert.Equal(GameManager.Scene.Measuring, gm.CurrentScene);
@@ -101,7 +102,7 @@ public class FrontDeskTests : GameTest
         var gm = DeskScene.Load();
         gm.isInIntro = true;
         var desk = FrontDesk.Instance;
-        var openStore = DeskScene.Get<UnityEngine.UI.Button>(desk, "openStoreButton").gameObject;
+        var openStore = Get<UnityEngine.UI.Button>(desk, "openStoreButton").gameObject;
         openStore.SetActive(false);
         StandIn.RunUntil(() => Time.frameCount > 6);
         Assert.False(desk.IsPresenting);

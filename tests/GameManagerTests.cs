@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class GameManagerTests : GameTest
 {
@@ -11,7 +12,7 @@ public class GameManagerTests : GameTest
         PlayerProgress.Current.gold = 777;
         PlayerProgress.Save();
         var gm = DeskScene.Open();
-        var measuring = DeskScene.Get<MeasuringScene>(gm, "measuring").gameObject;
+        var measuring = Get<MeasuringScene>(gm, "measuring").gameObject;
 
         Assert.Equal(777, gm.Gold);
         Assert.Equal(GameManager.Scene.FrontDesk, gm.CurrentScene);
@@ -23,22 +24,22 @@ public class GameManagerTests : GameTest
         Assert.False(FrontDesk.Instance.gameObject.activeSelf);
         Assert.True(gm.FrontDeskButton.activeSelf);
         gm.SetSceneCuttingRoom();
-        Assert.True(DeskScene.Get<GameObject>(gm, "cuttingRoomObjects").activeSelf);
-        Assert.True(DeskScene.Get<GameObject>(gm, "inventory").activeSelf);
+        Assert.True(Get<GameObject>(gm, "cuttingRoomObjects").activeSelf);
+        Assert.True(Get<GameObject>(gm, "inventory").activeSelf);
         Assert.False(gm.Sketchbook.gameObject.activeSelf);
         gm.SetSceneMannequin();
         Assert.True(MannequinScene.Instance.gameObject.activeSelf);
-        Assert.Equal(DeskScene.Get<Transform>(gm, "mannequinCameraPos").position, gm.mainCamera.transform.position);
+        Assert.Equal(Get<Transform>(gm, "mannequinCameraPos").position, gm.mainCamera.transform.position);
         gm.SetSceneSewing();
-        Assert.True(DeskScene.Get<GameObject>(gm, "sewingSceneObjects").activeSelf);
+        Assert.True(Get<GameObject>(gm, "sewingSceneObjects").activeSelf);
         Assert.False(MannequinScene.Instance.gameObject.activeSelf);
         gm.GoToLastScene();
         Assert.Equal(GameManager.Scene.Mannequin, gm.CurrentScene);
         gm.SetSceneStore();
-        Assert.True(DeskScene.Get<GameObject>(gm, "storeObjects").activeSelf);
+        Assert.True(Get<GameObject>(gm, "storeObjects").activeSelf);
         Assert.True(gm.mainCamera.orthographic);
-        Assert.False(DeskScene.Get<GameObject>(gm, "inventory").activeSelf);
-        gm.proposedQuest = DeskScene.Quest("Quest0");
+        Assert.False(Get<GameObject>(gm, "inventory").activeSelf);
+        gm.proposedQuest = Quest("Quest0");
         gm.SetSceneMeasuring();
         Assert.True(measuring.activeSelf);
         Assert.False(gm.FrontDeskButton.activeSelf);

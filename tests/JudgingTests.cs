@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 using Outcome = QuestDefinition.QuestOutcome;
 
 public class JudgingTests : GameTest
 {
-    private static QuestDefinition Quest(string name) => Resources.Load<QuestDefinition>("Quests/" + name);
-
     [Fact]
     public void JudgingAndScores()
     {
@@ -39,15 +38,15 @@ public class JudgingTests : GameTest
             var design = Dress.GetGarmentScoreForSketchbook(BodiceDefinition.SquareBodice, SkirtDefinition.PencilSkirt, CollarDefinition.NoCollar, SleeveDefinition.NoSleeves);
             var range = Dress.GetFabricRangeForSketchbook(fabrics)[ItemTag.Professional];
             var bar = StandIn.FillPlaceholders(new GameObject("TagBar").AddComponent<TagBar>());
-            StudioScene.Get<RectTransform>(bar, "rectTransform").sizeDelta = new Vector2(100, 10);
-            StudioScene.Set(bar, "designSuccessColour", Color.green);
-            StudioScene.Set(bar, "designFailColour", Color.red);
+            Get<RectTransform>(bar, "rectTransform").sizeDelta = new Vector2(100, 10);
+            Set(bar, "designSuccessColour", Color.green);
+            Set(bar, "designFailColour", Color.red);
             bar.Init(ItemTag.Professional, 0);
             bar.UpdateValue(design[ItemTag.Professional], range.Min, range.Max, 50, true, true);
             StudioScene.Frames(0.5f);
             bar.OnPointerEnter(null);
-            Assert.Equal("65-85", StudioScene.Get<TMPro.TextMeshProUGUI>(bar, "valueText").text);
-            Assert.Equal(StudioScene.Get<Color>(bar, "designSuccessColour"), StudioScene.Get<UnityEngine.UI.Image>(bar, "designContribution").color);
+            Assert.Equal("65-85", Get<TMPro.TextMeshProUGUI>(bar, "valueText").text);
+            Assert.Equal(Get<Color>(bar, "designSuccessColour"), Get<UnityEngine.UI.Image>(bar, "designContribution").color);
         }
     }
 

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using static MainScene;
 using Object = UnityEngine.Object;
 
 public class MannequinTests : GameTest
@@ -54,7 +55,7 @@ public class MannequinTests : GameTest
 
     static void PressInventoryButton(AccessoryDefinition def)
     {
-        var button = Workshop.Get<List<AccessoryInventoryButton>>(SidebarInventory.Instance, "_accessoryButtons").Single(b => b.accessory == def);
+        var button = Get<List<AccessoryInventoryButton>>(SidebarInventory.Instance, "_accessoryButtons").Single(b => b.accessory == def);
         ((IPointerDownHandler)button).OnPointerDown(null);
     }
 
@@ -81,10 +82,10 @@ public class MannequinTests : GameTest
 
         // The form takes the black display colour from the picker.
         Scene.ToggleMannequinColorPicker();
-        var picker = Workshop.Get<MannequinColorPicker>(Scene, "mannequinColorPicker");
-        Workshop.Get<List<MannequinColorButton>>(picker, "_buttons").Single(b => b.Color == MannequinDisplayColor.Black).OnPointerClick(null);
+        var picker = Get<MannequinColorPicker>(Scene, "mannequinColorPicker");
+        Get<List<MannequinColorButton>>(picker, "_buttons").Single(b => b.Color == MannequinDisplayColor.Black).OnPointerClick(null);
         Assert.Same(MannequinDisplayColor.Black, dress.state.mannequinDisplayColor);
-        Assert.Same(MannequinDisplayColor.Black.material, Workshop.Get<MeshRenderer>(Scene.mannequin, "bodyRenderer").sharedMaterial);
+        Assert.Same(MannequinDisplayColor.Black.material, Get<MeshRenderer>(Scene.mannequin, "bodyRenderer").sharedMaterial);
 
         // A button placed on the bodice takes one from stock; a copy takes another; deleting the copy gives it back.
         SidebarInventory.Instance.SelectAccessoryTab();

@@ -1,90 +1,36 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Deform;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using Xunit;
+using static MainScene;
 
-/// <summary>
-/// The main scene as the start builds it, with what its scene file would set for the measuring,
-/// sizing and sketchbook workspaces.
-/// </summary>
+// The main scene for the measuring, sizing and sketchbook tests, started at the front desk.
 public static class SketchScene
 {
     public static GameManager Load(System.Action<GameManager> beforeStart = null)
     {
-        Program.RegisterScenes();
-        SceneManager.LoadScene(SceneNames.PatternCutting);
-        var gm = GameManager.Instance;
-        Set(gm, "campaign", Resources.Load<CampaignDefinition>("Data/Campaign"));
-        if (gm.activeDress) Object.DestroyImmediate(gm.activeDress.gameObject);
-        gm.activeDress = null;
-        Set(SidebarPanel.Instance, "comissionScoreDisplay", Child<ComissionScoreDisplay>(SidebarPanel.Instance));
-        Set(MannequinScene.Instance, "_accessoryPlacementController", Child<AccessoryPlacementController>(MannequinScene.Instance));
-        gm.mainCamera.gameObject.tag = "MainCamera";
-        var photo = PhotoScene.Instance;
-        photo.environments.Add(new GameObject("Environment"));
-        photo.lightColors.Add(Color.white);
-        photo.cameraAngles.Add(new GameObject("Camera Angle").transform);
-        Set(photo, "_capture", StandIn.FillPlaceholders(photo.gameObject.AddComponent<ScreenshotCapture>()));
-        FrontDesk.Instance.bellButton.gameObject.AddComponent<FlashButton>();
-        MessengerPigeon.Instance.unlockRequirement = new QuestOutcomeRequirement
-        {
-            quest = Resources.Load<QuestDefinition>("Quests/Quest0"), comparison = QuestOutcomeRequirement.ComparisonType.AtLeast,
-            outcome = QuestDefinition.QuestOutcome.Failed
-        };
+        var gm = MainScene.Load();
         beforeStart?.Invoke(gm);
-        Assert.True(StandIn.RunUntil(() => gm.CurrentScene == GameManager.Scene.FrontDesk && Time.frameCount > 4, 20));
-        return gm;
+        return MainScene.Start();
     }
 
     public static readonly PointerEventData Press = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
 
-    public static T Child<T>(Component parent) where T : Component
-    {
-        var go = new GameObject(typeof(T).Name);
-        go.transform.SetParent(parent.transform, false);
-        return StandIn.FillPlaceholders(go.AddComponent<T>());
-    }
-
     // Gives the pattern panels of the garments an outline (art the data assets leave blank); undone by the returned action.
-    public static System.Action PanelMeshes(params string[] garments)
-    {
-        var panels = garments.SelectMany(g => Resources.Load<GarmentComponent>("Garments/" + g).variations).SelectMany(v => v.panels).ToList();
-        var blanks = panels.Select(p => p.mannequinMesh).ToList();
-        for (var i = 0; i < panels.Count; i++) panels[i].mannequinMesh = Quad(0.4f, 0.5f);
-        return () => { for (var i = 0; i < panels.Count; i++) panels[i].mannequinMesh = blanks[i]; };
-    }
+    public static System.Action PanelMeshes(params string[] garments) =>
+        SwapMeshes(garments.SelectMany(g => Resources.Load<GarmentComponent>("Garments/" + g).variations).SelectMany(v => v.panels).ToList(), _ => Quad(0.4f, 0.5f));
 
     // A flat w x h panel facing -z, its UVs laid out as its shape.
-    public static Mesh Quad(float w, float h)
+    static Mesh Quad(float w, float h)
     {
         var vertices = new[] { new Vector3(0, 0, 0), new Vector3(0, h, 0), new Vector3(w, h, 0), new Vector3(w, 0, 0) };
         var mesh = new Mesh { vertices = vertices, uv = vertices.Select(v => (Vector2)v).ToArray(), triangles = new[] { 0, 1, 2, 0, 2, 3 } };
         mesh.RecalculateNormals();
         mesh.RecalculateBounds();
         return mesh;
-    }
-
-    public static T Get<T>(object target, string field) => (T)Field(target.GetType(), field).GetValue(target);
-    public static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
-
-    private static FieldInfo Field(System.Type type, string name)
-    {
-        for (var t = type; t != null; t = t.BaseType)
-        {
-            var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (f != null) return f;
-        }
-        throw new System.MissingFieldException(type.Name, name);
-    }
-
-    public static void Frames(float seconds)
-    {
-        for (var t = 0f; t < seconds; t += 1f / 60f) StandIn.RunFrame();
     }
 }
 
@@ -103,18 +49,18 @@ public class MeasuringTests : GameTest, System.IDisposable
 
     private static Camera RigMeasurer(PersonMeasurer measurer)
     {
-        var cam = SketchScene.Get<Camera>(measurer, "cam");
+        var cam = Get<Camera>(measurer, "cam");
         cam.orthographic = true;
-        var camControl = SketchScene.Get<MeasurerCameraControl>(measurer, "measurerCamControl");
-        SketchScene.Set(camControl, "cam", cam);
+        var camControl = Get<MeasurerCameraControl>(measurer, "measurerCamControl");
+        Set(camControl, "cam", cam);
         camControl.transform.position = new Vector3(0, -1, 0);
-        SketchScene.Set(measurer.TapeIcon, "cam", cam);
+        Set(measurer.TapeIcon, "cam", cam);
         measurer.gameObject.layer = LayerMask.NameToLayer("Mannequin");
         var torso = measurer.gameObject.AddComponent<SphereCollider>();
         torso.center = new Vector3(0, BodyY, 0);
         torso.radius = BodyRadius;
-        SketchScene.Set(measurer, "startRaycastOffset", 1f);
-        SketchScene.Get<Transform>(measurer, "armpitHeight").position = new Vector3(0, 0.45f, 0);
+        Set(measurer, "startRaycastOffset", 1f);
+        Get<Transform>(measurer, "armpitHeight").position = new Vector3(0, 0.45f, 0);
         Hitbox(measurer, "bustHitbox", 0.4f);
         Hitbox(measurer, "waistHitbox", 0.25f);
         Hitbox(measurer, "hipsHitbox", 0.05f);
@@ -123,7 +69,7 @@ public class MeasuringTests : GameTest, System.IDisposable
 
     private static void Hitbox(PersonMeasurer measurer, string field, float y)
     {
-        var box = SketchScene.Get<RectTransform>(measurer, field);
+        var box = Get<RectTransform>(measurer, field);
         box.position = new Vector3(0, y, 0);
         box.sizeDelta = new Vector2(1, 0.1f);
     }
@@ -138,14 +84,14 @@ public class MeasuringTests : GameTest, System.IDisposable
     public void MeasuringTheClient()
     {
         var gm = SketchScene.Load();
-        var quest = Resources.Load<QuestDefinition>("Quests/Quest0");
+        var quest = Quest("Quest0");
         gm.proposedQuest = quest;
-        var measurer = SketchScene.Get<MeasuringScene>(gm, "measuring").personMeasurer;
+        var measurer = Get<MeasuringScene>(gm, "measuring").personMeasurer;
         var cam = RigMeasurer(measurer);
         var magnifier = new GameObject("Magnifier").AddComponent<MeasuringMagnifier>();
-        SketchScene.Set(magnifier, "personMeasurer", measurer);
-        SketchScene.Set(magnifier, "targetEndPiece", measurer.MeasuringTapeEnd);
-        SketchScene.Set(magnifier, "cameraControl", SketchScene.Get<MeasurerCameraControl>(measurer, "measurerCamControl"));
+        Set(magnifier, "personMeasurer", measurer);
+        Set(magnifier, "targetEndPiece", measurer.MeasuringTapeEnd);
+        Set(magnifier, "cameraControl", Get<MeasurerCameraControl>(measurer, "measurerCamControl"));
         StandIn.FillPlaceholders(magnifier);
         gm.SetSceneMeasuring();
         StandIn.RunFrame();
@@ -156,7 +102,7 @@ public class MeasuringTests : GameTest, System.IDisposable
         StandIn.MousePosition = cam.WorldToScreenPoint(new Vector3(0, 0.25f, 0));
         StandIn.SetMouseButton(0, true);
         measurer.TapeIcon.OnPointerDown(SketchScene.Press);
-        SketchScene.Frames(0.5f);
+        Frames(0.5f);
         Assert.True(measurer.IsTapeOnBody);
         Assert.Equal(Vector3.one, magnifier.transform.localScale);
 
@@ -165,7 +111,7 @@ public class MeasuringTests : GameTest, System.IDisposable
         {
             Assert.False(paper.ConfirmButton.interactable);
             StandIn.MousePosition = cam.WorldToScreenPoint(new Vector3(0, y, 0));
-            SketchScene.Frames(0.7f);
+            Frames(0.7f);
             Assert.True(value.HasBeenSet);
             Assert.Equal(TapeCm(RadiusAt(y)), value.Value, 0);
         }
@@ -190,7 +136,7 @@ public class MeasuringTests : GameTest, System.IDisposable
         var measurer = scene.mannequinMeasurer;
         var cam = RigMeasurer(measurer);
         Object.Destroy(measurer.GetComponent<SphereCollider>());
-        var lattice = SketchScene.Get<LatticeRandomizer>(measurer, "lattice");
+        var lattice = Get<LatticeRandomizer>(measurer, "lattice");
         var deformer = lattice.LatticeDeformer;
         deformer.GenerateControlPoints(2, 5, 2);
         deformer.Target.position = new Vector3(0, 0.17f, 0);
@@ -203,18 +149,18 @@ public class MeasuringTests : GameTest, System.IDisposable
         measurer.gameObject.AddComponent<MeshCollider>().sharedMesh = filter.sharedMesh;
         var paper = measurer.paper;
         paper.mannequinLattice = lattice;
-        SketchScene.Set(paper, "mannequinTape", measurer.MeasuringTapeEnd);
-        SketchScene.Set(measurer.MeasuringTapeEnd, "startPiece", measurer.MeasuringTapeStart.rectTransform);
+        Set(paper, "mannequinTape", measurer.MeasuringTapeEnd);
+        Set(measurer.MeasuringTapeEnd, "startPiece", measurer.MeasuringTapeStart.rectTransform);
         var gears = new[] { Gear.BodyPart.Bust, Gear.BodyPart.Waist, Gear.BodyPart.Hips }.Select((part, i) =>
         {
             var gear = new GameObject(part + " Gear").AddComponent<Gear>();
             gear.transform.position = new Vector3(1, 0.5f * i, 0);
             gear.bodyPart = part;
             gear.rotationRange = new Framework.FloatRange(0, 360);
-            SketchScene.Set(gear, "targetLattice", lattice);
-            SketchScene.Set(gear, "cam", cam);
-            SketchScene.Set(gear, "personMeasurer", measurer);
-            SketchScene.Set(gear, "paper", paper);
+            Set(gear, "targetLattice", lattice);
+            Set(gear, "cam", cam);
+            Set(gear, "personMeasurer", measurer);
+            Set(gear, "paper", paper);
             return StandIn.FillPlaceholders(gear);
         }).ToArray();
         scene.gears = gears;
@@ -247,9 +193,9 @@ public class MeasuringTests : GameTest, System.IDisposable
         StandIn.MousePosition = cam.WorldToScreenPoint(new Vector3(0, y, 0));
         StandIn.SetMouseButton(0, true);
         measurer.TapeIcon.OnPointerDown(SketchScene.Press);
-        SketchScene.Frames(0.5f);
+        Frames(0.5f);
         StandIn.MousePosition = cam.WorldToScreenPoint(new Vector3(0, y, 0));
-        SketchScene.Frames(0.1f);
+        Frames(0.1f);
         StandIn.SetMouseButton(0, false);
         StandIn.RunFrame();
     }
@@ -261,7 +207,7 @@ public class MeasuringTests : GameTest, System.IDisposable
         measurer.MeasuringTapeStart.OnPointerDown(SketchScene.Press);
         StandIn.RunFrame();
         StandIn.MousePosition = cam.WorldToScreenPoint(new Vector3(0, y, 0));
-        SketchScene.Frames(0.1f);
+        Frames(0.1f);
         StandIn.SetMouseButton(0, false);
         StandIn.RunFrame();
     }
@@ -278,7 +224,7 @@ public class MeasuringTests : GameTest, System.IDisposable
             StandIn.MousePosition = At(degrees * i / 10);
             StandIn.RunFrame();
         }
-        SketchScene.Frames(0.1f);
+        Frames(0.1f);
         StandIn.SetMouseButton(0, false);
         StandIn.RunFrame();
     }
@@ -287,12 +233,10 @@ public class MeasuringTests : GameTest, System.IDisposable
     public void MannequinSizing()
     {
         var gm = SketchScene.Load();
-        var quest = Resources.Load<QuestDefinition>("Quests/Quest0");
+        var quest = Take("Quest0").questDefinition;
         var progress = PlayerProgress.Current;
-        progress.activeCommissions.Add(new QuestState { questDefinition = quest });
-        progress.activeCommissionIndex = 0;
         progress.UpdateCharacterMeasurements(quest.questGiverCharacter, TapeCm(0.21f * 1.1f) + 1, TapeCm(0.17f) - 0.5f, TapeCm(0.22f) + 1.5f);
-        var scene = SketchScene.Get<MeasuringScene>(gm, "measuring");
+        var scene = Get<MeasuringScene>(gm, "measuring");
         var (cam, gears) = RigMannequin(scene);
         var measurer = scene.mannequinMeasurer;
         var lattice = measurer.paper.mannequinLattice;
@@ -309,15 +253,15 @@ public class MeasuringTests : GameTest, System.IDisposable
         TurnGear(gears[1], cam, 0);
         DragTape(measurer, cam, 0f);
         TurnGear(gears[2], cam, 0);
-        SketchScene.Frames(1.1f);
+        Frames(1.1f);
         Assert.Equal(new[] { 0.75f, 0.5f, 0.5f }, new[] { lattice.Bust, lattice.Waist, lattice.Hips });
         var paper = measurer.paper;
-        var readings = new[] { "mannequinBustValue", "mannequinWaistValue", "mannequinHipsValue" }.Select(f => SketchScene.Get<MeasuringValue>(paper, f).Value).ToArray();
+        var readings = new[] { "mannequinBustValue", "mannequinWaistValue", "mannequinHipsValue" }.Select(f => Get<MeasuringValue>(paper, f).Value).ToArray();
         Assert.Equal(TapeCm(0.21f * 1.1f), readings[0], 0);
         Assert.Equal(TapeCm(0.17f), readings[1], 0);
         Assert.Equal(TapeCm(0.22f), readings[2], 0);
         Assert.InRange(paper.Accuracy, 0.48f, 0.52f);
-        Assert.Equal($"{Mathf.FloorToInt(paper.Accuracy * 100)}%", SketchScene.Get<TMPro.TextMeshProUGUI>(paper, "accuracyValue").text);
+        Assert.Equal($"{Mathf.FloorToInt(paper.Accuracy * 100)}%", Get<TMPro.TextMeshProUGUI>(paper, "accuracyValue").text);
 
         paper.ConfirmBodyMeasurement();
         Assert.Equal(GameManager.Scene.FrontDesk, gm.CurrentScene);
@@ -339,21 +283,19 @@ public class MeasuringTests : GameTest, System.IDisposable
     public void AccuracyComparesTheMannequinWithTheClient()
     {
         var gm = SketchScene.Load();
-        var quest = Resources.Load<QuestDefinition>("Quests/Quest0");
+        var quest = Take("Quest0").questDefinition;
         var progress = PlayerProgress.Current;
-        progress.activeCommissions.Add(new QuestState { questDefinition = quest });
-        progress.activeCommissionIndex = 0;
-        var paper = SketchScene.Get<MeasuringScene>(gm, "measuring").mannequinMeasurer.paper;
-        var text = SketchScene.Get<TMPro.TextMeshProUGUI>(paper, "accuracyValue");
+        var paper = Get<MeasuringScene>(gm, "measuring").mannequinMeasurer.paper;
+        var text = Get<TMPro.TextMeshProUGUI>(paper, "accuracyValue");
         string Read(float bust, float waist, float hips)
         {
-            SketchScene.Get<MeasuringValue>(paper, "mannequinBustValue").SetValue(bust);
-            SketchScene.Get<MeasuringValue>(paper, "mannequinWaistValue").SetValue(waist);
-            SketchScene.Get<MeasuringValue>(paper, "mannequinHipsValue").SetValue(hips);
+            Get<MeasuringValue>(paper, "mannequinBustValue").SetValue(bust);
+            Get<MeasuringValue>(paper, "mannequinWaistValue").SetValue(waist);
+            Get<MeasuringValue>(paper, "mannequinHipsValue").SetValue(hips);
             paper.UpdateAccuracy();
             return text.text;
         }
-        bool Warned(string part) => SketchScene.Get<GameObject>(paper, "warning" + part).activeSelf;
+        bool Warned(string part) => Get<GameObject>(paper, "warning" + part).activeSelf;
 
         // Without the client's measurements there is nothing to compare.
         Assert.Equal("???", Read(90, 70, 95));

@@ -7,6 +7,7 @@ using UnityEngine.Localization.Settings;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static MainScene;
 
 public class OptionsTests : TitleAreaTest
 {
@@ -33,7 +34,7 @@ public class OptionsTests : TitleAreaTest
         title.Options();
         var menu = title.optionsMenu;
         StandIn.RunUntil(() => Time.time > 1f);
-        Assert.Equal(0f, Field<RectTransform>(menu, "menuRoot").anchoredPosition.y, 3);
+        Assert.Equal(0f, Get<RectTransform>(menu, "menuRoot").anchoredPosition.y, 3);
 
         menu.masterVolumeSlider.value = 0.5f;
         menu.musicVolumeSlider.value = 0f;
@@ -43,7 +44,7 @@ public class OptionsTests : TitleAreaTest
         menu.ToggleFullScreen();
         menu.NextFpsLimit();
         StandIn.RunFrame();
-        var mixer = Field<AudioMixer>(menu, "audioMixer");
+        var mixer = Get<AudioMixer>(menu, "audioMixer");
         Assert.Equal(-6.02f, MixerValue(mixer, "MasterVolume"), 2);
         Assert.Equal(-100f, MixerValue(mixer, "MusicVolume"));
         Assert.Equal((1280, 720, FullScreenMode.Windowed), (Screen.width, Screen.height, Screen.fullScreenMode));
@@ -65,9 +66,9 @@ public class OptionsTests : TitleAreaTest
         var title = LoadTitle();
         title.Options();
         title.optionsMenu.ChooseLanguage();
-        var popup = Field<LanguageSelectorPopup>(title.optionsMenu, "languagePopup");
+        var popup = Get<LanguageSelectorPopup>(title.optionsMenu, "languagePopup");
         Assert.True(popup.gameObject.activeSelf);
-        var buttons = Field<Transform>(popup, "buttonParent").GetComponentsInChildren<Button>();
+        var buttons = Get<Transform>(popup, "buttonParent").GetComponentsInChildren<Button>();
         Assert.Equal(new[] { false, true }, buttons.Select(b => b.interactable));
 
         buttons[1].onClick.Invoke();
@@ -127,7 +128,7 @@ public class OptionsTests : TitleAreaTest
         Assert.Equal(120, Application.targetFrameRate);
         menu.NextFpsLimit();
         Assert.Equal(-1, Application.targetFrameRate);
-        Assert.Equal("No Limit", Field<TMPro.TextMeshProUGUI>(menu, "frameLimitText").text);
+        Assert.Equal("No Limit", Get<TMPro.TextMeshProUGUI>(menu, "frameLimitText").text);
     }
 
     [Fact]

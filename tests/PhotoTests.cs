@@ -1,32 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using SFB;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class PhotoTests : GameTest
 {
-    // The save and open dialogs, answered with one path; put behind StandaloneFileBrowser while in use.
-    private sealed class FileDialog : IStandaloneFileBrowser, IDisposable
-    {
-        private static readonly FieldInfo Wrapper = typeof(StandaloneFileBrowser).GetField("_platformWrapper", BindingFlags.Static | BindingFlags.NonPublic);
-        private readonly object _previous = Wrapper.GetValue(null);
-        private readonly string _path;
-
-        public FileDialog(string path)
-        {
-            _path = path;
-            Wrapper.SetValue(null, this);
-        }
-
-        public string[] OpenFilePanel(string title, string directory, ExtensionFilter[] extensions, bool multiselect) => new[] { _path };
-        public string[] OpenFolderPanel(string title, string directory, bool multiselect) => new[] { _path };
-        public string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions) => _path;
-        public void Dispose() => Wrapper.SetValue(null, _previous);
-    }
-
     // A finished commission's dress taken to the studio, as the mannequin's finish does.
     private static (GameManager, PhotoScene, Dress) Studio(string quest = "Quest0", Action<PlayerProgress> saved = null)
     {
@@ -37,7 +17,7 @@ public class PhotoTests : GameTest
         return (gm, PhotoScene.Instance, dress);
     }
 
-    private static Dress DisplayDress(PhotoScene photo) => StudioScene.Get<Dress>(photo, "_displayDress");
+    private static Dress DisplayDress(PhotoScene photo) => Get<Dress>(photo, "_displayDress");
 
     [Fact]
     public void PhotoStudio()
@@ -67,16 +47,16 @@ public class PhotoTests : GameTest
             photo.NextEnvironment();
             photo.NextEnvironment();
             Assert.Equal(new[] { false, true, false }, photo.environments.Select(e => e.activeSelf));
-            StudioScene.Get<UnityEngine.UI.Slider>(photo, "lightIntensity").value = 0.5f;
+            Get<UnityEngine.UI.Slider>(photo, "lightIntensity").value = 0.5f;
             photo.UpdateLightIntensity();
             photo.NextLightColor();
-            StudioScene.Get<UnityEngine.UI.Slider>(photo, "lightPitch").value = 40;
+            Get<UnityEngine.UI.Slider>(photo, "lightPitch").value = 40;
             photo.UpdateLightRotation();
             Assert.Equal(0.5f, photo.dirLight.intensity);
             Assert.Equal(photo.lightColors[1], photo.dirLight.color);
             Assert.Equal(40f, photo.dirLight.transform.eulerAngles.x, 3);
             photo.ToggleViewfinder();
-            Assert.False(StudioScene.Get<GameObject[]>(photo, "viewfinderObjects")[0].activeSelf);
+            Assert.False(Get<GameObject[]>(photo, "viewfinderObjects")[0].activeSelf);
 
             // Take the photo: the confirm dialog and a thumbnail for the commission; save it as a PNG with the logo.
             photo.CapturePhoto();
@@ -129,11 +109,11 @@ public class PhotoTests : GameTest
             var price = dress.GetSalePrice();
             photo.CapturePhoto();
             photo.SellDress();
-            var summary = StudioScene.Get<SellDressSummary>(photo, "sellDressSummary");
+            var summary = Get<SellDressSummary>(photo, "sellDressSummary");
             Assert.True(summary.gameObject.activeSelf);
             Assert.False(photo.submissionPanel.activeSelf);
             StudioScene.Frames(4f);
-            Assert.Equal(5, StudioScene.Get<Transform>(summary, "lineItemParent").GetComponentsInChildren<SellDressLineItem>().Length);
+            Assert.Equal(5, Get<Transform>(summary, "lineItemParent").GetComponentsInChildren<SellDressLineItem>().Length);
 
             summary.Confirm();
             StudioScene.Frames(3f);
@@ -161,7 +141,7 @@ public class PhotoTests : GameTest
             var rose = CharacterDefinition.Rose;
             var (gm, photo, dress) = Studio("SideQuest0", p =>
             {
-                p.completedQuests.Add(new QuestState { questDefinition = Resources.Load<QuestDefinition>("Quests/Quest0"), outcome = QuestDefinition.QuestOutcome.Succeeded });
+                p.completedQuests.Add(new QuestState { questDefinition = Quest("Quest0"), outcome = QuestDefinition.QuestOutcome.Succeeded });
                 p.characterRelationships[rose] = 1;
             });
             var progress = PlayerProgress.Current;

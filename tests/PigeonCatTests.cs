@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class PigeonCatTests : GameTest
 {
@@ -21,8 +22,8 @@ public class PigeonCatTests : GameTest
         Assert.True(Shows(pigeon.lockedImage));
         Assert.True(StandIn.RunUntil(() => DeskScene.Runner.IsDialogueRunning, 100, 0.1f));
         Assert.False(pigeon.pigeonUI.gameObject.activeSelf);
-        Assert.Equal(DeskScene.Quest("SideQuest0"), gm.proposedQuest);
-        Assert.Equal(1f, DeskScene.Get<UnityEngine.UI.Image>(FrontDesk.Instance, "nightBackground").color.a);
+        Assert.Equal(Quest("SideQuest0"), gm.proposedQuest);
+        Assert.Equal(1f, Get<UnityEngine.UI.Image>(FrontDesk.Instance, "nightBackground").color.a);
         Assert.True(DeskScene.ClickUntil(() => gm.CurrentScene == GameManager.Scene.Measuring, 300));
     }
 
@@ -39,12 +40,12 @@ public class PigeonCatTests : GameTest
         pigeon.Refresh();
         Assert.True(Shows(pigeon.availableImage) && !Shows(pigeon.lockedImage));
 
-        var gift = DeskScene.Take("VivianGiftQuest");
+        var gift = Take("VivianGiftQuest");
         pigeon.Refresh();
         Assert.True(Shows(pigeon.unavailableImage) && !Shows(pigeon.availableImage));
 
         progress.activeCommissions.Remove(gift);
-        progress.completedQuests.Add(new QuestState { questDefinition = DeskScene.Quest("SideQuest0"), outcome = QuestDefinition.QuestOutcome.Succeeded });
+        progress.completedQuests.Add(new QuestState { questDefinition = Quest("SideQuest0"), outcome = QuestDefinition.QuestOutcome.Succeeded });
         pigeon.Refresh();
         Assert.True(Shows(pigeon.unavailableImage));
         Assert.True(pigeon.Visible);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class SewingTests : GameTest
 {
@@ -13,12 +14,12 @@ public class SewingTests : GameTest
     {
         Workshop.Open();
         var fabric = Machine.fabric;
-        foreach (var part in new Component[] { Workshop.Get<MeshFilter>(fabric, "piece1"), Machine.patternLineMeshFilter })
+        foreach (var part in new Component[] { Get<MeshFilter>(fabric, "piece1"), Machine.patternLineMeshFilter })
         {
             part.transform.SetParent(fabric.transform, false);
             part.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
         }
-        var speed = Workshop.Get<SewingSpeedControl>(Machine, "speedControl");
+        var speed = Get<SewingSpeedControl>(Machine, "speedControl");
         speed.rightClamp.localPosition = Vector3.right;
         speed.mover.localPosition = Vector3.right;
         Machine.tolerance = 0.005f;
@@ -40,7 +41,7 @@ public class SewingTests : GameTest
         StandIn.ReleaseKey(key);
     }
 
-    static int Mistakes => Workshop.Get<int>(Machine, "mistakes");
+    static int Mistakes => Get<int>(Machine, "mistakes");
 
     // Turned well off the straight seam and fed on: the needle strays past the error allowed, the seam fails, and the
     // fabric is set back on it.
@@ -50,7 +51,7 @@ public class SewingTests : GameTest
         StandIn.PressKey(KeyCode.Space);
         Assert.True(StandIn.RunUntil(() => Mistakes == 1, 600));
         StandIn.ReleaseKey(KeyCode.Space);
-        Assert.True(StandIn.RunUntil(() => !Workshop.Get<bool>(Machine, "finished"), 600));
+        Assert.True(StandIn.RunUntil(() => !Get<bool>(Machine, "finished"), 600));
     }
 
     [Fact]
@@ -58,7 +59,7 @@ public class SewingTests : GameTest
     {
         var dress = AtTheMachine();
         var join = dress.panelJoins.Single();
-        var speed = Workshop.Get<SewingSpeedControl>(Machine, "speedControl");
+        var speed = Get<SewingSpeedControl>(Machine, "speedControl");
         Machine.InitializeWith(join);
         Assert.Equal(GameManager.Scene.Sewing, GameManager.Instance.CurrentScene);
 
@@ -100,7 +101,7 @@ public class SewingTests : GameTest
         Hold(KeyCode.R, 1);
         Assert.Equal(100f, Machine.AverageAccuracy);
         Assert.Equal(0, Mistakes);
-        Assert.Empty(Workshop.Get<List<Vector2>>(Machine, "stitchLine"));
+        Assert.Empty(Get<List<Vector2>>(Machine, "stitchLine"));
         Assert.True((Machine.fabric.transform.position - start).magnitude < 1e-4f);
     }
 

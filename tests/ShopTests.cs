@@ -1,63 +1,28 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using Object = UnityEngine.Object;
 using Xunit;
+using static MainScene;
+using Object = UnityEngine.Object;
 
-/// <summary>
-/// The main scene as the start builds it, with what its scene file would set for the shop, the photo studio and the
-/// progress displays; the session state the game keeps in statics cleared.
-/// </summary>
+// The main scene for the shop, photo studio and progress display tests, with what its scene file would set for them,
+// started at the front desk of a new session (from the given save, if any).
 public static class StudioScene
 {
     public static GameManager Load(Action<PlayerProgress> saved = null)
     {
-        SetStatic(typeof(PlayerProgress), "_current", null);
-        PlayerProgress.CurrentSlot = 0;
-        GameManager.CheatsEnabled = false;
+        NewSession();
         if (saved != null)
         {
             saved(PlayerProgress.Current);
             PlayerProgress.Save();
             SetStatic(typeof(PlayerProgress), "_current", null);
         }
-        Program.RegisterScenes();
-        SceneManager.LoadScene(SceneNames.PatternCutting);
-        var gm = GameManager.Instance;
-        Set(gm, "campaign", Resources.Load<CampaignDefinition>("Data/Campaign"));
-        // Set at run time, not in the scene.
-        gm.activeDress = null;
-        gm.proposedQuest = null;
-        // Workspaces the scene keeps under their scene objects (switched off with them).
-        CuttingRoom.Instance.transform.SetParent(Get<GameObject>(gm, "cuttingRoomObjects").transform);
-        Shop.Instance.transform.SetParent(Get<GameObject>(gm, "storeObjects").transform);
-        SewingController.Instance.transform.SetParent(Get<GameObject>(gm, "sewingSceneObjects").transform);
-        // The pigeon opens once the first commission is done.
-        MessengerPigeon.Instance.unlockRequirement = new QuestOutcomeRequirement
-        {
-            quest = Resources.Load<QuestDefinition>("Quests/Quest0"), comparison = QuestOutcomeRequirement.ComparisonType.AtLeast,
-            outcome = QuestDefinition.QuestOutcome.Failed
-        };
-        // The sidebar's score display is a child of the sidebar panel.
-        var scores = StandIn.FillPlaceholders(new GameObject("Scores").AddComponent<ComissionScoreDisplay>());
-        scores.transform.SetParent(SidebarPanel.Instance.transform);
-        Set(SidebarPanel.Instance, "comissionScoreDisplay", scores);
-        // Components the scene keeps beside the workspaces that fetch them in Awake.
-        Sibling<AccessoryPlacementController>(Get<MannequinScene>(gm, "mannequinScene"), "_accessoryPlacementController");
-        Sibling<ScreenshotCapture>(Get<PhotoScene>(gm, "photoScene"), "_capture");
+        var gm = MainScene.Load();
         SetUpShop(gm);
         SetUpPhoto(gm);
-        // The unlock posters are cloned inside the unlock list.
-        var fanfare = Get<UnlockFanfare>(gm.PrestigeDisplay, "unlockFanfare");
-        Get<UnlockPosterItem>(fanfare, "unlockItemPrototype").transform.SetParent(Get<RectTransform>(fanfare, "unlockList"));
-        Set(MusicController.Instance, "standardMusicTracks", new[] { AudioClip.Create("Track", 44100 * 60, 1, 44100, false) });
-        gm.mainCamera.gameObject.tag = "MainCamera";
-        FrontDesk.Instance.bellButton.gameObject.AddComponent<FlashButton>();
-        Assert.True(StandIn.RunUntil(() => gm.CurrentScene == GameManager.Scene.FrontDesk && Time.frameCount > 4, 20));
-        return gm;
+        return MainScene.Start();
     }
 
     // The shop: the shelf camera, bolt spacing, holders with slots, the item info panel inside the shop, bolts the
@@ -108,11 +73,8 @@ public static class StudioScene
     // data assets for the test and put back after it.
     public static IDisposable GarmentArt()
     {
-        var panels = new[] { ("Garments/Square Bodice", Grid(1.0f, 1.4f)), ("Garments/Pencil Skirt", Grid(0.6f, 1.0f)) }
-            .Select(g => (Resources.Load<GarmentComponent>(g.Item1).variations[0].panels[0], g.Item2)).ToList();
-        var blank = panels.Select(p => p.Item1.mannequinMesh).ToList();
-        foreach (var (panel, mesh) in panels) panel.mannequinMesh = mesh;
-        return new Undo(() => { for (var i = 0; i < panels.Count; i++) panels[i].Item1.mannequinMesh = blank[i]; });
+        var meshes = new[] { Grid(1.0f, 1.4f), Grid(0.6f, 1.0f) };
+        return new Undo(SwapMeshes(new[] { "Square Bodice", "Pencil Skirt" }.Select(g => Resources.Load<GarmentComponent>("Garments/" + g).variations[0].panels[0]).ToList(), i => meshes[i]));
     }
 
     private sealed class Undo : IDisposable
@@ -122,47 +84,19 @@ public static class StudioScene
         public void Dispose() => _undo();
     }
 
-    // A flat grid on the body's front, rows from y0 to y1, its UVs laid out like its shape.
-    private static Mesh Grid(float y0, float y1)
-    {
-        var vertices = new List<Vector3>();
-        for (var r = 0; r < 3; r++)
-            for (var c = 0; c < 3; c++)
-                vertices.Add(new Vector3(-0.2f + 0.2f * c, y0 + (y1 - y0) * r / 2f, -0.15f));
-        var triangles = new List<int>();
-        for (var r = 0; r < 2; r++)
-            for (var c = 0; c < 2; c++)
-            {
-                var i = r * 3 + c;
-                triangles.AddRange(new[] { i, i + 3, i + 1, i + 1, i + 3, i + 4 });
-            }
-        var mesh = new Mesh
-        {
-            vertices = vertices.ToArray(), uv = vertices.Select(v => new Vector2(v.x + 0.5f, v.y - 0.5f)).ToArray(), triangles = triangles.ToArray()
-        };
-        mesh.RecalculateNormals();
-        mesh.RecalculateBounds();
-        return mesh;
-    }
-
     // A commission of the quest, its dress made up as the workshop leaves it: every panel cut from the fabric with
     // grain quality 80 (bodice from the first fabric, skirt from the last), on the mannequin, every seam sewn exactly;
     // then finished.
     public static Dress CommissionWithFinishedDress(string quest, params Fabric[] fabrics)
     {
-        var gm = GameManager.Instance;
-        var qs = new QuestState { questDefinition = Resources.Load<QuestDefinition>("Quests/" + quest) };
-        PlayerProgress.Current.activeCommissions.Add(qs);
-        PlayerProgress.Current.activeCommissionIndex = PlayerProgress.Current.activeCommissions.Count - 1;
+        var qs = Take(quest);
         var character = qs.questDefinition.questGiverCharacter.measurements;
         qs.dress = new DressState
         {
             bodiceDefinition = BodiceDefinition.SquareBodice, skirtDefinition = SkirtDefinition.PencilSkirt,
             measurements = new Measurements { bust = character.bust, waist = character.waist, hips = character.hips },
         };
-        var dress = Object.Instantiate(gm.dressPrefab);
-        gm.activeDress = dress;
-        dress.Initialize(qs.dress, true);
+        var dress = Spawn(qs.dress);
         foreach (var panel in dress.PanelPieces)
         {
             panel.state.hasBeenCut = panel.state.placedOnMannequin = panel.state.hasBeenStitched = true;
@@ -174,44 +108,19 @@ public static class StudioScene
             join.state.hasBeenStitched = true;
             join.state.accuracy = 100;
         }
-        gm.CheckDressCompletion();
+        GameManager.Instance.CheckDressCompletion();
         dress.Finish();
         StandIn.RunFrame();
         return dress;
     }
 
-    public static T Sibling<T>(Component owner, string field) where T : Component
-    {
-        var c = StandIn.FillPlaceholders(owner.gameObject.AddComponent<T>());
-        Set(owner, field, c);
-        return c;
-    }
-
-    public static T Get<T>(object target, string field) => (T)Field(target.GetType(), field).GetValue(target);
-    public static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
-    public static void SetStatic(Type type, string name, object value)
-        => type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
-
-    private static FieldInfo Field(Type type, string name)
-    {
-        for (var t = type; t != null; t = t.BaseType)
-        {
-            var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (f != null) return f;
-        }
-        throw new MissingFieldException(type.Name, name);
-    }
-
     // Frames of 1/20 s: a frame of the main scene here costs tens of milliseconds.
-    public static void Frames(float seconds)
-    {
-        for (var t = 0f; t < seconds; t += 0.05f) StandIn.RunFrame(0.05f);
-    }
+    public static void Frames(float seconds) => MainScene.Frames(seconds, 0.05f);
 }
 
 public class ShopTests : GameTest
 {
-    private static string Title(Shop shop) => StudioScene.Get<TMPro.TextMeshProUGUI>(shop.itemInfo, "titleText").text;
+    private static string Title(Shop shop) => Get<TMPro.TextMeshProUGUI>(shop.itemInfo, "titleText").text;
 
     private static ShopBolt[] Bolts() => Object.FindObjectsOfType<ShopBolt>();
 
@@ -260,13 +169,13 @@ public class ShopTests : GameTest
         tab.tabButton.onClick.Invoke();
         Assert.True(shop.filterPopup.IsShowing);
         Assert.Equal(tab.selectedColour, tab.tabImage.color);
-        StudioScene.Get<Transform>(shop.filterPopup, "fabricTypeSection").GetComponentsInChildren<FilterToggleButton>()
+        Get<Transform>(shop.filterPopup, "fabricTypeSection").GetComponentsInChildren<FilterToggleButton>()
             .Single(t => t.FabricType == FabricType.Linen).Button.onClick.Invoke();
         shop.filterPopup.Apply();
         StudioScene.Frames(1f);
         var linen = Bolts().Single();
         Assert.Same(Fabric.LinenCoolGrey, linen.Fabric);
-        Assert.True(StudioScene.Get<UnityEngine.UI.Image>(shop, "filterActivePip").enabled);
+        Assert.True(Get<UnityEngine.UI.Image>(shop, "filterActivePip").enabled);
         Point(linen);
         shop.itemInfo.Buy();
         Assert.Equal(300 - 5 * 12, progress.gold);
@@ -302,6 +211,6 @@ public class ShopTests : GameTest
         Assert.Equal(25, progress.ownedAccessories[AccessoryDefinition.ButtonRoundABlack]);
         StandIn.RunFrame();
         var notice = NotificationHandler.Instance.GetComponentInChildren<Notification>();
-        Assert.Equal("Not Enough <sprite=0>!", StudioScene.Get<TMPro.TextMeshProUGUI>(notice, "notificationText").text);
+        Assert.Equal("Not Enough <sprite=0>!", Get<TMPro.TextMeshProUGUI>(notice, "notificationText").text);
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using static MainScene;
 
 public class SketchbookTests : GameTest, IDisposable
 {
@@ -26,26 +27,23 @@ public class SketchbookTests : GameTest, IDisposable
             // The scene holds the drawing tools inside the sketchbook, and the picker's swatches.
             var book = g.Sketchbook;
             book.colorPicker.transform.SetParent(book.transform, false);
-            SketchScene.Set(book.colorPicker, "colours", new[] { Color.red, Color.blue });
-            SketchScene.Set(book.sketchbookSprite, "_sketchbook", book);
+            Set(book.colorPicker, "colours", new[] { Color.red, Color.blue });
+            Set(book.sketchbookSprite, "_sketchbook", book);
             // The old dress page's score display moves no inventory.
-            SketchScene.Set(SketchScene.Get<ComissionScoreDisplay>(book, "comissionScoreDisplay"), "inventoryRect", null);
+            Set(Get<ComissionScoreDisplay>(book, "comissionScoreDisplay"), "inventoryRect", null);
             // The rolodex's card for the client.
             var card = new GameObject("Rose", typeof(UnityEngine.UI.Button)).AddComponent<ContactListPersonItem>();
             card.forCharacter = Resources.Load<CharacterDefinition>("Characters/Rose");
-            SketchScene.Set(book, "personButtons", new System.Collections.Generic.List<ContactListPersonItem> { StandIn.FillPlaceholders(card) });
+            Set(book, "personButtons", new System.Collections.Generic.List<ContactListPersonItem> { StandIn.FillPlaceholders(card) });
         });
-        var progress = PlayerProgress.Current;
-        progress.hasShownSketchTutorial = true;
-        var quest = new QuestState { questDefinition = Resources.Load<QuestDefinition>("Quests/Quest0") };
-        progress.activeCommissions.Add(quest);
-        progress.activeCommissionIndex = 0;
+        PlayerProgress.Current.hasShownSketchTutorial = true;
+        var quest = Take("Quest0");
         gm.SetSceneSketchbook();
         StandIn.RunFrame();
         return (gm, gm.Sketchbook, quest);
     }
 
-    private static string Output(Sketchbook book) => SketchScene.Get<TMPro.TextMeshProUGUI>(book, "output").text;
+    private static string Output(Sketchbook book) => Get<TMPro.TextMeshProUGUI>(book, "output").text;
 
     // Takes the pencil, picks the picker's swatch, clicks the drawing and puts the pencil back (right click).
     private static void Fill(Sketchbook book, int swatch)
@@ -53,7 +51,7 @@ public class SketchbookTests : GameTest, IDisposable
         book.pencil.OnPointerDown(SketchScene.Press);
         Assert.True(book.colorPicker.gameObject.activeSelf);
         StandIn.RunFrame();
-        var colour = SketchScene.Get<Transform>(book.colorPicker, "gridParent").GetComponentsInChildren<ColorButton>()[swatch];
+        var colour = Get<Transform>(book.colorPicker, "gridParent").GetComponentsInChildren<ColorButton>()[swatch];
         colour.OnPointerEnter(SketchScene.Press);
         colour.OnPointerClick(SketchScene.Press);
         StandIn.RunFrame();
@@ -97,7 +95,7 @@ public class SketchbookTests : GameTest, IDisposable
         ChoiceButtons(book).Single(b => b.garmentComponent.name == "Ruffle Skirt").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         Assert.False(book.garmentComponentSelectionUI.gameObject.activeSelf);
         Assert.Same(Garment<SkirtDefinition>("Ruffle Skirt"), quest.previewSkirt);
-        SketchScene.Get<VariantSelector>(book, "bodiceVariantSelector").Cycle(true);
+        Get<VariantSelector>(book, "bodiceVariantSelector").Cycle(true);
         Assert.Equal(1, quest.previewBodiceVariant);
         Assert.Contains("Professional: 30", Output(book));
         Assert.Contains("Elaborate: 20", Output(book));
@@ -111,9 +109,9 @@ public class SketchbookTests : GameTest, IDisposable
 
         // Drag a fabric and a button from the sidebar onto the page.
         var sidebar = SidebarInventory.Instance;
-        var fabric = SketchScene.Get<Transform>(sidebar, "fabricParent").GetComponentsInChildren<InventoryItem>(true).First(i => i.FabricPiece.fabric.name == "CottonDarkGrey");
+        var fabric = Get<Transform>(sidebar, "fabricParent").GetComponentsInChildren<InventoryItem>(true).First(i => i.FabricPiece.fabric.name == "CottonDarkGrey");
         DragOntoPage(() => fabric.OnPointerDown(SketchScene.Press));
-        var button = SketchScene.Get<Transform>(sidebar, "accessoryParent").GetComponentsInChildren<AccessoryInventoryButton>(true).First();
+        var button = Get<Transform>(sidebar, "accessoryParent").GetComponentsInChildren<AccessoryInventoryButton>(true).First();
         DragOntoPage(() => ((IPointerDownHandler)button).OnPointerDown(SketchScene.Press));
         Assert.Equal(new object[] { fabric.FabricPiece.fabric, button.accessory }, quest.sketchbookPlacements.Select(p => (object)p.fabric ?? p.accessory));
         Assert.Contains("Professional: 60", Output(book));
@@ -136,7 +134,7 @@ public class SketchbookTests : GameTest, IDisposable
 
     private static string[] Choices(Sketchbook book) => ChoiceButtons(book).Select(b => b.garmentComponent.name).ToArray();
 
-    private static string Usage(Sketchbook book) => SketchScene.Get<TMPro.TextMeshProUGUI>(book, "fabricUsageText").text;
+    private static string Usage(Sketchbook book) => Get<TMPro.TextMeshProUGUI>(book, "fabricUsageText").text;
 
     [Fact]
     public void GarmentRulesFollowTheBodiceAndTheEstimateCountsWhatIsWorn()
@@ -155,7 +153,7 @@ public class SketchbookTests : GameTest, IDisposable
 
         // A collarless, sleeveless, empire-waist bodice takes off the collar and the attached sleeves and changes the skirt.
         book.SelectGarmentComponent(strapless);
-        var collars = SketchScene.Get<CanvasGroup>(book, "collarGroup");
+        var collars = Get<CanvasGroup>(book, "collarGroup");
         Assert.False(collars.interactable);
         Assert.Same(SleeveDefinition.NoSleeves, book.SelectedSleeve);
         Assert.Equal("Empire Princess Skirt", book.SelectedSkirt.name);
@@ -185,23 +183,23 @@ public class SketchbookTests : GameTest, IDisposable
         Assert.Equal(GameManager.Scene.MannequinSizing, gm.CurrentScene);
         book.SpawnPatterns(new Measurements { bust = 0.5f, waist = 0.5f, hips = 0.5f });
         gm.SetSceneSketchbook();
-        Assert.Equal("Restart Dress", SketchScene.Get<TMPro.TextMeshProUGUI>(book, "draftButtonText").text);
+        Assert.Equal("Restart Dress", Get<TMPro.TextMeshProUGUI>(book, "draftButtonText").text);
 
         // With two buttons sewn on, undrafting asks first, then returns them to stock and drops the dress.
         var button = AccessoryDefinition.ButtonRoundAWhite;
         var stock = PlayerProgress.Current.AccessoryCount(button);
         gm.activeDress.state.accessoryStates.AddRange(new[] { new AccessoryItemState { definition = button, placed = true }, new AccessoryItemState { definition = button, placed = true } });
         book.OnDraftButtonClicked();
-        Assert.True(SketchScene.Get<GameObject>(book, "confirmDialog").activeSelf);
+        Assert.True(Get<GameObject>(book, "confirmDialog").activeSelf);
         Assert.NotNull(gm.activeDress);
         book.OnDraftButtonClicked(true);
         Assert.Null(gm.activeDress);
         Assert.Null(quest.dress);
         Assert.Equal(stock + 2, PlayerProgress.Current.AccessoryCount(button));
-        Assert.Equal("Draft Pattern", SketchScene.Get<TMPro.TextMeshProUGUI>(book, "draftButtonText").text);
+        Assert.Equal("Draft Pattern", Get<TMPro.TextMeshProUGUI>(book, "draftButtonText").text);
     }
 
-    private static bool Shows(Sketchbook book, string page) => SketchScene.Get<GameObject>(book, page).activeInHierarchy;
+    private static bool Shows(Sketchbook book, string page) => Get<GameObject>(book, page).activeInHierarchy;
 
     [Fact]
     public void SketchbookPages()
@@ -220,32 +218,32 @@ public class SketchbookTests : GameTest, IDisposable
 
         // The rolodex opens on the client's card: her name, her measurements and her past dress.
         book.RolodexButtonClicked();
-        SketchScene.Frames(0.5f);
+        Frames(0.5f);
         Assert.True(Shows(book, "rolodexPage"));
-        Assert.Equal("Rose", SketchScene.Get<TMPro.TextMeshProUGUI>(book, "personNameText").text);
-        Assert.Contains("Measurements: 90.0 - 70.0 - 95.0", SketchScene.Get<TMPro.TextMeshProUGUI>(book, "personBioText").text);
-        var history = SketchScene.Get<Transform>(book, "dressHistoryHolder").GetComponentsInChildren<DressHistoryItemUI>();
+        Assert.Equal("Rose", Get<TMPro.TextMeshProUGUI>(book, "personNameText").text);
+        Assert.Contains("Measurements: 90.0 - 70.0 - 95.0", Get<TMPro.TextMeshProUGUI>(book, "personBioText").text);
+        var history = Get<Transform>(book, "dressHistoryHolder").GetComponentsInChildren<DressHistoryItemUI>();
         Assert.Equal("A Dress for Work", history.Single().title.text);
 
         // Its page shows the old dress, which opens in the photo studio.
         history.Single().button.onClick.Invoke();
-        SketchScene.Frames(0.5f);
+        Frames(0.5f);
         Assert.True(Shows(book, "oldDressViewHolder"));
-        Assert.Equal("A Dress for Work", SketchScene.Get<TMPro.TextMeshProUGUI>(book, "oldQuestTitle").text);
+        Assert.Equal("A Dress for Work", Get<TMPro.TextMeshProUGUI>(book, "oldQuestTitle").text);
         book.EnterPhotoMode();
         Assert.Equal(GameManager.Scene.Photo, gm.CurrentScene);
-        Assert.Same(quest.dress, SketchScene.Get<Dress>(PhotoScene.Instance, "_displayDress").state);
+        Assert.Same(quest.dress, Get<Dress>(PhotoScene.Instance, "_displayDress").state);
 
         // Back in the sketchbook, the page after the last old dress is a new dress of one's own, open once the first
         // commission is done.
         gm.SetSceneSketchbook();
         Assert.True(Shows(book, "oldDressViewHolder"));
-        Assert.True(SketchScene.Get<GameObject>(book, "newDressTabButton").activeSelf);
+        Assert.True(Get<GameObject>(book, "newDressTabButton").activeSelf);
         book.ViewNextDress();
-        SketchScene.Frames(0.5f);
+        Frames(0.5f);
         Assert.True(Shows(book, "newNonCommissionedDressPage"));
         book.CreateNewNonCommissionedQuest();
-        SketchScene.Frames(0.5f);
+        Frames(0.5f);
         Assert.Same(QuestDefinition.RepeatingQuest, progress.CurrentQuestDefinition);
         Assert.True(Shows(book, "draftViewHolder"));
         Assert.Contains("RepeatingQuest", File.ReadAllText(Path.Combine(DataPath, PlayerProgress.SaveFilePath)));
@@ -258,7 +256,7 @@ public class SketchbookTests : GameTest, IDisposable
         book.SpawnPatterns(new Measurements { bust = 0.6f, waist = 0.4f, hips = 0.55f });
         var exported = gm.activeDress.state;
         var file = Path.Combine(DataPath, "Mine.dress");
-        using (new SketchFileDialog(file))
+        using (new FileDialog(file))
         {
             book.ExportDress();
             Assert.True(File.Exists(file));
@@ -319,27 +317,4 @@ public class SketchbookTests : GameTest, IDisposable
         Assert.False(collider.OverlapPoint(new Vector2(6.5f, 1.5f)));
         Assert.False(collider.OverlapPoint(new Vector2(0.5f, 0.5f)));
     }
-}
-
-// The player's file dialog, answered with one file: put behind StandaloneFileBrowser in its platform slot.
-internal sealed class SketchFileDialog : SFB.IStandaloneFileBrowser, IDisposable
-{
-    private static readonly System.Reflection.FieldInfo Slot = typeof(SFB.StandaloneFileBrowser)
-        .GetField("_platformWrapper", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-    private readonly object _platform = Slot.GetValue(null);
-    private readonly string _file;
-
-    public SketchFileDialog(string file)
-    {
-        _file = file;
-        Slot.SetValue(null, this);
-    }
-
-    public void Dispose() => Slot.SetValue(null, _platform);
-
-    public string[] OpenFilePanel(string title, string directory, SFB.ExtensionFilter[] extensions, bool multiselect) => new[] { _file };
-
-    public string[] OpenFolderPanel(string title, string directory, bool multiselect) => throw new NotSupportedException();
-
-    public string SaveFilePanel(string title, string directory, string defaultName, SFB.ExtensionFilter[] extensions) => _file;
 }

@@ -3,15 +3,11 @@ using System.Linq;
 using Framework;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class SoundTests : GameTest
 {
     private static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
-
-    private static void Wait(float seconds)
-    {
-        for (var t = 0f; t < seconds; t += 0.05f) StandIn.RunFrame(0.05f);
-    }
 
     private static CharacterDefinition Character(AudioClip theme)
     {
@@ -25,9 +21,9 @@ public class SoundTests : GameTest
     {
         SideScene.Load();
         var music = MusicController.Instance;
-        var source = SideScene.Get<AudioSource>(music, "musicAudioSource");
+        var source = Get<AudioSource>(music, "musicAudioSource");
         AudioClip a = Clip("a", 3), b = Clip("b", 3), theme = Clip("theme", 3);
-        SideScene.Set(music, "standardMusicTracks", new[] { a, b });
+        Set(music, "standardMusicTracks", new[] { a, b });
 
         // After a pause the first track plays, at the volume the multiplier leaves.
         Assert.True(StandIn.RunUntil(() => source.isPlaying, 200, 0.05f));
@@ -38,15 +34,15 @@ public class SoundTests : GameTest
 
         // A character's theme waits for the playing track to fade out.
         music.PlaySpecial(Character(theme));
-        Wait(1f);
+        Frames(1f, 0.05f);
         Assert.Same(a, source.clip);
         Assert.InRange(source.volume, 0.1f, 0.4f);
-        Wait(1.1f);
+        Frames(1.1f, 0.05f);
         Assert.Same(theme, source.clip);
         Assert.Equal(0.5f, source.volume, 3);
 
         // When it ends, after the idle delay, the rotation goes on with the next track.
-        Wait(3f + 5.5f);
+        Frames(3f + 5.5f, 0.05f);
         Assert.Same(b, source.clip);
         music.SetMusicPitch(0.8f);
         Assert.Equal(0.8f, source.pitch);
@@ -60,7 +56,7 @@ public class SoundTests : GameTest
         var played = Object.FindObjectsOfType<AudioSource>().Single(s => s.clip == click);
         Assert.True(played.isPlaying);
         Assert.Equal(0.6f, played.volume, 3);
-        Wait(0.3f);
+        Frames(0.3f, 0.05f);
         Assert.True(played == null);
     }
 
@@ -69,12 +65,12 @@ public class SoundTests : GameTest
     {
         SideScene.Load();
         var music = MusicController.Instance;
-        var source = SideScene.Get<AudioSource>(music, "musicAudioSource");
+        var source = Get<AudioSource>(music, "musicAudioSource");
         AudioClip a = Clip("a", 3), b = Clip("b", 3), theme = Clip("theme", 3);
-        SideScene.Set(music, "standardMusicTracks", new[] { a, b });
+        Set(music, "standardMusicTracks", new[] { a, b });
         var quest = ScriptableObject.CreateInstance<QuestDefinition>();
         quest.questGiverCharacter = Character(theme);
-        SideScene.TakeCommission(quest);
+        Take(quest);
 
         var heard = new List<AudioClip>();
         for (var t = 0f; t < 30f; t += 0.1f)

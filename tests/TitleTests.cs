@@ -1,12 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using SFB;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static MainScene;
 
 /// <summary>
 /// Start-up area: the player's scene table, the session state the game keeps in statics cleared, and what the title
@@ -17,30 +16,19 @@ public abstract class TitleAreaTest : GameTest
     protected TitleAreaTest()
     {
         Program.RegisterScenes();
+        NewSession();
         SetStatic(typeof(PlayerOptions), "_current", null);
-        SetStatic(typeof(PlayerProgress), "_current", null);
-        PlayerProgress.CurrentSlot = 0;
         SetStatic(typeof(TitleScreen), "haveShown", false);
-        GameManager.CheatsEnabled = false;
     }
 
     protected static string ActiveScene => SceneManager.GetActiveScene().name;
-
-    protected static void SetStatic(Type type, string name, object value)
-        => type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
-
-    protected static T Field<T>(object target, string name)
-        => (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-
-    protected static void SetField(object target, string name, object value)
-        => target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
 
     protected static TitleScreen LoadTitle()
     {
         SceneManager.LoadScene(SceneNames.TitleScreen);
         var title = UnityEngine.Object.FindObjectOfType<TitleScreen>();
-        Field<GameObject>(title, "englishParticles").SetActive(false);
-        Field<GameObject>(title, "chineseParticles").SetActive(false);
+        Get<GameObject>(title, "englishParticles").SetActive(false);
+        Get<GameObject>(title, "chineseParticles").SetActive(false);
         title.importSaveButton.SetActive(false);
         title.saveSlotPopup.popupRoot.SetActive(false);
         title.optionsMenu.gameObject.SetActive(false);
@@ -72,25 +60,6 @@ public abstract class TitleAreaTest : GameTest
         SetStatic(typeof(PlayerProgress), "_current", null);
         PlayerProgress.CurrentSlot = 0;
     }
-
-    /// <summary>Stands behind StandaloneFileBrowser while in use: the open panel answers with the given paths.</summary>
-    protected sealed class FileBrowser : IStandaloneFileBrowser, IDisposable
-    {
-        private static readonly FieldInfo Wrapper = typeof(StandaloneFileBrowser).GetField("_platformWrapper", BindingFlags.Static | BindingFlags.NonPublic);
-        private readonly object _previous = Wrapper.GetValue(null);
-        private readonly string[] _picked;
-
-        public FileBrowser(params string[] picked)
-        {
-            _picked = picked;
-            Wrapper.SetValue(null, this);
-        }
-
-        public string[] OpenFilePanel(string title, string directory, ExtensionFilter[] extensions, bool multiselect) => _picked;
-        public string[] OpenFolderPanel(string title, string directory, bool multiselect) => _picked;
-        public string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions) => "";
-        public void Dispose() => Wrapper.SetValue(null, _previous);
-    }
 }
 
 public class TitleTests : TitleAreaTest
@@ -121,8 +90,8 @@ public class TitleTests : TitleAreaTest
         PlayerOptions.Current.musicVolume = 0.1f;
         var title = LoadTitle();
         Assert.Equal(-20f, MixerValue(title.audioMixer, "MusicVolume"), 3);
-        Assert.True(Field<GameObject>(title, "englishParticles").activeSelf);
-        Assert.False(Field<GameObject>(title, "chineseParticles").activeSelf);
+        Assert.True(Get<GameObject>(title, "englishParticles").activeSelf);
+        Assert.False(Get<GameObject>(title, "chineseParticles").activeSelf);
         Assert.False(title.importSaveButton.activeSelf);
     }
 
@@ -194,7 +163,7 @@ public class TitleTests : TitleAreaTest
         var picked = Path.Combine(DataPath, "Save_export.json");
         File.Move(Path.Combine(DataPath, "player2.json"), picked);
         var title = LoadTitle();
-        using (new FileBrowser(picked))
+        using (new FileDialog(picked))
         {
             title.ImportSave();
         }
@@ -207,7 +176,7 @@ public class TitleTests : TitleAreaTest
     public void TitleScreenImportSaveNothingPicked()
     {
         var title = LoadTitle();
-        using (new FileBrowser())
+        using (new FileDialog())
         {
             title.ImportSave();
         }
@@ -323,9 +292,9 @@ public class TitleTests : TitleAreaTest
         PlayerProgress.Current.gold = 5;
         SceneManager.LoadScene(SceneNames.NewGame);
         var nameInput = UnityEngine.Object.FindObjectOfType<NameInput>();
-        SetField(nameInput, "randomNames", new[] { "Ada", "Bea" });
+        Set(nameInput, "randomNames", new[] { "Ada", "Bea" });
         StandIn.RunFrame();
-        var field = Field<TMPro.TMP_InputField>(nameInput, "inputField");
+        var field = Get<TMPro.TMP_InputField>(nameInput, "inputField");
         nameInput.RandomName();
         var first = field.text;
         nameInput.RandomName();

@@ -2,20 +2,21 @@ using System.Linq;
 using Framework;
 using UnityEngine;
 using Xunit;
+using static MainScene;
 
 public class TutorialTests : GameTest
 {
-    private static string Text(TutorialMessage message) => SideScene.Get<TMPro.TextMeshProUGUI>(message, "text").text;
+    private static string Text(TutorialMessage message) => Get<TMPro.TextMeshProUGUI>(message, "text").text;
     private static string English(UiTemplate t) => LocalizedContent.Get("Tutorial", t.key, t.english);
 
     [Fact]
     public void TutorialGuidesTheFirstSketch()
     {
         var gm = SideScene.Load();
-        SideScene.TakeCommission("Quest0");
-        var message = SideScene.Get<TutorialMessage>(TutorialManager.Instance, "tutorialMessage");
-        var accept = SideScene.Get<GameObject>(message, "acceptButton");
-        var particles = SideScene.Get<ParticleSystem>(SideScene.Get<AttentionParticles>(message, "attentionParticles"), "particles");
+        Take("Quest0");
+        var message = Get<TutorialMessage>(TutorialManager.Instance, "tutorialMessage");
+        var accept = Get<GameObject>(message, "acceptButton");
+        var particles = Get<ParticleSystem>(Get<AttentionParticles>(message, "attentionParticles"), "particles");
 
         // Entering the sketchbook for the first time starts the guide; the draft button and the way out wait.
         gm.SetSceneSketchbook();
@@ -23,15 +24,15 @@ public class TutorialTests : GameTest
         Assert.True(message.isActiveAndEnabled);
         Assert.Equal(English(TutorialStrings.SketchIntro), Text(message));
         Assert.True(accept.activeSelf);
-        Assert.False(SideScene.Get<GameObject>(gm.Sketchbook, "draftButton").activeSelf);
+        Assert.False(Get<GameObject>(gm.Sketchbook, "draftButton").activeSelf);
         Assert.False(gm.FrontDeskButton.activeSelf);
 
         // Each accepted message gives way to the next.
         message.Hide();
-        SideScene.Frames(0.5f);
+        Frames(0.5f);
         Assert.Equal(English(TutorialStrings.SketchScoring), Text(message));
         message.Hide();
-        SideScene.Frames(0.5f);
+        Frames(0.5f);
 
         // The arrows hint points at the garment choice and waits for four changes.
         Assert.Equal(English(TutorialStrings.SketchCycleArrows), Text(message));
@@ -40,10 +41,10 @@ public class TutorialTests : GameTest
         gm.Sketchbook.CycleBodice(true);
         gm.Sketchbook.CycleSkirt(true);
         gm.Sketchbook.CycleSkirt(true);
-        SideScene.Frames(3f, 0.1f);
+        Frames(3f, 0.1f);
         Assert.Equal(English(TutorialStrings.SketchCycleArrows), Text(message));
         gm.Sketchbook.CycleBodice(false);
-        SideScene.Frames(2.5f, 0.1f);
+        Frames(2.5f, 0.1f);
         Assert.Equal(English(TutorialStrings.SketchSamples), Text(message));
         Assert.False(particles.emission.enabled);
         Assert.False(PlayerProgress.Current.hasShownSketchTutorial);
@@ -53,7 +54,7 @@ public class TutorialTests : GameTest
     public void ControlHintsFollowWhatThePlayerDoes()
     {
         var gm = SideScene.Load();
-        var container = SideScene.Get<Transform>(ControlHintDisplay.Instance, "hintContainer");
+        var container = Get<Transform>(ControlHintDisplay.Instance, "hintContainer");
         string[] Shown() => SideScene.Rows<ControlHintItem>(container).Select(i => i.actionLabel.text).ToArray();
 
         gm.SetSceneMannequin();
@@ -66,7 +67,7 @@ public class TutorialTests : GameTest
         StandIn.ReleaseKey(KeyCode.Z);
         StandIn.RunFrame();
         Assert.Equal(3, Shown().Length);
-        SideScene.Frames(0.3f);
+        Frames(0.3f);
         Assert.Equal(new[] { ControlHint.ZoomOutOrbit.ActionText, ControlHint.PanCamera.ActionText }, Shown());
 
         // Leaving the workspace drops every hint.
@@ -79,19 +80,19 @@ public class TutorialTests : GameTest
     public void NotificationsComeOneAtATime()
     {
         SideScene.Load();
-        SideScene.Frames(0.5f);
+        Frames(0.5f);
         var handler = NotificationHandler.Instance;
-        string[] Shown() => handler.GetComponentsInChildren<Notification>().Select(n => SideScene.Get<TMPro.TextMeshProUGUI>(n, "notificationText").text).ToArray();
+        string[] Shown() => handler.GetComponentsInChildren<Notification>().Select(n => Get<TMPro.TextMeshProUGUI>(n, "notificationText").text).ToArray();
 
         handler.ShowNotification("first", 1f);
         handler.ShowNotification("second", 1f);
         StandIn.RunFrame();
         Assert.Equal(new[] { "first" }, Shown());
-        SideScene.Frames(0.6f);
+        Frames(0.6f);
         Assert.Equal(new[] { "first", "second" }, Shown());
 
         // Each one leaves after sliding in, its time, fading and shrinking.
-        SideScene.Frames(1.2f);
+        Frames(1.2f);
         Assert.Equal(new[] { "second" }, Shown());
     }
 
@@ -101,22 +102,22 @@ public class TutorialTests : GameTest
         var gm = SideScene.Load();
         gm.isInIntro = true;
         gm.SetSceneCuttingRoom();
-        var box = SideScene.Get<TextBox>(CuttingRoom.Instance, "introTextBox");
+        var box = Get<TextBox>(CuttingRoom.Instance, "introTextBox");
         var closed = false;
         box.OnHide += () => closed = true;
         StandIn.RunFrame();
         Assert.True(box.gameObject.activeInHierarchy);
-        Assert.Equal(0f, SideScene.Get<TMPro.TextMeshProUGUI>(box, "typewriterText").color.a);
+        Assert.Equal(0f, Get<TMPro.TextMeshProUGUI>(box, "typewriterText").color.a);
 
         // After the flash the text shows and the continue prompt opens.
-        SideScene.Frames(0.7f);
-        Assert.Equal(1f, SideScene.Get<TMPro.TextMeshProUGUI>(box, "typewriterText").color.a);
-        Assert.Equal(40f, SideScene.Get<UnityEngine.UI.LayoutElement>(box, "continueHolder").preferredHeight, 3);
+        Frames(0.7f);
+        Assert.Equal(1f, Get<TMPro.TextMeshProUGUI>(box, "typewriterText").color.a);
+        Assert.Equal(40f, Get<UnityEngine.UI.LayoutElement>(box, "continueHolder").preferredHeight, 3);
 
         StandIn.PressKey(KeyCode.Space);
         StandIn.RunFrame();
         Assert.True(closed);
-        SideScene.Frames(0.3f);
+        Frames(0.3f);
         Assert.False(box.gameObject.activeSelf);
     }
 
@@ -124,16 +125,16 @@ public class TutorialTests : GameTest
     public void ModalHintKeepsPulsingItsControlWhereOthersTurnToFlashing()
     {
         var gm = SideScene.Load();
-        var message = SideScene.Get<TutorialMessage>(TutorialManager.Instance, "tutorialMessage");
-        var flash = SideScene.Get<RectTransform>(message, "highlight").GetComponent<UnityEngine.UI.Image>();
+        var message = Get<TutorialMessage>(TutorialManager.Instance, "tutorialMessage");
+        var flash = Get<RectTransform>(message, "highlight").GetComponent<UnityEngine.UI.Image>();
         var control = gm.Sketchbook.configTransform;
 
         message.Show("modal", 0f, 0f, control, modal: true);
-        SideScene.Frames(3f);
+        Frames(3f);
         Assert.Equal(Color.clear, flash.color);
 
         message.Show("passing", 0f, 0f, control, modal: false);
-        SideScene.Frames(3f);
+        Frames(3f);
         Assert.NotEqual(Color.clear, flash.color);
     }
 }

@@ -68,6 +68,7 @@ namespace UnityEngine
             Placeholders.Reset();
             SceneManager.Reset();
             Time.Reset();
+            Random.Reset();
             Input.Reset();
             Application.Reset();
             Screen.Reset();

@@ -5,6 +5,9 @@ namespace UnityEngine
     {
         private static System.Random s_Rng = new System.Random();
 
+        // StandIn.Reset starts each run from the same sequence, so a run does not depend on the clock.
+        internal static void Reset() => s_Rng = new System.Random(0);
+
         public static float value => (float)s_Rng.NextDouble();
 
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * value;

@@ -160,9 +160,13 @@ public class CuttingRoomTests : GameTest
         StandIn.ReleaseKey(KeyCode.F5);
         Assert.Equal(full, bodice.PatternMesh.triangles.Length);
 
-        // A second piece, cut and then dropped in the bin: the cut is undone.
+        // A second piece, dropped over the first: a press on the overlap takes the one in front. Then it is cut and
+        // dropped in the bin: the cut is undone.
         skirt.ShowRepresentation3D();
+        Drag(skirt, OnScreen(new Vector3(0.6f, 0.1f, 0f)));
         Drag(skirt, OnScreen(new Vector3(1.4f, 0.1f, 0f)));
+        Assert.Equal(1.4f, skirt.WorldObj.transform.position.x, 2);
+        Assert.Equal(0.5f, bodice.WorldObj.transform.position.x, 2);
         Cut(skirt);
         var skirtCutout = Room.CutOutPieces.Single(c => c.sourceState == skirt.state);
         Drag(skirt, new Vector3(1700f, 200f, 0f));

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Physics2D, Collider2D, PolygonCollider2D, ContactFilter2D, Rigidbody2D (Unity engine, not available here): 2D overlap queries from the colliders' shapes in the world XY plane; no simulation.
+// Stand-in for UnityEngine.Physics2D, Collider2D, PolygonCollider2D, ContactFilter2D, Rigidbody2D (Unity engine, not available here): 2D overlap queries from the colliders' shapes in the world XY plane (a point query returns the collider with the lowest z); no simulation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +24,8 @@ namespace UnityEngine
             => Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled);
 
         public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers)
-            => Live().FirstOrDefault(c => (layerMask & (1 << c.gameObject.layer)) != 0 && (queriesHitTriggers || !c.isTrigger) && c.OverlapPoint(point));
+            => Live().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && (queriesHitTriggers || !c.isTrigger) && c.OverlapPoint(point))
+                .OrderBy(c => c.transform.position.z).FirstOrDefault();
 
     }
 

@@ -45,7 +45,7 @@ public class SaveSlotPopup : MonoBehaviour
 
         SingletonBehaviour<ScreenWipe>.Instance.WipeOut(() =>
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene("PatternCutting");
+            UnityEngine.SceneManagement.SceneManager.LoadScene(slot.Occupied ? "PatternCutting" : SceneNames.NewGame);
         });
     }
 

@@ -225,7 +225,24 @@ public class TitleTests : TitleAreaTest
         title.saveSlotPopup.slots[2].OnClicked();
         Assert.Equal(2, PlayerProgress.CurrentSlot);
         Assert.True(File.Exists(Path.Combine(DataPath, "player2.json")));
+        Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.NewGame, 120));
+
+        // The name screen: the random button goes through the names, the accepted one starts a fresh game.
+        var nameInput = UnityEngine.Object.FindObjectOfType<NameInput>();
+        Set(nameInput, "randomNames", new[] { "Ada", "Bea" });
+        var field = Get<TMPro.TMP_InputField>(nameInput, "inputField");
+        nameInput.RandomName();
+        var first = field.text;
+        nameInput.RandomName();
+        Assert.Equal(new[] { "Ada", "Bea" }, new[] { first, field.text }.OrderBy(n => n));
+        PlayerProgress.Current.gold = 5;
+        field.text = "Cleo";
+        nameInput.AcceptName();
+        Assert.Equal(400, PlayerProgress.Current.gold);
         Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.PatternCutting, 120));
+        StandIn.RunFrame();
+        Assert.Equal(2, PlayerProgress.CurrentSlot);
+        Assert.Equal("Cleo", PlayerProgress.Current.playerName);
     }
 
     [Fact]
@@ -284,28 +301,5 @@ public class TitleTests : TitleAreaTest
         Assert.True(title.saveSlotPopup.slots[1].filledState.activeSelf);
         Assert.True(File.Exists(cache));
         Assert.True(title.saveSlotPopup.slots[2].emptyState.activeSelf);
-    }
-
-    [Fact]
-    public void NewGameName()
-    {
-        PlayerProgress.Current.gold = 5;
-        SceneManager.LoadScene(SceneNames.NewGame);
-        var nameInput = UnityEngine.Object.FindObjectOfType<NameInput>();
-        Set(nameInput, "randomNames", new[] { "Ada", "Bea" });
-        StandIn.RunFrame();
-        var field = Get<TMPro.TMP_InputField>(nameInput, "inputField");
-        nameInput.RandomName();
-        var first = field.text;
-        nameInput.RandomName();
-        // two presses go through both names, wherever the list started
-        Assert.Equal(new[] { "Ada", "Bea" }, new[] { first, field.text }.OrderBy(n => n));
-
-        field.text = "Cleo";
-        nameInput.AcceptName();
-        Assert.Equal(400, PlayerProgress.Current.gold);
-        Assert.True(StandIn.RunUntil(() => ActiveScene == SceneNames.PatternCutting, 120));
-        StandIn.RunFrame();
-        Assert.Equal("Cleo", PlayerProgress.Current.playerName);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine.Audio;
+using UnityEngine.Localization.Settings;
 
 /// <summary>
 /// Player-controlled settings that are consistent across all save files.
@@ -60,6 +61,10 @@ public class PlayerOptions
             UnityEngine.Debug.LogWarning("Options file corrupted. Using defaults.");
             _current = new PlayerOptions();
         }
+
+        // The saved language is selected again when it is one of the project's locales.
+        var locale = LocalizationSettings.AvailableLocales.GetLocale(_current.preferredLanguage);
+        if (locale != null) LocalizationSettings.SelectedLocale = locale;
     }
 
     public void ApplyAudioSettings(AudioMixer audioMixer)

@@ -73,6 +73,11 @@ public class DialogueTests : GameTest
         Assert.True(SteamUserStats.GetAchievement("ERRANDS_DONE", out var achieved) && achieved);
         Assert.Same(rose.sadSprite, Presenter<Image>("characterSprite").sprite);
         Assert.True(StandIn.RunUntil(() => cat.State == CatState.Away, 60));
+
+        // The poem's functions take the fragment of each stanza's choice from the dialogue's lines.
+        PlayerProgress.Current.SetNumericVariable(StoryVariable.PoeticStanza2, 1f);
+        Assert.Equal("Airy", YarnBridge.PoeticTag2());
+        Assert.Equal("As light as the wing of a wandering bee.", YarnBridge.PoeticPoem().Split('\n')[3]);
     }
 
     [Fact]

@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
-using UnityEngine.Localization;
 using UnityEngine.Localization.Settings;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -61,20 +60,27 @@ public class OptionsTests : TitleAreaTest
     [Fact]
     public void OptionsLanguage()
     {
-        var french = Locale.CreateLocale("fr");
-        LocalizationSettings.AvailableLocales.Locales.Add(french);
         var title = LoadTitle();
         title.Options();
         title.optionsMenu.ChooseLanguage();
         var popup = Get<LanguageSelectorPopup>(title.optionsMenu, "languagePopup");
         Assert.True(popup.gameObject.activeSelf);
         var buttons = Get<Transform>(popup, "buttonParent").GetComponentsInChildren<Button>();
-        Assert.Equal(new[] { false, true }, buttons.Select(b => b.interactable));
+        // The project's locales, English selected: English, Japanese, Chinese (Simplified).
+        Assert.Equal(new[] { false, true, true }, buttons.Select(b => b.interactable));
 
         buttons[1].onClick.Invoke();
-        Assert.Equal(french, LocalizationSettings.SelectedLocale);
+        Assert.Equal("ja", LocalizationSettings.SelectedLocale.Identifier.Code);
         Assert.False(popup.gameObject.activeSelf);
-        Assert.Equal("fr", ReadBackOptions().preferredLanguage);
+        Assert.Equal("ja", ReadBackOptions().preferredLanguage);
+
+        // Started afresh, the game selects it again when it reads its options.
+        StandIn.Reset();
+        SetStatic(typeof(PlayerOptions), "_current", null);
+        Assert.Equal("en", LocalizationSettings.SelectedLocale.Identifier.Code);
+        LoadTitle();
+        StandIn.RunFrame();
+        Assert.Equal("ja", LocalizationSettings.SelectedLocale.Identifier.Code);
     }
 
     [Fact]

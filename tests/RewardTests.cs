@@ -21,7 +21,7 @@ public class RewardTests : GameTest
         Assert.Contains(Fabric.CorduroyBlack, PlayerProgress.Current.newFabrics);
         StudioScene.Frames(3f);
         Assert.True(gm.HasPendingUnlocks);
-        Assert.Equal(PlayerProgress.GetRankTitle(1), Get<TMPro.TextMeshProUGUI>(display, "levelText").text);
+        Assert.Equal("Novice II", Get<TMPro.TextMeshProUGUI>(display, "levelText").text);
         Assert.Equal(0.5f, Get<UnityEngine.UI.Image>(display, "fillBar").fillAmount, 3);
         gm.SetSceneStore();
         Assert.Equal(GameManager.Scene.FrontDesk, gm.CurrentScene);
@@ -35,7 +35,7 @@ public class RewardTests : GameTest
         StudioScene.Frames(1f);
         Assert.False(gm.HasPendingUnlocks);
         Assert.False(fanfare.gameObject.activeSelf);
-        Assert.Equal("Rank 1 - " + PlayerProgress.GetRankTitle(1), PrestigeDisplaySidebar.Instance.rankText.text);
+        Assert.Equal("Rank 1 - Novice II", PrestigeDisplaySidebar.Instance.rankText.text);
 
         // Gold counts down to the new total, with the loss shown beside it.
         gm.AddGold(-50);

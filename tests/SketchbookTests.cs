@@ -224,6 +224,7 @@ public class SketchbookTests : GameTest, IDisposable
         Assert.Contains("Measurements: 90.0 - 70.0 - 95.0", Get<TMPro.TextMeshProUGUI>(book, "personBioText").text);
         var history = Get<Transform>(book, "dressHistoryHolder").GetComponentsInChildren<DressHistoryItemUI>();
         Assert.Equal("A Dress for Work", history.Single().title.text);
+        Assert.Equal("Rose starts a new job soon and needs a neat, professional dress for it.", history.Single().description.text);
 
         // Its page shows the old dress, which opens in the photo studio.
         history.Single().button.onClick.Invoke();

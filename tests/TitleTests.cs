@@ -196,7 +196,7 @@ public class TitleTests : TitleAreaTest
         Assert.True(slots[0].emptyState.activeSelf);
         Assert.True(slots[1].filledState.activeSelf);
         Assert.True(slots[1].deleteButton.activeSelf);
-        Assert.Equal(PlayerProgress.GetRankTitle(7), slots[1].rankText.text);
+        Assert.Equal("Apprentice III", slots[1].rankText.text);
         Assert.True(slots[1].noThumbnail.activeSelf);
         Assert.True(slots[2].emptyState.activeSelf);
     }

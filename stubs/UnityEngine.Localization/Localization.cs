@@ -1,7 +1,7 @@
-// Stand-in for UnityEngine.Localization (Localization package, not available here): the selected locale (English by default), the available locales, and string tables (none ship, so lookups find none).
+// Stand-in for UnityEngine.Localization (Localization package, not available here): the project's locales and string-table
+// assets from Resources/Localization (English the default locale), the selected locale, and lookups in the live tables.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using UnityEngine.Localization.Settings;
 using UnityEngine.Localization.Tables;
 
@@ -15,21 +15,6 @@ namespace UnityEngine.Localization
         public LocaleIdentifier(string code) => m_Code = code ?? "";
 
         public string Code => m_Code ?? "";
-        public CultureInfo CultureInfo
-        {
-            get
-            {
-                try
-                {
-                    return string.IsNullOrEmpty(Code) ? null : CultureInfo.GetCultureInfo(Code);
-                }
-                catch (CultureNotFoundException)
-                {
-                    return null;
-                }
-            }
-        }
-
         public static implicit operator LocaleIdentifier(string code) => new LocaleIdentifier(code);
         public static bool operator ==(LocaleIdentifier a, LocaleIdentifier b) => a.Equals(b);
         public static bool operator !=(LocaleIdentifier a, LocaleIdentifier b) => !a.Equals(b);
@@ -44,18 +29,8 @@ namespace UnityEngine.Localization
         [SerializeField] private LocaleIdentifier m_Identifier;
         [SerializeField] private string m_LocaleName;
 
-        public LocaleIdentifier Identifier { get => m_Identifier; set => m_Identifier = value; }
-        public string LocaleName { get => m_LocaleName; set => m_LocaleName = value; }
-
-        public static Locale CreateLocale(string code)
-        {
-            var locale = CreateInstance<Locale>();
-            locale.Identifier = code;
-            var culture = locale.Identifier.CultureInfo;
-            locale.LocaleName = culture != null ? culture.EnglishName : code;
-            locale.name = locale.LocaleName;
-            return locale;
-        }
+        public LocaleIdentifier Identifier => m_Identifier;
+        public string LocaleName => m_LocaleName;
 
         public override string ToString() => LocaleName;
     }
@@ -72,9 +47,10 @@ namespace UnityEngine.Localization.Settings
 
     public class LocalizedStringDatabase
     {
-        // The live table of that collection for the selected locale, or null.
+        // The live table of that collection for the selected locale, or null. The project's table assets are loaded first.
         public StringTable GetTable(string tableReference)
         {
+            Resources.LoadAll<StringTable>("Localization");
             var code = LocalizationSettings.SelectedLocale.Identifier;
             return StringTable.Live.Find(t => t != null && t.TableCollectionName == tableReference && t.LocaleIdentifier == code);
         }
@@ -89,18 +65,25 @@ namespace UnityEngine.Localization.Settings
 
         public static event Action<Locale> SelectedLocaleChanged;
 
-        // The project's locales: English only, as there are no string tables here; a test may add more.
+        // The project's locales, the assets in Resources/Localization.
         public static LocalesProvider AvailableLocales
         {
             get
             {
-                if (_available == null || _available.Locales.Exists(l => l == null))
+                if (_available == null)
                 {
                     _available = new LocalesProvider();
-                    _available.Locales.Add(Locale.CreateLocale("en"));
+                    _available.Locales.AddRange(Resources.LoadAll<Locale>("Localization"));
                 }
                 return _available;
             }
+        }
+
+        // A fresh start: the locales are read again and English is selected.
+        internal static void Reset()
+        {
+            _available = null;
+            _selected = null;
         }
 
         public static Locale SelectedLocale
@@ -128,10 +111,14 @@ namespace UnityEngine.Localization.Settings
 
 namespace UnityEngine.Localization.Tables
 {
+    [Serializable]
     public class StringTableEntry
     {
-        public string Key { get; internal set; }
-        public string Value { get; set; }
+        [SerializeField] private string m_Key;
+        [SerializeField] private string m_Localized;
+
+        public string Key { get => m_Key; internal set => m_Key = value; }
+        public string Value { get => m_Localized; set => m_Localized = value; }
         public string LocalizedValue => Value;
     }
 
@@ -139,19 +126,22 @@ namespace UnityEngine.Localization.Tables
     public class StringTable : ScriptableObject
     {
         internal static readonly List<StringTable> Live = new List<StringTable>();
-        private readonly Dictionary<string, StringTableEntry> _entries = new Dictionary<string, StringTableEntry>();
+        [SerializeField] private string m_TableCollectionName;
+        [SerializeField] private LocaleIdentifier m_LocaleId;
+        [SerializeField] private List<StringTableEntry> m_TableData = new List<StringTableEntry>();
 
-        public string TableCollectionName { get; set; }
-        public LocaleIdentifier LocaleIdentifier { get; set; }
+        public string TableCollectionName { get => m_TableCollectionName; set => m_TableCollectionName = value; }
+        public LocaleIdentifier LocaleIdentifier { get => m_LocaleId; set => m_LocaleId = value; }
 
         public StringTableEntry AddEntry(string key, string localized)
         {
-            var entry = new StringTableEntry { Key = key, Value = localized };
-            _entries[key] = entry;
+            var entry = GetEntry(key) ?? new StringTableEntry { Key = key };
+            if (!m_TableData.Contains(entry)) m_TableData.Add(entry);
+            entry.Value = localized;
             return entry;
         }
 
-        public StringTableEntry GetEntry(string key) => key != null && _entries.TryGetValue(key, out var entry) ? entry : null;
+        public StringTableEntry GetEntry(string key) => m_TableData.Find(e => e.Key == key);
 
         private void OnEnable() => Live.Add(this);
         private void OnDisable() => Live.Remove(this);

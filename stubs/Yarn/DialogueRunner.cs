@@ -10,17 +10,31 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.Localization.Tables;
 using Yarn.Markup;
 
 namespace Yarn.Unity
 {
-    // The dialogue of Resources/Dialogue/*.yarn, read when first used.
+    // The dialogue of Resources/Dialogue/*.yarn, read when first used. Its lines tagged #line:<id> make the English
+    // "Dialogue" string table (entries line:<id>), live from the time a project is enabled.
     public class YarnProject : ScriptableObject
     {
+        private static StringTable lineTable;
         private Dictionary<string, List<YarnStatement>> nodes;
 
         internal Dictionary<string, List<YarnStatement>> Nodes
             => nodes ??= YarnScript.LoadAll(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Dialogue"));
+
+        private void OnEnable()
+        {
+            if (lineTable != null) return;
+            lineTable = CreateInstance<StringTable>();
+            lineTable.TableCollectionName = "Dialogue";
+            lineTable.LocaleIdentifier = "en";
+            foreach (var line in YarnScript.Statements(Nodes.Values.SelectMany(n => n)))
+                foreach (var tag in line.tags ?? new string[0])
+                    if (tag.StartsWith("line:")) lineTable.AddEntry(tag, line.text);
+        }
 
         public string[] NodeNames => Nodes.Keys.ToArray();
     }

@@ -132,6 +132,10 @@ namespace Yarn
             return block;
         }
 
+        // Every statement of the blocks, options and their bodies included.
+        internal static IEnumerable<YarnStatement> Statements(IEnumerable<YarnStatement> block)
+            => block.SelectMany(s => new[] { s }.Concat(Statements(s.options ?? new List<YarnStatement>())).Concat(Statements(s.body ?? new List<YarnStatement>())));
+
         private static YarnStatement Line(string text)
         {
             var m = Regex.Match(text, @"^(.*?)((?:\s+#\S+)+)\s*$");

@@ -69,6 +69,7 @@ namespace UnityEngine
             SceneManager.Reset();
             Time.Reset();
             Random.Reset();
+            Localization.Settings.LocalizationSettings.Reset();
             Input.Reset();
             Application.Reset();
             Screen.Reset();

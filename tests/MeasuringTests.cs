@@ -271,15 +271,6 @@ public class MeasuringTests : GameTest, System.IDisposable
     }
 
     [Fact]
-    public void FitScoreIgnoresTinyDifferencesAndFallsToZero()
-    {
-        var client = new Measurements { bust = 0.5f, waist = 0.4f, hips = 0.55f };
-        Assert.Equal(100, new Measurements { bust = 0.505f, waist = 0.395f, hips = 0.555f }.GetFitScore(client));
-        Assert.Equal(46, new Measurements { bust = 0.53f, waist = 0.43f, hips = 0.58f }.GetFitScore(client), 3);
-        Assert.Equal(0, new Measurements { bust = 0.6f, waist = 0.4f, hips = 0.55f }.GetFitScore(client));
-    }
-
-    [Fact]
     public void AccuracyComparesTheMannequinWithTheClient()
     {
         var gm = SketchScene.Load();

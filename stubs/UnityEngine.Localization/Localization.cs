@@ -47,10 +47,17 @@ namespace UnityEngine.Localization.Settings
 
     public class LocalizedStringDatabase
     {
-        // The live table of that collection for the selected locale, or null. The project's table assets are loaded first.
+        private bool _assetsLoaded;
+
+        // The live table of that collection for the selected locale, or null. The project's table assets are loaded on
+        // the first lookup (Resources keeps them).
         public StringTable GetTable(string tableReference)
         {
-            Resources.LoadAll<StringTable>("Localization");
+            if (!_assetsLoaded)
+            {
+                Resources.LoadAll<StringTable>("Localization");
+                _assetsLoaded = true;
+            }
             var code = LocalizationSettings.SelectedLocale.Identifier;
             return StringTable.Live.Find(t => t != null && t.TableCollectionName == tableReference && t.LocaleIdentifier == code);
         }
@@ -135,8 +142,8 @@ namespace UnityEngine.Localization.Tables
 
         public StringTableEntry AddEntry(string key, string localized)
         {
-            var entry = GetEntry(key) ?? new StringTableEntry { Key = key };
-            if (!m_TableData.Contains(entry)) m_TableData.Add(entry);
+            var entry = GetEntry(key);
+            if (entry == null) m_TableData.Add(entry = new StringTableEntry { Key = key });
             entry.Value = localized;
             return entry;
         }

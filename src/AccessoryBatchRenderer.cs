@@ -126,7 +126,10 @@ public class AccessoryBatchRenderer : MonoBehaviour
 			}
 			reg.deactivated = true;
 			reg.pickCenter = mannequinToLocal.MultiplyPoint3x4(center);
-			reg.pickRadius = radius;
+			reg.pickRadius = radius * Mathf.Max(
+				mannequinToLocal.GetColumn(0).magnitude,
+				mannequinToLocal.GetColumn(1).magnitude,
+				mannequinToLocal.GetColumn(2).magnitude);
 			// While the normal renderers are not live, the whole object is switched off and drawn
 			// only by the batch.
 			item.gameObject.SetActive(renderersLive);
@@ -160,6 +163,10 @@ public class AccessoryBatchRenderer : MonoBehaviour
 		// Hand the item back to its own renderers.
 		if (reg.deactivated)
 		{
+			foreach (var col in item.GetComponentsInChildren<Collider>(true))
+			{
+				col.enabled = true;
+			}
 			item.gameObject.SetActive(true);
 		}
 		else
@@ -224,11 +231,11 @@ public class AccessoryBatchRenderer : MonoBehaviour
 		{
 			if (reg.deactivated)
 			{
-				// Colliders on deactivated items are turned off here, but Register and
+				// Colliders on deactivated items follow the live state here, but Register and
 				// UpdateRenderersLive leave them as they are.
-				foreach (var col in item.GetComponentsInChildren<Collider>())
+				foreach (var col in item.GetComponentsInChildren<Collider>(true))
 				{
-					col.enabled = false;
+					col.enabled = resolved;
 				}
 				item.gameObject.SetActive(resolved);
 			}
@@ -279,9 +286,8 @@ public class AccessoryBatchRenderer : MonoBehaviour
 		AccessoryItem best = null;
 		var mannequinToLocal = mannequin.transform.worldToLocalMatrix;
 		var p = mannequinToLocal.MultiplyPoint3x4(worldRay.origin);
-		// The direction is not renormalised, so the mannequin's scale changes the units of t and
-		// distance. Both are measured in mannequin space.
-		var d = mannequinToLocal.MultiplyVector(worldRay.direction);
+		// The direction is renormalised, so t and distance are measured in mannequin space.
+		var d = mannequinToLocal.MultiplyVector(worldRay.direction).normalized;
 		foreach (var (item, reg) in registered)
 		{
 			if (!reg.deactivated)
@@ -296,8 +302,7 @@ public class AccessoryBatchRenderer : MonoBehaviour
 			{
 				continue;
 			}
-			// Squared distance from the sphere centre to the ray. This is exact only if d is unit
-			// length.
+			// Squared distance from the sphere centre to the ray.
 			float m = pc.sqrMagnitude - t * t;
 			float r2 = reg.pickRadius * reg.pickRadius;
 			if (m > r2)

@@ -179,6 +179,8 @@ public class AccessoryItemPath : AccessoryItem
         base.ClearSurfacePosition();
         state.nodes.Clear();
         state.beadCount = 0;
+        foreach (var point in pointObjects) point.gameObject.SmartDestroy();
+        pointObjects.Clear();
         if (previewPointObject != null) previewPointObject.gameObject.SmartDestroy();
 
         foreach (var prefabBead in beadObjects)

@@ -414,9 +414,9 @@ public class AccessoryPlacementController : MonoBehaviour
             // RMB in Path mode: if moving a node, remove it first; then end the item as-is.
             if (InputReader.RightMouseClicked)
             {
-                // A node being moved has not been confirmed yet, so it is removed before the path
-                // is finished.
-                if (pathItemMovingIndex != -1)
+                // An end node being moved has not been confirmed yet, so it is removed before the
+                // path is finished.
+                if (pathItemMovingIndex == 0 || pathItemMovingIndex == item.state.nodes.Count - 1)
                 {
                     item.RemoveNode(pathItemMovingIndex);
                     pathItemMovingIndex = -1;
@@ -671,8 +671,8 @@ public class AccessoryPlacementController : MonoBehaviour
         {
             AccessoryItemPath path = (AccessoryItemPath)selectedItem;
 
-            // if in the middle of moving a node, remove it first
-            if (pathItemMovingIndex != -1)
+            // if in the middle of moving an end node, remove it first
+            if (pathItemMovingIndex == 0 || pathItemMovingIndex == path.state.nodes.Count - 1)
             {
                 path.RemoveNode(pathItemMovingIndex);
                 pathItemMovingIndex = -1;
@@ -871,7 +871,7 @@ public class AccessoryPlacementController : MonoBehaviour
                 var collidingAccessoryItem = hit.collider.gameObject.GetComponentInParent<AccessoryItem>();
                 // A non-accessory collider with a disabled renderer does not block the ray; an
                 // enabled one does and clears the hover.
-                if (collidingAccessoryItem == null && !hit.collider.GetComponent<Renderer>().enabled) continue;
+                if (collidingAccessoryItem == null && (!hit.collider.TryGetComponent<Renderer>(out var hitRenderer) || !hitRenderer.enabled)) continue;
 
                 // The currently hovered item gets a 2 cm head start over the batched hit, so hover
                 // does not flicker between two items at nearly equal depth.

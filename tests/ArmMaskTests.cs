@@ -71,7 +71,8 @@ public class ArmMaskTests : GameTest
     {
         var body = Body(maxShoulderShift: 0.05f, shoulderFalloff: 0.2f);
         Vector3 root = new Vector3(0.35f, 0.4f, 0f), tip = new Vector3(0.55f, 0.4f, 0f);
-        var masked = Panel(body, true, root, tip);
+        Vector3 mirror = new Vector3(-1f, 1f, 1f);
+        var masked = Panel(body, true, root, tip, Vector3.Scale(root, mirror), Vector3.Scale(tip, mirror));
 
         body.SetBust(0f);
         StandIn.RunFrame();
@@ -83,5 +84,8 @@ public class ArmMaskTests : GameTest
         StandIn.RunFrame();
         AssertNear(root + new Vector3(0.05f * 0.75f, 0f, 0f), masked.sharedMesh.vertices[0]);
         AssertNear(tip, masked.sharedMesh.vertices[1]);
+        // The left arm is its mirror image.
+        AssertNear(Vector3.Scale(masked.sharedMesh.vertices[0], mirror), masked.sharedMesh.vertices[2]);
+        AssertNear(Vector3.Scale(tip, mirror), masked.sharedMesh.vertices[3]);
     }
 }

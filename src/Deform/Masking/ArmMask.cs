@@ -239,7 +239,7 @@ namespace Deform.Masking
 
 				// The shoulder mask uses the undeformed mask vertex so the shift does not feed
 				// back on earlier deformers.
-				float topMaskAmmount = math.min(CalculateShoulderMask(maskVertex, attatchLocation), 1f);
+				float topMaskAmmount = math.min(math.min(CalculateShoulderMask(maskVertex, attatchLocation), CalculateShoulderMask(maskVertex * new float3(-1, 1, 1), attatchLocation)), 1f);
 
 				// A mask of 0 snaps to the shifted mask vertex, a mask of 1 keeps the current
 				// vertex. Example: with ammount 0.25, the result is three quarters of the way

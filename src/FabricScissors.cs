@@ -160,8 +160,9 @@ public class FabricScissors : MonoBehaviour, IPointerDownHandler, IPointerUpHand
                 {
                     // The list may hold stale entries past amount; the nearest collider to the
                     // blade tip wins.
-                    var sorted = _overlapList.OrderBy(x => Vector3.Distance(scissorsPoint.position,
+                    var sorted = _overlapList.Take(amount).OrderBy(x => Vector3.Distance(scissorsPoint.position,
                         x.ClosestPoint(scissorsPoint.position)));
+                    bool foundPanel = false;
                     foreach (var item in sorted)
                     {
                         var panelPiece = item.GetComponentInParent<PatternPanel>();
@@ -174,10 +175,17 @@ public class FabricScissors : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
                             _highlightedPiece = panelPiece;
                             _highlightedPiece.SetCutOutline(true);
+                            foundPanel = true;
 
                             // Only handle the first collider (closest)
                             break;
                         }
+                    }
+
+                    if (!foundPanel && _highlightedPiece)
+                    {
+                        _highlightedPiece.SetCutOutline(false);
+                        _highlightedPiece = null;
                     }
                 }
                 else // No collisions, no valid target

@@ -46,6 +46,7 @@ public class Gear : MonoBehaviour, IPointerDownHandler
     void Start()
     {
         SetBodyPart(0.5f);
+        _value = 0.5f;
         paper.UpdateAccuracy();
     }
 

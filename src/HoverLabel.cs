@@ -14,6 +14,7 @@ public class HoverLabel : MonoBehaviour
     [SerializeField] private RectTransform rectTransform;
 
     private GameObject _target;
+    private bool _hiding;
 
     private void Awake()
     {
@@ -33,12 +34,13 @@ public class HoverLabel : MonoBehaviour
     {
         // Hovering the same target again while it is shown changes nothing and does not replay the
         // pop-in.
-        if (_target == target && gameObject.activeSelf)
+        if (_target == target && gameObject.activeSelf && !_hiding)
         {
             return;
         }
 
         _target = target;
+        _hiding = false;
         Tween.StopAll(transform);
 
         label.text = text;
@@ -90,6 +92,7 @@ public class HoverLabel : MonoBehaviour
     {
         if (_target == checkedTarget)
         {
+            _hiding = true;
             Tween.Scale(transform, 0.01f * Vector3.one, 0.3f, Ease.OutExpo).OnComplete(transform, _ =>
             {
                 gameObject.SetActive(false);
@@ -99,6 +102,7 @@ public class HoverLabel : MonoBehaviour
 
     public void HideLabel()
     {
+        _hiding = true;
         Tween.Scale(transform, 0.01f * Vector3.one, 0.3f, Ease.OutExpo).OnComplete(transform, _ =>
         {
             gameObject.SetActive(false);

@@ -96,11 +96,13 @@ public class InventoryItem : MonoBehaviour,
 	public void Initialize(FabricPiece fabricPiece)
 	{
 		_fabricPiece = fabricPiece;
+		_accessory = null;
 		titleText.text = fabricPiece.fabric.PrettyName;
 
 		RefreshLength();
 
 		fabricPiece.fabric.CopyToRawImage(icon, out _);
+		icon.gameObject.SetActive(true);
 
 		countText.gameObject.SetActive(true);
 		image.gameObject.SetActive(false);
@@ -162,7 +164,9 @@ public class InventoryItem : MonoBehaviour,
 		image.sprite = accessory.icon;
 		icon.gameObject.SetActive(false);
 
+		_fabricPiece = null;
 		_accessory = accessory;
+		countText.text = string.Empty;
 
 		background.color = transform.GetSiblingIndex() % 2 > 0 ? oddColour : evenColour;
 		gameObject.SetActive(true);

@@ -241,10 +241,13 @@ public class MannequinScene : SingletonBehaviour<MannequinScene>
             return;
         }
 
-        // The ripper is switched off here but the tick carries on for this frame, so hover and
-        // click can still act once after leaving the Pattern tab.
+        // The ripper is switched off here and the tick ends, so hover and click do not act
+        // after leaving the Pattern tab.
         if (Framework.SingletonBehaviour<SidebarInventory>.Instance.CurrentTab != SidebarInventory.Tab.Pattern)
+        {
             DeactivateSeamRipper();
+            return;
+        }
         
         PatternPanel hitPanel = null;
         var hits = Physics.RaycastAll(GameManager.Instance.mainCamera.ScreenPointToRay(Input.mousePosition));
@@ -255,8 +258,8 @@ public class MannequinScene : SingletonBehaviour<MannequinScene>
             // equal and keep no guaranteed order between them.
             sorted.Sort((r1, r2) => (int) (r1.distance * 100 - r2.distance * 100));
             
-            // The loop keeps overwriting, so the hovered panel ends up being the farthest
-            // qualifying panel along the ray, not the nearest.
+            // The loop stops at the first match, so the hovered panel is the nearest
+            // qualifying panel along the ray.
             foreach (var raycastHit in sorted)
             {
                 var p = GetPatternFromMannequin(raycastHit.collider.gameObject);
@@ -264,6 +267,7 @@ public class MannequinScene : SingletonBehaviour<MannequinScene>
                 {
                     hitPanel = p;
                     _seamRipperHitPoint = raycastHit.point;
+                    break;
                 }
             }
         }

@@ -303,6 +303,7 @@ public class MeasurePaper : MonoBehaviour
         if (!hasMeasurements || !mannequinBustValue.HasBeenSet || !mannequinWaistValue.HasBeenSet || !mannequinHipsValue.HasBeenSet || _delayedAccuracy)
         {
             accuracyValue.text = "???";
+            Accuracy = 0;
             star.SetActive(false);
             return;
         }
@@ -322,6 +323,7 @@ public class MeasurePaper : MonoBehaviour
             Accuracy = 1;
         
         accuracyValue.text = string.Format("{0:N0}%", Mathf.FloorToInt(Accuracy * 100));
+        star.SetActive(Accuracy >= 1);
     }
     
     public void ConfirmBodyMeasurement()

@@ -296,6 +296,10 @@ public class MeasuringTests : GameTest, System.IDisposable
         Assert.Equal("0%", Read(90, 70, 101));
         Assert.True(Warned("Hips"));
         Assert.False(Warned("Bust") || Warned("Waist"));
+        // Leaving free mode on an imperfect fit shows no star.
+        paper.SetFreeMode(true);
+        paper.SetFreeMode(false);
+        Assert.False(Get<GameObject>(paper, "star").activeSelf);
         // Within 0.3 on every part counts as a perfect fit.
         Assert.Equal("100%", Read(90.25f, 69.75f, 95.25f));
     }

@@ -93,9 +93,9 @@ public class MeasuringTape : MonoBehaviour, IPointerDownHandler
 
             for (var i = 0; i < _numbers.Count; i++)
             {
-                // Slot equal to start is treated as the start mark and hidden unless
+                // Slot 0 is treated as the start mark and hidden unless
                 // showStartNumber is set.
-                _numbers[i].enabled = i < length && (i != start || showStartNumber);
+                _numbers[i].enabled = i < length && (i != 0 || showStartNumber);
             }
 
             // Moving endMask can shift this transform through the layout, so its position is saved
@@ -116,9 +116,8 @@ public class MeasuringTape : MonoBehaviour, IPointerDownHandler
         // its distance from startOffset.
         for (var f = Mathf.CeilToInt(startOffset); f < startOffset + length; f++)
         {
-            // Creation tests the count against f but reuse indexes by f - ceil(startOffset); the
-            // two only agree when startOffset rounds up to 0.
-            if (_numbers.Count <= f)
+            // Creation and reuse both use the slot index f - ceil(startOffset).
+            if (_numbers.Count <= f - Mathf.CeilToInt(startOffset))
             {
                 var ins = Instantiate(numberPrototype, transform);
                 ins.transform.localPosition = new Vector3(1 / UnitLength * (f - startOffset), textVerticalOffset, 0);

@@ -381,6 +381,10 @@ public static class MeshHelpers
             Vector2 targetUV = Vector2.Lerp(safeStart, safeEnd, t);
 
             targetUV.x = Mathf.Repeat(targetUV.x, 1.0f);
+            if (targetUV.y > 1f)
+            {
+                targetUV.y -= 1f;
+            }
 
             bool foundOnBoundary = false;
 

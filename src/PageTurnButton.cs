@@ -16,6 +16,7 @@ public class PageTurnButton : MonoBehaviour
 		{
 			hitbox.enabled = false;
 			sprite.gameObject.SetActive(false);
+			_isVisible = false;
 			return;
 		}
 

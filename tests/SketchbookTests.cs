@@ -207,6 +207,16 @@ public class SketchbookTests : GameTest, IDisposable
         var (gm, book, quest) = OpenSketchbook();
         var progress = PlayerProgress.Current;
         var rose = quest.questDefinition.questGiverCharacter;
+
+        // The page-turn button on the side the pointer rests on is back when the intro ends.
+        var pageTurn = Get<UnityEngine.UI.Image>(Get<PageTurnButton>(book, "prevDressButton"), "hitbox");
+        StandIn.MousePosition = new Vector3(10, 10, 0);
+        gm.isInIntro = true;
+        StandIn.RunFrame();
+        Assert.False(pageTurn.enabled);
+        gm.isInIntro = false;
+        StandIn.RunFrame();
+        Assert.True(pageTurn.enabled);
         progress.UpdateCharacterMeasurements(rose, 90, 70, 95);
         progress.characterRelationships[rose] = 1;
         // The commission's dress is finished and archived.

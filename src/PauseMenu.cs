@@ -268,9 +268,12 @@ public class PauseMenu : MonoBehaviour
     private void LoadFullscreenMode()
     {
         _isFullScreen = PlayerOptions.Current.fullScreen;
-        // Applies the stored mode to the current size; LoadResolution runs first in OnEnable, so
-        // the stored size is already set.
-        Screen.SetResolution(Screen.width, Screen.height, _isFullScreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed);
+        // Applies the stored mode to the stored size, or to the current size if none was saved,
+        // since a size change only takes effect at the end of the frame.
+        bool hasStoredSize = PlayerOptions.Current.resolutionWidth > 0 && PlayerOptions.Current.resolutionHeight > 0;
+        int width = hasStoredSize ? PlayerOptions.Current.resolutionWidth : Screen.width;
+        int height = hasStoredSize ? PlayerOptions.Current.resolutionHeight : Screen.height;
+        Screen.SetResolution(width, height, _isFullScreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed);
         fullScreenText.text = _isFullScreen ? LocalizedContent.Get("UI", "FullScreen", "Full Screen") : LocalizedContent.Get("UI", "Windowed", "Windowed");
     }
     

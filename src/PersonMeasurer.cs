@@ -374,10 +374,11 @@ public class PersonMeasurer : MonoBehaviour
             out rightHit, Quaternion.identity, 3, layerMask);
         if (!gotLeft || !gotRight) return false;
 
-        // Only the left and right hits are checked; if either of these front or back rays misses,
-        // its point stays at the origin and the short diameter comes out wrong without any sign.
-        Physics.Raycast(worldPos.WithX(body.position.x).WithZ(-0.5f), Vector3.forward, out RaycastHit frontHit, 3, layerMask);
-        Physics.Raycast(worldPos.WithX(body.position.x).WithZ(0.5f), Vector3.back, out RaycastHit backHit, 3, layerMask);
+        // If either of these front or back rays misses, no sample is taken, just as for the left
+        // and right hits.
+        bool gotFront = Physics.Raycast(worldPos.WithX(body.position.x).WithZ(-0.5f), Vector3.forward, out RaycastHit frontHit, 3, layerMask);
+        bool gotBack = Physics.Raycast(worldPos.WithX(body.position.x).WithZ(0.5f), Vector3.back, out RaycastHit backHit, 3, layerMask);
+        if (!gotFront || !gotBack) return false;
         
         // Half the distance between the hit points is used as the semi-axis, so the 0.5 factor
         // pairs with Ramanujan's formula, which expects semi-axes rather than full widths.

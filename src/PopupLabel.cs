@@ -18,6 +18,7 @@ public class PopupLabel : MonoBehaviour
 
         // Stops a running hide tween so a reshow is not destroyed partway through.
         Tween.StopAll(transform);
+        CancelInvoke(nameof(HideLabel));
 
         label.text = text;
         gameObject.SetActive(true);

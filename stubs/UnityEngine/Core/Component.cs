@@ -63,6 +63,7 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in coroutines.ToArray()) c.Stop(); }
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
+        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -219,6 +219,9 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour target, string method, float delay)
             => invokes.Add(new Invocation { target = target, method = method, at = Time.time + delay });
 
+        internal static void CancelInvoke(MonoBehaviour target, string method)
+            => invokes.RemoveAll(i => ReferenceEquals(i.target, target) && i.method == method);
+
         internal static void RunInvokes()
         {
             foreach (var i in invokes.Where(i => i.at <= Time.time).ToList())

@@ -67,7 +67,7 @@ public class SellDressLineItem : MonoBehaviour {
             .ChainCallback(()=>
             {
                 // Stops the loop once counting ends; this is skipped if no loop was started.
-                if(incrementSound) incrementSound.FadeOutAndDestroy(0.1f);
+                if(incrementSound) { incrementSound.FadeOutAndDestroy(0.1f); incrementSound = null; }
             })
             .ChainCallback(() =>
             {
@@ -85,6 +85,7 @@ public class SellDressLineItem : MonoBehaviour {
     /// </summary>
     public void CompleteAnimations() {
         _sequence.Stop();
+        if(incrementSound) { incrementSound.FadeOutAndDestroy(0.1f); incrementSound = null; }
         contents.anchoredPosition = contents.anchoredPosition.WithX(0f);
         canvasGroup.alpha = 1f;
         flash.color = flash.color.WithAlpha(0f);

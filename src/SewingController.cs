@@ -872,6 +872,7 @@ public class SewingController : Framework.SingletonBehaviour<SewingController>
             yield return new WaitForSeconds(shakeInterval);
             shakeTimeLeft -= shakeInterval;
         }
+        sewCamera.transform.position = camBasePos;
 
         currentFabricSpeed = 0f;
         fabric.transform.localPosition = lastSuccessfulStitchPos;

@@ -69,10 +69,12 @@ public class SewingTests : GameTest
         Hold(KeyCode.Space, 60);
         Assert.Equal(100f, Machine.AverageAccuracy);
 
-        // Turned off the seam it fails and is set back on it.
+        // Turned off the seam it fails and is set back on it; the camera's shake ends where it began.
         var straight = Machine.fabric.transform.rotation;
+        var camera = Machine.sewCamera.transform.position;
         StrayOffTheSeam();
         Assert.True(Quaternion.Angle(straight, Machine.fabric.transform.rotation) > 45f);
+        Assert.Equal(camera, Machine.sewCamera.transform.position);
 
         // Turned back and sewn to the end: the join takes the seam's accuracy, less the mistake, and the dress is complete.
         Hold(KeyCode.LeftArrow, 6);

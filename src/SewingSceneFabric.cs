@@ -12,5 +12,8 @@ public class SewingSceneFabric : MonoBehaviour
         piece1.GetComponent<MeshCollider>().sharedMesh = panel.WorldObj.GetComponent<MeshFilter>().mesh;
         // Material comes from the mannequin object, not WorldObj.
         piece1.GetComponent<MeshRenderer>().sharedMaterial = panel.MannequinObj.GetComponent<MeshRenderer>().sharedMaterial;
+        piece2.sharedMesh = piece1.sharedMesh;
+        piece2.GetComponent<MeshCollider>().sharedMesh = piece1.sharedMesh;
+        piece2.GetComponent<MeshRenderer>().sharedMaterial = piece1.GetComponent<MeshRenderer>().sharedMaterial;
     }
 }

@@ -165,6 +165,8 @@ public class SidebarInventory : SingletonBehaviour<SidebarInventory>
                 SetAvailableTabs(Tab.Fabric, Tab.Accessory);
                 SetTab(Tab.Fabric);
                 Interactable = true;
+                RefreshFabrics();
+                RefreshAccessories();
                 break;
             default:
                 SetAvailableTabs();
@@ -542,12 +544,14 @@ public class SidebarInventory : SingletonBehaviour<SidebarInventory>
 
     public void RefreshPatternEmptyStatus()
     {
-        // Stops at the first active pattern button; the blank indicator is only updated when none
-        // is active.
+        // Stops at the first active pattern button; the blank indicator is updated either way.
         foreach (var child in patternParent.GetChildren())
         {
             if (child.gameObject.activeInHierarchy)
+            {
+                UpdateBlankIndicator();
                 return;
+            }
         }
 
         UpdateBlankIndicator();

@@ -143,6 +143,10 @@ public class ShopTests : GameTest
         StandIn.RunFrame();
         var shop = global::Shop.Instance;
 
+        // Straight from the front desk, the sidebar lists what is owned.
+        Assert.Equal(progress.ownedFabricPieces.Count, Get<List<InventoryItem>>(SidebarInventory.Instance, "_fabricItems").Count);
+        Assert.Equal(progress.ownedAccessories.Count, Get<List<AccessoryInventoryButton>>(SidebarInventory.Instance, "_accessoryButtons").Count);
+
         // The fabrics on their bolts, the one new at prestige 1 with a pip; hovering shows it and takes the pip off.
         Assert.Equal(3, Bolts().Length);
         var corduroy = Bolts().Single(b => b.Fabric == Fabric.CorduroyBlack);

@@ -663,7 +663,7 @@ public class Sketchbook : SingletonBehaviour<Sketchbook>
                     bodiceVariantSelector.Setup(_selectedBodice.variations.Count, _selectedBodiceVariant);
                     skirtVariantSelector.Setup(_selectedSkirt.variations.Count, _selectedSkirtVariant);
                     collarVariantSelector.Setup(_selectedCollar.variations.Count, _selectedCollarVariant);
-                    sleeveVariantSelector.Setup(_selectedSleeve.variations.Count, _selectedSleeveVariant);
+                    sleeveVariantSelector.Setup(_selectedSleeve != null ? _selectedSleeve.variations.Count : 0, _selectedSleeveVariant);
 
                     CheckCollarsAndSleeves();
 

@@ -114,6 +114,7 @@ public class TagBar : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
             // Garment bars skip the tween and show the value straight away; hovering has no effect
             // on them.
             UpdateValueTextImmediate(garmentContribution);
+            _displayRange.Min = _displayRange.Max = _displayGarmentContribution = garmentContribution;
             UpdateVisuals();
             return;
         }

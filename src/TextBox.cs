@@ -19,6 +19,7 @@ public class TextBox : MonoBehaviour
     [SerializeField] private float skipIgnoreDuration = 0.25f;
 
     private float _startTextTime;
+    private bool _canDismiss;
     
     void Start()
     {
@@ -37,6 +38,7 @@ public class TextBox : MonoBehaviour
                 _startTextTime = Time.time;
                 typewriterText.color = typewriterText.color.WithAlpha(1);
                 typewriter.StartShowingText(true);
+                _canDismiss = true;
                 flash.gameObject.SetActive(false);
             });
     }
@@ -52,10 +54,11 @@ public class TextBox : MonoBehaviour
                 if (_startTextTime + skipIgnoreDuration < Time.time)
                     typewriter.SkipTypewriter();
             }
-            else
+            else if (_canDismiss)
             {
                 // A click after the text is fully shown dismisses the box; OnHide fires before the
                 // fade-out begins.
+                _canDismiss = false;
                 HideBox();
             }
         }
@@ -71,7 +74,12 @@ public class TextBox : MonoBehaviour
     {
         OnHide?.Invoke();
         Tween.Alpha(group, 0f, 0.25f)
-            .OnComplete(() => gameObject.SetActive(false));
+            .OnComplete(() =>
+            {
+                // Re-armed once hidden, so a box shown again can be dismissed again.
+                _canDismiss = true;
+                gameObject.SetActive(false);
+            });
     }
 
 }

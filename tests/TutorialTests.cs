@@ -9,6 +9,13 @@ public class TutorialTests : GameTest
     private static string Text(TutorialMessage message) => Get<TMPro.TextMeshProUGUI>(message, "text").text;
     private static string English(UiTemplate t) => LocalizedContent.Get("Tutorial", t.key, t.english);
 
+    private static void Press(KeyCode key)
+    {
+        StandIn.PressKey(key);
+        StandIn.RunFrame();
+        StandIn.ReleaseKey(key);
+    }
+
     [Fact]
     public void TutorialGuidesTheFirstSketch()
     {
@@ -103,20 +110,25 @@ public class TutorialTests : GameTest
         gm.isInIntro = true;
         gm.SetSceneCuttingRoom();
         var box = Get<TextBox>(CuttingRoom.Instance, "introTextBox");
-        var closed = false;
-        box.OnHide += () => closed = true;
+        var hides = 0;
+        box.OnHide += () => hides++;
         StandIn.RunFrame();
         Assert.True(box.gameObject.activeInHierarchy);
         Assert.Equal(0f, Get<TMPro.TextMeshProUGUI>(box, "typewriterText").color.a);
+
+        // A press during the flash does not close it before its text is shown.
+        Press(KeyCode.Space);
+        Assert.Equal(0, hides);
 
         // After the flash the text shows and the continue prompt opens.
         Frames(0.7f);
         Assert.Equal(1f, Get<TMPro.TextMeshProUGUI>(box, "typewriterText").color.a);
         Assert.Equal(40f, Get<UnityEngine.UI.LayoutElement>(box, "continueHolder").preferredHeight, 3);
 
-        StandIn.PressKey(KeyCode.Space);
-        StandIn.RunFrame();
-        Assert.True(closed);
+        // A press closes it, once: a second during the fade-out does nothing more.
+        Press(KeyCode.Space);
+        Press(KeyCode.Space);
+        Assert.Equal(1, hides);
         Frames(0.3f);
         Assert.False(box.gameObject.activeSelf);
     }

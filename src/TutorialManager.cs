@@ -223,6 +223,7 @@ public class TutorialManager : SingletonBehaviour<TutorialManager>
 
 		yield return new WaitUntil(() => PhotoScene.Instance.IsShowingConfirmationDialog);
 		tutorialMessage.Hide();
+		GameManager.Instance.ShowFrontDeskButton(true);
 
 		PlayerProgress.Current.hasShownPhotoTutorial = true;
 

@@ -80,6 +80,28 @@ public class PhotoTests : GameTest
     }
 
     [Fact]
+    public void PhotoGuideGivesBackTheWayToTheFrontDesk()
+    {
+        using (StudioScene.GarmentArt())
+        {
+            var (gm, photo, _) = Studio();
+            StudioScene.Frames(0.1f);
+            Assert.False(gm.FrontDeskButton.activeSelf);
+
+            // The guide's steps: its greeting closed, the camera tried, then the photo taken.
+            Get<TutorialMessage>(TutorialManager.Instance, "tutorialMessage").Hide();
+            photo.StartCamLeft();
+            StudioScene.Frames(1f);
+            photo.StopCamLeft();
+            StudioScene.Frames(21f);
+            photo.CapturePhoto();
+            StudioScene.Frames(0.1f);
+            Assert.True(PlayerProgress.Current.hasShownPhotoTutorial);
+            Assert.True(gm.FrontDeskButton.activeSelf);
+        }
+    }
+
+    [Fact]
     public void SubmittingADressThatFallsShortShowsTheDialog()
     {
         using (StudioScene.GarmentArt())

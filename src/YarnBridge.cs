@@ -213,7 +213,7 @@ public class YarnBridge : MonoBehaviour
     }
 
     [YarnCommand("set_portrait_kroq_neutral")]
-    public static void SetPortraitSpecial()
+    public static void SetPortraitKroqNeutral()
     {
         SingletonBehaviour<FrontDesk>.Instance.EnableKroq();
         SingletonBehaviour<FrontDesk>.Instance.SetPortraitSpecial(0);

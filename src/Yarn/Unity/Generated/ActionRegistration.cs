@@ -35,7 +35,7 @@ namespace Yarn.Unity.Generated
             target.AddCommandHandler("set_portrait_neutral", global::YarnBridge.SetPortraitNeutral);
             target.AddCommandHandler("set_portrait_kroq_happy", global::YarnBridge.SetPortraitKroqHappy);
             target.AddCommandHandler("set_portrait_kroq_sad", global::YarnBridge.SetPortraitKroqSad);
-            target.AddCommandHandler("set_portrait_kroq_neutral", global::YarnBridge.SetPortraitSpecial);
+            target.AddCommandHandler("set_portrait_kroq_neutral", global::YarnBridge.SetPortraitKroqNeutral);
             target.AddCommandHandler("set_portrait_selafie_happy", global::YarnBridge.SetPortraitSelafieHappy);
             target.AddCommandHandler("set_portrait_selafie_sad", global::YarnBridge.SetPortraitSelafieSad);
             target.AddCommandHandler("set_portrait_selafie_neutral", global::YarnBridge.SetPortraitSelafieNeutral);

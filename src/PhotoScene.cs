@@ -171,11 +171,11 @@ public class PhotoScene : SingletonBehaviour<PhotoScene>
 		_displayDress.AccessoryBatcher.SetRenderersEnabled(true);
 		_capture.CaptureScreenshot();
 		previewImage.texture = _capture.GetPreviewRenderTexture();
-		LayoutElement originalImage = previewImage.GetComponent<LayoutElement>();
+		LayoutElement previewLayout = previewImage.GetComponent<LayoutElement>();
 		// The preview is laid out at a quarter of the capture size, e.g. a 1920x1080 shot shows as
 		// 480x270.
-		originalImage.preferredHeight = originalImage.minHeight = _capture.screenshotHeight / 4;
-		originalImage.preferredWidth = originalImage.minWidth = _capture.screenshotWidth / 4;
+		previewLayout.preferredHeight = previewLayout.minHeight = _capture.screenshotHeight / 4;
+		previewLayout.preferredWidth = previewLayout.minWidth = _capture.screenshotWidth / 4;
 		UpdateQuestThumbnail();
 		_displayDress.AccessoryBatcher.SetRenderersEnabled(false);
 

@@ -248,19 +248,19 @@ public class ShopItemInfo : MonoBehaviour
         // Every part of the buy text is made transparent except what sits inside the parentheses,
         // so only the price floats up. Chinese and Japanese use full-width brackets. If no bracket
         // is present, IndexOf returns -1.
-        var length = "<color=#ffffff00>" + buyButtonText.text + "</color>";
+        var spendMarkup = "<color=#ffffff00>" + buyButtonText.text + "</color>";
         var language = LocalizationSettings.SelectedLocale.Identifier.Code;
         if (language == "zh-Hans" || language == "ja")
         {
-            length = length.Insert(length.IndexOf('（') + 1, "</color>");
-            length = length.Insert(length.IndexOf('）'), "<color=#ffffff00>");
+            spendMarkup = spendMarkup.Insert(spendMarkup.IndexOf('（') + 1, "</color>");
+            spendMarkup = spendMarkup.Insert(spendMarkup.IndexOf('）'), "<color=#ffffff00>");
         }
         else
         {
-            length = length.Insert(length.IndexOf('(') + 1, "</color>");
-            length = length.Insert(length.IndexOf(')'), "<color=#ffffff00>");
+            spendMarkup = spendMarkup.Insert(spendMarkup.IndexOf('(') + 1, "</color>");
+            spendMarkup = spendMarkup.Insert(spendMarkup.IndexOf(')'), "<color=#ffffff00>");
         }
-        spendText.text = length;
+        spendText.text = spendMarkup;
         _shop.PlayShopkeeperWriting();
         
         spendText.rectTransform.anchoredPosition = spendText.rectTransform.anchoredPosition.WithY(0f);

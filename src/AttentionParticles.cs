@@ -194,15 +194,15 @@ public class AttentionParticles : MonoBehaviour {
             var emission = particles.emission;
             emission.rateOverDistanceMultiplier = Mathf.Lerp(emission.rateOverDistanceMultiplier, 0.1f, Time.deltaTime * 5);
 
-            var parentRect = (RectTransform)this.transform;
+            var selfRect = (RectTransform)this.transform;
             // MoveTowards gives a steady 200 units per second, and the Lerp adds speed on long
             // edges.
-            parentRect.anchoredPosition = Vector2.MoveTowards(parentRect.anchoredPosition, corners[cornerIndice], Time.deltaTime*200f);
-            parentRect.anchoredPosition = Vector2.Lerp(parentRect.anchoredPosition, corners[cornerIndice], Time.deltaTime * 1.5f);
+            selfRect.anchoredPosition = Vector2.MoveTowards(selfRect.anchoredPosition, corners[cornerIndice], Time.deltaTime*200f);
+            selfRect.anchoredPosition = Vector2.Lerp(selfRect.anchoredPosition, corners[cornerIndice], Time.deltaTime * 1.5f);
 
             // Within one unit the corner counts as reached and the walk moves to the next corner,
             // wrapping from 3 to 0.
-            if (Vector3.Distance(parentRect.anchoredPosition, corners[cornerIndice]) < 1)
+            if (Vector3.Distance(selfRect.anchoredPosition, corners[cornerIndice]) < 1)
             {
                 this.cornerIndice = (this.cornerIndice + 1) % corners.Length;
                 var main = particles.main;

@@ -11,7 +11,7 @@ public static class CollisionMatrix
     /// ~0 sets all 32 bits, so the mask includes every layer, layer 31 among them.
     /// </summary>
     public static readonly LayerMask ALL_LAYERS = ~(0);
-    public static readonly LayerMask NO_LAYERS = (int)0;
+    public static readonly LayerMask NO_LAYERS = 0;
 
     #endregion
 

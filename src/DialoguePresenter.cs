@@ -156,9 +156,7 @@ public class DialoguePresenter : DialoguePresenterBase
 
         dialogueText.ForceMeshUpdate();
 
-        string processedText = line.TextWithoutCharacterName.Text;
-
-        dialogueText.text = processedText;
+        dialogueText.text = line.TextWithoutCharacterName.Text;
 
         
         // Assigning text can reset visibility, so it is hidden again and the mesh rebuilt so

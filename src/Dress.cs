@@ -649,11 +649,10 @@ public class Dress : MonoBehaviour
     private float GetJoinLength(PanelJoin join)
     {
         var totalLength = 0f;
-        foreach (var join1 in join.joinedEdges)
+        foreach (var joinedEdge in join.joinedEdges)
         {
-            var je = join1;
-            var a = EdgeHelpers.GetVertexPositionFromIndex(join.panel.PatternMesh, je.panelEdge.v1);
-            var b = EdgeHelpers.GetVertexPositionFromIndex(join.panel.PatternMesh, je.panelEdge.v2);
+            var a = EdgeHelpers.GetVertexPositionFromIndex(join.panel.PatternMesh, joinedEdge.panelEdge.v1);
+            var b = EdgeHelpers.GetVertexPositionFromIndex(join.panel.PatternMesh, joinedEdge.panelEdge.v2);
             totalLength += Vector3.Distance(a, b);
         }
 

@@ -382,12 +382,12 @@ public class PersonMeasurer : MonoBehaviour
         
         // Half the distance between the hit points is used as the semi-axis, so the 0.5 factor
         // pairs with Ramanujan's formula, which expects semi-axes rather than full widths.
-        float longDiameter  = Vector3.Distance(leftHit.point,  rightHit.point) * 0.5f;
-        float shortDiameter = Vector3.Distance(frontHit.point, backHit.point) * 0.5f;
+        float semiMajorAxis  = Vector3.Distance(leftHit.point,  rightHit.point) * 0.5f;
+        float semiMinorAxis = Vector3.Distance(frontHit.point, backHit.point) * 0.5f;
         
         // The raw ellipse value is scaled by 100 and then rescaled; both steps together decide the
         // centimetres shown, so changing either one shifts every recorded measurement.
-        circumferenceCm = RescalePlausibleMeasurements(GuessCircumference(longDiameter, shortDiameter));
+        circumferenceCm = RescalePlausibleMeasurements(GuessCircumference(semiMajorAxis, semiMinorAxis));
         return true;
     }
 
@@ -438,11 +438,11 @@ public class PersonMeasurer : MonoBehaviour
     
     #region Static
     
-    public static float GuessCircumference(float longDiameter, float shortDiameter)
+    public static float GuessCircumference(float semiMajorAxis, float semiMinorAxis)
     {
         const float pi = Mathf.PI;
         //Ramanujan's approximation of the circumference of an ellipse ...
-        return pi * (3 * (longDiameter+shortDiameter) - Mathf.Sqrt( (3*longDiameter+shortDiameter) * (longDiameter+3*shortDiameter) )) * 100;
+        return pi * (3 * (semiMajorAxis+semiMinorAxis) - Mathf.Sqrt( (3*semiMajorAxis+semiMinorAxis) * (semiMajorAxis+3*semiMinorAxis) )) * 100;
     }
     
     /// <summary>

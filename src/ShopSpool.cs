@@ -128,7 +128,6 @@ public class ShopSpool : MonoBehaviour
 
         if (straightLength > 0f)
         {
-            float yEnd = radius;
             // One point per 0.05 units, at least two: 0.3 gives 6 points, 0.025 gives 2.
             int straightPoints = Mathf.Max(2, Mathf.CeilToInt(straightLength / 0.05f));
             // Starts at 1 because i = 0 would duplicate the arc's last point.
@@ -136,7 +135,7 @@ public class ShopSpool : MonoBehaviour
             {
                 float t = (float)i / straightPoints;
                 float lerpY = t * straightLength;
-                curvePoints.Add((new Vector3(x, lerpY, yEnd), Vector3.forward));
+                curvePoints.Add((new Vector3(x, lerpY, radius), Vector3.forward));
             }
         }
 

@@ -19,20 +19,20 @@ public class Measurements
     /// </summary>
     public float GetFitScore(Measurements target)
     {
-        float b2 = Mathf.Abs(bust - target.bust);
-        if (b2 < 0.01f)
-            b2 = 0;
+        float bustDiff = Mathf.Abs(bust - target.bust);
+        if (bustDiff < 0.01f)
+            bustDiff = 0;
 
-        float w2 = Mathf.Abs(waist - target.waist);
-        if (w2 < 0.01f)
-            w2 = 0;
+        float waistDiff = Mathf.Abs(waist - target.waist);
+        if (waistDiff < 0.01f)
+            waistDiff = 0;
 
-        float h2 = Mathf.Abs(hips - target.hips);
-        if (h2 < 0.01f)
-            h2 = 0;
+        float hipsDiff = Mathf.Abs(hips - target.hips);
+        if (hipsDiff < 0.01f)
+            hipsDiff = 0;
 
         // Squared distance across the three parts, in the same units as the fields.
-        float d = b2 * b2 + w2 * w2 + h2 * h2;
+        float d = bustDiff * bustDiff + waistDiff * waistDiff + hipsDiff * hipsDiff;
 
         // Score reaches zero once d is 0.005 or more. Example: each part off by 0.03 gives d =
         // 0.0027, so the score is 100 * (1 - 0.54) = 46.

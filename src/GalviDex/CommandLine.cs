@@ -122,16 +122,16 @@ public static class CommandLine
         Array vals = Enum.GetValues(typeof(T));
         foreach (string argVal in GetAllArgs(argname))
         {
-            string im = argVal.ToLower();
+            string lowerValue = argVal.ToLower();
             bool found = false;
-            foreach (object final in vals)
+            foreach (object enumValue in vals)
             {
                 // Names are compared case-insensitively against enum names; numeric strings never
                 // match.
-                if (final.ToString().ToLower() == im)
+                if (enumValue.ToString().ToLower() == lowerValue)
                 {
                     found = true;
-                    yield return (T)final;
+                    yield return (T)enumValue;
                     break;
                 }
             }

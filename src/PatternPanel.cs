@@ -148,9 +148,9 @@ public class PatternPanel : MonoBehaviour
         }
 
 
-        var a = !HasBeenStitched && !state.placedOnMannequin;
+        var showInInventory = !HasBeenStitched && !state.placedOnMannequin;
 
-        SidebarInventory.Instance.AddPattern(this, a);
+        SidebarInventory.Instance.AddPattern(this, showInInventory);
         if (state.placedOnMannequin) ShowRepresentationMannequin();
 
         // Read only after the mesh and addons are in place, so the extent reflects the generated

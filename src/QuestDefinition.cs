@@ -1280,9 +1280,7 @@ public class QuestDefinition : ScriptableEnum
         foreach (var activeReq in this.ActiveRequirements(PlayerProgress.Current))
         {
             var req = activeReq as TagScoreRequirement;
-            // The cast in this condition repeats the one already made on req, so the result is the
-            // same without it.
-            if (req != null && req.tag != null && !tags.Contains(req.tag) && (req as TagScoreRequirement).comparisonType == ComparisonType.AtMost)
+            if (req != null && req.tag != null && !tags.Contains(req.tag) && req.comparisonType == ComparisonType.AtMost)
                 tags.Add(req.tag);
         }
         return tags;
@@ -1337,14 +1335,14 @@ public class QuestDefinition : ScriptableEnum
     /// </summary>
     public List<FabricType> GetQuestFabricTypes()
     {
-        var colors = new List<FabricType>();
+        var fabricTypes = new List<FabricType>();
         foreach (var activeReq in this.ActiveRequirements(PlayerProgress.Current))
         {
             var req = activeReq as FabricCompositionRequirement;
-            if (req != null && req.fabricType != null && !colors.Contains(req.fabricType))
-                colors.Add(req.fabricType);
+            if (req != null && req.fabricType != null && !fabricTypes.Contains(req.fabricType))
+                fabricTypes.Add(req.fabricType);
         }
-        return colors;
+        return fabricTypes;
     }
 
 
@@ -1355,7 +1353,7 @@ public class QuestDefinition : ScriptableEnum
     /// </summary>
     public List<FabricType> GetAvoidFabricTypes()
     {
-        var colors = new List<FabricType>();
+        var fabricTypes = new List<FabricType>();
         foreach (var activeReq in this.ActiveRequirements(PlayerProgress.Current))
         {
             var req = activeReq as FabricTypeRequirement;
@@ -1363,12 +1361,12 @@ public class QuestDefinition : ScriptableEnum
             {
                 foreach (FabricType ct in FabricType.AllFabricTypes)
                 {
-                    if (!req.allowedTypes.Contains(ct) && !colors.Contains(ct))
-                        colors.Add(ct);
+                    if (!req.allowedTypes.Contains(ct) && !fabricTypes.Contains(ct))
+                        fabricTypes.Add(ct);
                 }
             }
         }
-        return colors;
+        return fabricTypes;
     }
 
     /// <summary>

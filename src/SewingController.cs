@@ -378,7 +378,7 @@ public class SewingController : Framework.SingletonBehaviour<SewingController>
         var handCenter = GetHandCenterPoint();
 
         // The hand begins returning once an engaged hand drifts beyond moveExtents from its
-        // centre. It stops returning within 1 cm, per line 380.
+        // centre. It stops returning within 1 cm.
         if (Vector3.Distance(hand.transform.position, handCenter) > hand.moveExtents && hand.engaged)
         {
             handReturning = true;
@@ -490,7 +490,7 @@ public class SewingController : Framework.SingletonBehaviour<SewingController>
         // needle onto the segment within a small window ahead of the last one we reached
         var bestSeg = patternProgressSeg;
         var bestT = patternProgressT;
-        var bestAngle = float.MaxValue;
+        var bestDistance = float.MaxValue;
         
         // The last usable segment index is Count - 2, because each segment reads seg + 1. The
         // window starts at the current segment, so progress can only stay put or move forward.
@@ -506,13 +506,12 @@ public class SewingController : Framework.SingletonBehaviour<SewingController>
             // anywhere from 0 to 1, which is still ahead along the line.
             if (seg == patternProgressSeg && t < patternProgressT) t = patternProgressT; // no backwards movement
             var p = a2 + (b2 - a2) * t;
-            // Despite the name, this is a distance in world XZ from the needle at the origin, not
-            // an angle.
-            var angle = Vector2.Distance(Vector2.zero, p); // distance from the needle to the projected point
+            // A distance in world XZ from the needle at the origin.
+            var distance = Vector2.Distance(Vector2.zero, p); // distance from the needle to the projected point
 
-            if (angle < bestAngle)
+            if (distance < bestDistance)
             {
-                bestAngle = angle;
+                bestDistance = distance;
                 bestSeg = seg;
                 bestT = t;
             }
@@ -778,11 +777,11 @@ public class SewingController : Framework.SingletonBehaviour<SewingController>
         fabric.gameObject.SetActive(true);
         patternLineMeshRenderer.enabled = true;
 
-        var chevronColours = pathPanel.state.fabric.colors;
+        var fabricColors = pathPanel.state.fabric.colors;
 
-        patternLineMeshRenderer.material.SetColor(Colour1ID, GetChevronColour(chevronColours[0]));
+        patternLineMeshRenderer.material.SetColor(Colour1ID, GetChevronColour(fabricColors[0]));
         // A single-colour fabric uses black for the second chevron colour.
-        patternLineMeshRenderer.material.SetColor(Colour2ID, chevronColours.Count > 1 ? GetChevronColour(chevronColours[1]) : Color.black);
+        patternLineMeshRenderer.material.SetColor(Colour2ID, fabricColors.Count > 1 ? GetChevronColour(fabricColors[1]) : Color.black);
         
         var vPos = pathPanel.PatternMesh.GetVertexPositionFromIndex(vertices[0]);
         patternLine.Add(vPos);
@@ -925,14 +924,11 @@ public class SewingController : Framework.SingletonBehaviour<SewingController>
             if (d < bestDist)
             {
                 bestDist = d;
-                var clps = ClosestPointLineSegment(Vector2.zero, cP, cN);
-                bestPos = clps;
+                bestPos = ClosestPointLineSegment(Vector2.zero, cP, cN);
             }
         }
 
-        var finalBestPos = new Vector3(bestPos.x, 0, bestPos.y);
-        
-        return finalBestPos;
+        return new Vector3(bestPos.x, 0, bestPos.y);
     }
 
     private Vector3 GetAssistTarget()

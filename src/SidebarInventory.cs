@@ -617,26 +617,26 @@ public class SidebarInventory : SingletonBehaviour<SidebarInventory>
 
     public void UpdateBlankIndicator()
     {
-        // Despite its name, true means the list is empty and the placeholder is shown.
-        bool hidden = false;
+        // True means the list is empty and the placeholder is shown.
+        bool isEmpty = false;
         if (CurrentTab == Tab.Accessory)
         {
             // childCount is checked here, not the button list, so the accessory list is empty only
             // when no button remains under the parent.
             if (accessoryParent.childCount == 0)
-                hidden = true;
+                isEmpty = true;
         }
         else if (CurrentTab == Tab.Fabric)
         {
             if (_fabricItems.Count == 0)
-                hidden = true;
+                isEmpty = true;
         }
         else if (CurrentTab == Tab.Pattern)
         {
             if (patternParent.childCount == 0)
-                hidden = true;
+                isEmpty = true;
         }
         
-        blankIndicator.SetActive(hidden);
+        blankIndicator.SetActive(isEmpty);
     }
 }

@@ -31,7 +31,7 @@ public class ColorPicker : MonoBehaviour {
         _hoverColour = _savedColour = savedColour;
         SingletonBehaviour<SoundController>.Instance.colorPickerOpen.Play();
         // A null camera fits a screen-space overlay canvas.
-        RectTransformUtility.ScreenPointToLocalPointInRectangle((RectTransform)parentCanvas.transform, Input.mousePosition, null, out var mouseLocalPoint);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(parentCanvas, Input.mousePosition, null, out var mouseLocalPoint);
         this.picker.rectTransform.anchoredPosition = mouseLocalPoint + new Vector2(-10, 10);
         picker.transform.localScale = .01f * Vector3.one;
         // Stops any running scale tween before the pop-in so two tweens do not fight over the

@@ -20,8 +20,7 @@ public class HoverTriggerAccessory : MonoBehaviour, IPointerEnterHandler, IPoint
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        string Text = _item.PrettyName;
-        SingletonBehaviour<GameManager>.Instance.hoverLabel.ShowLabel(gameObject, Text);
+        SingletonBehaviour<GameManager>.Instance.hoverLabel.ShowLabel(gameObject, _item.PrettyName);
     }
 
     #endregion

@@ -41,7 +41,7 @@ public class InventoryItem : MonoBehaviour,
 	public Action<InventoryItem> OnItemPointerEnter;
 	public Action<InventoryItem> OnItemPointerExit;
 
-	private bool IsBold => highlightStar.activeSelf;
+	private bool IsFavourited => highlightStar.activeSelf;
 	/// <summary>
 	/// A favourited row gives up 24 units of title width to make room for the star.
 	/// </summary>
@@ -49,7 +49,7 @@ public class InventoryItem : MonoBehaviour,
 	{
 		get
 		{
-			if(!IsBold)
+			if(!IsFavourited)
 			{
 				return collapsedLength;
 			}

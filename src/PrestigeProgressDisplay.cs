@@ -62,7 +62,7 @@ public class PrestigeProgressDisplay : MonoBehaviour
         rt.anchoredPosition = rt.anchoredPosition.WithY(-150);
         Tween.UIAnchoredPositionY(rt, 150f, 0.5f, Ease.OutCubic);
 
-        const int max = 50;
+        const int max = PlayerProgress.MaxPrestigeLevel;
         int oldLevel = Mathf.Clamp(Mathf.FloorToInt(oldValue), 0, max);
         int newLevel = Mathf.Clamp(Mathf.FloorToInt(newValue), 0, max);
         // At the level cap the bar is shown full, since no fraction is left to fill.

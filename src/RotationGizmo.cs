@@ -42,13 +42,13 @@ public class RotationGizmo : MonoBehaviour
     private static readonly Vector3[] Units = { Vector3.right, Vector3.up, Vector3.forward };
 
     /// <summary>
-    /// Fixed at three, matching RingCount and the loops that use the literal 3.
+    /// Fixed at RingCount, matching the loops over the rings.
     /// </summary>
-    private readonly Mesh[] meshes = new Mesh[3];
-    private readonly MeshRenderer[] renderers = new MeshRenderer[3];
-    private readonly Transform[] ringTransforms = new Transform[3];
+    private readonly Mesh[] meshes = new Mesh[RingCount];
+    private readonly MeshRenderer[] renderers = new MeshRenderer[RingCount];
+    private readonly Transform[] ringTransforms = new Transform[RingCount];
     private Vector3[][] points;
-    private readonly Vector3[] axes = new Vector3[3];
+    private readonly Vector3[] axes = new Vector3[RingCount];
     /// <summary>
     /// Scratch buffer for BuildRibbon, shared by all rings because rings are built one after
     /// another.
@@ -88,7 +88,7 @@ public class RotationGizmo : MonoBehaviour
 
     private void Awake()
     {
-        points = new Vector3[3][];
+        points = new Vector3[RingCount][];
         screenPoints = new Vector3[segments];
         verts = new Vector3[segments * 2];
         colors = new Color[segments * 2];
@@ -109,7 +109,7 @@ public class RotationGizmo : MonoBehaviour
             triangles[t + 5] = next;
         }
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < RingCount; i++)
         {
             points[i] = new Vector3[segments];
 
@@ -207,10 +207,10 @@ public class RotationGizmo : MonoBehaviour
         // The rings follow the item's surface frame: its surface normal maps to local forward, and
         // the result is rotated with the mannequin.
         var itemLocalRotation = Mannequin.transform.rotation * Quaternion.LookRotation(target.state.surfaceNormal);
-        for (int i = 0; i < 3; i++) axes[i] = itemLocalRotation * Units[i];
+        for (int i = 0; i < RingCount; i++) axes[i] = itemLocalRotation * Units[i];
 
         var viewDirection = (cam.transform.position - center).normalized;
-        for (int ring = 0; ring < 3; ring++)
+        for (int ring = 0; ring < RingCount; ring++)
         {
             var axis = axes[ring];
             float alignment = Mathf.Abs(Vector3.Dot(axis, viewDirection));
@@ -220,7 +220,7 @@ public class RotationGizmo : MonoBehaviour
             if (toView.sqrMagnitude < 1e-6f)
             {
                 // Viewed exactly along the axis: fall back to the next axis as the arc's middle direction.
-                toView = axes[(ring + 1) % 3];
+                toView = axes[(ring + 1) % RingCount];
             }
 
             toView.Normalize();
@@ -248,7 +248,7 @@ public class RotationGizmo : MonoBehaviour
         // Best keeps the closest ring only when it is also within hitDistancePx, while
         // bestDistance still records the closest ring so the fade works outside the hit band.
         float bestDistance = int.MaxValue;
-        for (int ring = 0; ring < 3; ring++)
+        for (int ring = 0; ring < RingCount; ring++)
         {
             float distance = ScreenDistanceToRing(ring, mouse, out _);
             if (distance < bestDistance)
@@ -408,7 +408,7 @@ public class RotationGizmo : MonoBehaviour
         // 0 at showDistancePx or beyond, 1 at hitDistancePx; inside the hit band it goes above 1,
         // and colour alpha accepts that.
         float proximity = Mathf.Clamp(showDistancePx - lastDistance, 0f, int.MaxValue) / (showDistancePx - hitDistancePx);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < RingCount; i++)
         {
             // While dragging, only the active ring is drawn.
             bool visible = activeRing < 0 || activeRing == i;

@@ -430,7 +430,7 @@ public class Sketchbook : SingletonBehaviour<Sketchbook>
     {
         var relationship = PlayerProgress.Current.GetCharacterRelationship(character);
         bool relationshipMade = relationship > 0 || PlayerProgress.Current.activeCommissions.Any(q => q.questDefinition.questGiverCharacter == character);
-        bool postcardUnlocked = relationship >= 5;
+        bool postcardUnlocked = relationship >= PlayerProgress.MaxRelationshipLevel;
 
         _lastSelectedCharacter = character;
 

@@ -26,7 +26,7 @@ public class SplashScreen : MonoBehaviour
     [SerializeField] private Mask mask;
 
     private Material _wipeMaterial;
-    private static readonly int Progress1 = Shader.PropertyToID("_Progress");
+    private static readonly int Progress = Shader.PropertyToID("_Progress");
     private static readonly int Flip = Shader.PropertyToID("_Flip");
 
     private Vector3 _finalPawPos;
@@ -39,7 +39,7 @@ public class SplashScreen : MonoBehaviour
         _wipeMaterial = new Material(blackImage.material) { name = blackImage.material.name + " (instanced)" };
         blackImage.material = _wipeMaterial;
         _wipeMaterial.SetFloat(Flip, 0f);
-        _wipeMaterial.SetFloat(Progress1, 0f);
+        _wipeMaterial.SetFloat(Progress, 0f);
         StartCoroutine(SplashRoutine());
         // The inspector position is saved as the target before the paw is moved off-screen below.
         _finalPawPos = paw.anchoredPosition;
@@ -103,13 +103,13 @@ public class SplashScreen : MonoBehaviour
         // wipe which goes through the paw portal
         t = 0f;
         _wipeMaterial.SetFloat(Flip, 1f);
-        _wipeMaterial.SetFloat(Progress1, 0f);
+        _wipeMaterial.SetFloat(Progress, 0f);
         blackImage.color = Color.black;
         while (t < 1f)
         {
             // A skip makes the wipe three times faster, about a third of a second.
             t += Time.deltaTime * (_skip ? 3 : 1);
-            _wipeMaterial.SetFloat(Progress1, t);
+            _wipeMaterial.SetFloat(Progress, t);
             yield return null;
         }
 

@@ -43,12 +43,12 @@ public class DockHudToViewport : MonoBehaviour
             var position = _basePositions[i];
             // Equal min and max anchors mean the child is pinned to a single edge. Stretched
             // children are left alone because their size already follows the canvas.
-            bool spansX = child.anchorMin.x == child.anchorMax.x;
-            bool spansY = child.anchorMin.y == child.anchorMax.y;
-            if (spansX && child.anchorMin.x == 1f) position.x -= inset.x;
-            else if (spansX && child.anchorMin.x == 0f) position.x += inset.x;
-            if (spansY && child.anchorMin.y == 1f) position.y -= inset.y;
-            else if (spansY && child.anchorMin.y == 0f) position.y += inset.y;
+            bool pinnedX = child.anchorMin.x == child.anchorMax.x;
+            bool pinnedY = child.anchorMin.y == child.anchorMax.y;
+            if (pinnedX && child.anchorMin.x == 1f) position.x -= inset.x;
+            else if (pinnedX && child.anchorMin.x == 0f) position.x += inset.x;
+            if (pinnedY && child.anchorMin.y == 1f) position.y -= inset.y;
+            else if (pinnedY && child.anchorMin.y == 0f) position.y += inset.y;
             // Positions are always rebuilt from the stored base values, so offsets never add up
             // across changes.
             child.anchoredPosition = position;

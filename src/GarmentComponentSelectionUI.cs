@@ -291,7 +291,7 @@ public class GarmentComponentSelectionUI : MonoBehaviour
         var qts = PlayerProgress.Current.CurrentQuestDefinition.GetQuestTags();
         foreach (var bar in _tagBars)
         {
-            var b = qts.Contains(qt => qt == bar.Key);
+            var isQuestTag = qts.Contains(qt => qt == bar.Key);
             
             if (qts.Count == 0)
             {
@@ -302,7 +302,7 @@ public class GarmentComponentSelectionUI : MonoBehaviour
                 var min = PlayerProgress.Current.CurrentQuestDefinition
                     .GetQuestTagRequirement(bar.Key);
 
-                bar.Value.UpdateValue(0, 0, 0, min, b, b);
+                bar.Value.UpdateValue(0, 0, 0, min, isQuestTag, isQuestTag);
             }
 
             // Reset here because ShowTagsForComponent only sets the colour on bars whose tag the
@@ -322,7 +322,7 @@ public class GarmentComponentSelectionUI : MonoBehaviour
         var at = PlayerProgress.Current.CurrentQuestDefinition.GetAvoidQuestTags();
         foreach (var bar in _tagBars)
         {
-            var done = qts.Contains(qt => qt == bar.Key);
+            var isQuestTag = qts.Contains(qt => qt == bar.Key);
 
             var index = -1;
             TagWeight weight = null;
@@ -372,7 +372,7 @@ public class GarmentComponentSelectionUI : MonoBehaviour
                     var min = PlayerProgress.Current.CurrentQuestDefinition
                         .GetQuestTagRequirement(bar.Key);
 
-                    bar.Value.UpdateValue(gc.additiveTags[index].weight, 0, 0, min, done, done);
+                    bar.Value.UpdateValue(gc.additiveTags[index].weight, 0, 0, min, isQuestTag, isQuestTag);
 
                     continue;
                 }
@@ -380,7 +380,7 @@ public class GarmentComponentSelectionUI : MonoBehaviour
                 var min2 = PlayerProgress.Current.CurrentQuestDefinition
                                 .GetQuestTagRequirement(bar.Key);
                 
-                bar.Value.UpdateValue(0, 0, 0, min2, done, done);
+                bar.Value.UpdateValue(0, 0, 0, min2, isQuestTag, isQuestTag);
             }
         }
     }

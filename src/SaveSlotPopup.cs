@@ -45,7 +45,7 @@ public class SaveSlotPopup : MonoBehaviour
 
         SingletonBehaviour<ScreenWipe>.Instance.WipeOut(() =>
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(slot.Occupied ? "PatternCutting" : SceneNames.NewGame);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(slot.Occupied ? SceneNames.PatternCutting : SceneNames.NewGame);
         });
     }
 

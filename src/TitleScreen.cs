@@ -62,9 +62,9 @@ public class TitleScreen : MonoBehaviour
     {
         // An imported save always goes into slot 0, whatever slot it came from.
         PlayerProgress.CurrentSlot = 0;
-        var lastSlot = ExportUtility.ImportSave();
+        var importedProgress = ExportUtility.ImportSave();
         // A null result means nothing was imported, so nothing is saved and the scene stays put.
-        if (lastSlot != null)
+        if (importedProgress != null)
         {
             PlayerProgress.Save();
 

@@ -55,13 +55,13 @@ public class ComissionScoreDisplay : MonoBehaviour
                 display.Setup(requirement);
                 scores.Add(display);
                 
-                display.SetScoreM(newScore, -10, instant, isMet);
+                display.SetScore(newScore, -10, instant, isMet);
             }
             else
             {
                 // After a rebuild every entry gets -5; otherwise entries are staggered by half the
                 // running delay, e.g. the third requirement gets 1.0.
-                display.SetScoreM(newScore, streamScores ? -5 : delay * 0.5f, instant, isMet);
+                display.SetScore(newScore, streamScores ? -5 : delay * 0.5f, instant, isMet);
             }
             
             delay += 1;

@@ -94,7 +94,6 @@ public class DressState
         Dictionary<FabricType, float> usage = new();
 
         // Collect usage info
-        _ = panelStates.Count;
         List<PatternPanelDefinition> pieces = new();
         pieces.AddRange(bodiceDefinition.GetVariant(bodiceVariant).panels);
         pieces.AddRange(skirtDefinition.GetVariant(skirtVariant).panels);

@@ -55,15 +55,15 @@ public class RequirementProgressDisplay : MonoBehaviour
     /// A delay of -5 gives an internal delay of -4, so animation starts right away; positive delays
     /// make the bar blink until the countdown ends.
     /// </summary>
-    public void SetScoreM(float m, float delay = -5f, bool instant = false, bool isMet = false)
+    public void SetScore(float score, float delay = -5f, bool instant = false, bool isMet = false)
     {
         // Skips repeated calls that change nothing, so the increment sound does not replay.
-        if (m == currentScore && !instant && this.isMet == isMet)
+        if (score == currentScore && !instant && this.isMet == isMet)
         {
             return;
         }
 
-        currentScore = m;
+        currentScore = score;
         this.isMet = isMet;
 
         if (instant)

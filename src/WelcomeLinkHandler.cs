@@ -9,9 +9,9 @@ public class WelcomeLinkHandler : MonoBehaviour, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         // Screen position with z zero; the null camera fits a Screen Space Overlay canvas.
-        var temp = new Vector3(eventData.position.x, eventData.position.y, 0);
+        var clickPosition = new Vector3(eventData.position.x, eventData.position.y, 0);
 
-        var intersectingLink = TMP_TextUtilities.FindIntersectingLink(text, temp, null);
+        var intersectingLink = TMP_TextUtilities.FindIntersectingLink(text, clickPosition, null);
 
         // FindIntersectingLink returns -1 when the click hit no link, so ordinary text clicks do
         // nothing.

@@ -83,7 +83,7 @@ public class AccessoryBatchRenderer : MonoBehaviour
 		var localRenderers = new List<MeshRenderer>();
 		// Entries are stored in mannequin space, so moving the mannequin needs only one matrix
 		// multiply per instance, not a re-register.
-		var mannequinToLocal = mannequin.transform.worldToLocalMatrix;
+		var worldToMannequin = mannequin.transform.worldToLocalMatrix;
 		foreach (var renderer in item.GetComponentsInChildren<MeshRenderer>())
 		{
 			if (!renderer.enabled)
@@ -91,7 +91,7 @@ public class AccessoryBatchRenderer : MonoBehaviour
 				continue;
 			}
 			var mesh = renderer.GetComponent<MeshFilter>().sharedMesh;
-			var localMatrix = mannequinToLocal * renderer.localToWorldMatrix;
+			var localMatrix = worldToMannequin * renderer.localToWorldMatrix;
 			var materials = renderer.sharedMaterials;
 			for (int submesh = 0; submesh < materials.Length; submesh++)
 			{
@@ -125,11 +125,11 @@ public class AccessoryBatchRenderer : MonoBehaviour
 				radius = Mathf.Max(radius, Vector3.Distance(center, c) + r);
 			}
 			reg.deactivated = true;
-			reg.pickCenter = mannequinToLocal.MultiplyPoint3x4(center);
+			reg.pickCenter = worldToMannequin.MultiplyPoint3x4(center);
 			reg.pickRadius = radius * Mathf.Max(
-				mannequinToLocal.GetColumn(0).magnitude,
-				mannequinToLocal.GetColumn(1).magnitude,
-				mannequinToLocal.GetColumn(2).magnitude);
+				worldToMannequin.GetColumn(0).magnitude,
+				worldToMannequin.GetColumn(1).magnitude,
+				worldToMannequin.GetColumn(2).magnitude);
 			// While the normal renderers are not live, the whole object is switched off and drawn
 			// only by the batch.
 			item.gameObject.SetActive(renderersLive);
@@ -284,10 +284,10 @@ public class AccessoryBatchRenderer : MonoBehaviour
 			return null;
 		}
 		AccessoryItem best = null;
-		var mannequinToLocal = mannequin.transform.worldToLocalMatrix;
-		var p = mannequinToLocal.MultiplyPoint3x4(worldRay.origin);
+		var worldToMannequin = mannequin.transform.worldToLocalMatrix;
+		var p = worldToMannequin.MultiplyPoint3x4(worldRay.origin);
 		// The direction is renormalised, so t and distance are measured in mannequin space.
-		var d = mannequinToLocal.MultiplyVector(worldRay.direction).normalized;
+		var d = worldToMannequin.MultiplyVector(worldRay.direction).normalized;
 		foreach (var (item, reg) in registered)
 		{
 			if (!reg.deactivated)

@@ -210,18 +210,18 @@ public class AccessoryItemPath : AccessoryItem
         var path = new List<(Vector3 position, Vector3 normal)>();
         for (var i = 0; i < state.nodes.Count - 1; i++)
         {
-            List<ValueTuple<Vector3, Vector3>> path2;
+            List<ValueTuple<Vector3, Vector3>> span;
             
             // Spans are cached in local space by index, so any node change must clear pathCache or
             // stale spans would be reused.
             if (pathCache.Count <= i)
             {
-                path2 = UVInterpolate(transform.TransformPoint(state.nodes[i].position),
+                span = UVInterpolate(transform.TransformPoint(state.nodes[i].position),
                     transform.TransformDirection(state.nodes[i].normal),
                     transform.TransformPoint(state.nodes[i + 1].position),
                     transform.TransformDirection(state.nodes[i + 1].normal));
 
-                if (path2 == null)
+                if (span == null)
                 {
                     hasValidPath = false;
                     // A failed span stops the loop; the path holds only spans before it, and
@@ -229,8 +229,8 @@ public class AccessoryItemPath : AccessoryItem
                     break;
                 }
 
-                var localPath = new List<ValueTuple<Vector3, Vector3>>(path2.Count);
-                foreach (var (position, normal) in path2)
+                var localPath = new List<ValueTuple<Vector3, Vector3>>(span.Count);
+                foreach (var (position, normal) in span)
                 {
                     var localPos    = transform.InverseTransformPoint(position);
                     var localNormal = transform.InverseTransformDirection(normal);
@@ -241,32 +241,32 @@ public class AccessoryItemPath : AccessoryItem
             }
             else
             {
-                path2 = new List<(Vector3, Vector3)>(pathCache[i].Count);
+                span = new List<(Vector3, Vector3)>(pathCache[i].Count);
                 foreach (var (position, normal) in pathCache[i])
                 {
                     var worldPos    = transform.TransformPoint(position);
                     var worldNormal = transform.TransformDirection(normal);
-                    path2.Add((worldPos, worldNormal));
+                    span.Add((worldPos, worldNormal));
                 }
             }
             
-            path.AddRange(path2);
+            path.AddRange(span);
         }
 
         // A zero end means no preview point; only the pinned spans are built.
         if (end != Vector3.zero)
         {
             var node = state.nodes[^1];
-            var path2 = UVInterpolate(transform.TransformPoint(node.position),
+            var span = UVInterpolate(transform.TransformPoint(node.position),
                 transform.TransformDirection(node.normal), end, endN);
 
-            if (path2 == null)
+            if (span == null)
             {
                 hasValidPath = false;
             }
             else
             {
-                path.AddRange(path2);
+                path.AddRange(span);
             }
         }
 
@@ -680,11 +680,11 @@ public class AccessoryItemPath : AccessoryItem
         int mask = 1 << LayerMask.NameToLayer("Mannequin");
 
         // Validatte raycasts are possible
-        bool res1 = Physics.Raycast(startPoint + startNormal * RAYMARCH_HEIGHT, -startNormal, out var start, RAYMARCH_HEIGHT*3, mask);
-        bool res2 = Physics.Raycast(endPoint + endNormal * RAYMARCH_HEIGHT, -endNormal, out var end, RAYMARCH_HEIGHT*3, mask);
+        bool startHit = Physics.Raycast(startPoint + startNormal * RAYMARCH_HEIGHT, -startNormal, out var start, RAYMARCH_HEIGHT*3, mask);
+        bool endHit = Physics.Raycast(endPoint + endNormal * RAYMARCH_HEIGHT, -endNormal, out var end, RAYMARCH_HEIGHT*3, mask);
         // Both endpoints must lie within two RAYMARCH_HEIGHT of the mannequin layer along their
         // normals; otherwise the span has no path and callers treat it as invalid.
-        if (!res1 || !res2)
+        if (!startHit || !endHit)
         {
             Debug.DrawRay(startPoint + startNormal * RAYMARCH_HEIGHT, -startNormal * RAYMARCH_HEIGHT * 2, Color.magenta);
             Debug.DrawRay(endPoint + endNormal * RAYMARCH_HEIGHT, -endNormal * RAYMARCH_HEIGHT * 2, Color.cyan);
@@ -753,15 +753,15 @@ public class AccessoryItemPath : AccessoryItem
             prevPos = position;
         }
 
-        List<(Vector3 position, Vector3 normal)> end2;
+        List<(Vector3 position, Vector3 normal)> remainingPath;
         if (recursed)
             // recurse to the end
-            end2 = UVInterpolate(startPoint, startNormal, endPoint, endNormal, recursion + 1);
+            remainingPath = UVInterpolate(startPoint, startNormal, endPoint, endNormal, recursion + 1);
         else
-            end2 = RaymarchInterpolate(startPoint, startNormal, endPoint, endNormal);
+            remainingPath = RaymarchInterpolate(startPoint, startNormal, endPoint, endNormal);
 
-        if (end2 == null) return null;
-        finalInterpolatedPoints.AddRange(end2);
+        if (remainingPath == null) return null;
+        finalInterpolatedPoints.AddRange(remainingPath);
 
         return finalInterpolatedPoints;
 

@@ -32,7 +32,7 @@ public class Mannequin : MonoBehaviour
     /// Rotation accumulated since the last spin sound; the remainder is carried over, so sounds
     /// keep a steady spacing.
     /// </summary>
-    float lastSound;
+    float rotationSinceSound;
     bool rotateToForward;
     Quaternion targetRotation;
 
@@ -122,13 +122,13 @@ public class Mannequin : MonoBehaviour
         if (rotationAmount == 0)
             return;
 
-        lastSound += Abs(rotationAmount);
+        rotationSinceSound += Abs(rotationAmount);
         // Subtracting the threshold instead of resetting keeps the leftover amount, so a fast spin
         // plays one sound per threshold crossed.
-        if (lastSound > SingletonBehaviour<SoundController>.Instance.mannequinSpinSoundFrequency)
+        if (rotationSinceSound > SingletonBehaviour<SoundController>.Instance.mannequinSpinSoundFrequency)
         {
             SingletonBehaviour<SoundController>.Instance.mannequinSpin.Play();
-            lastSound -= SingletonBehaviour<SoundController>.Instance.mannequinSpinSoundFrequency;
+            rotationSinceSound -= SingletonBehaviour<SoundController>.Instance.mannequinSpinSoundFrequency;
         }
 
         transform.Rotate(Vector3.up, rotationAmount);

@@ -954,7 +954,7 @@ public class MannequinScene : SingletonBehaviour<MannequinScene>
         var sb = Instantiate(sewButtonPrefab, mannequin.transform);
         sb.join = join;
 
-        sb.transform.position = join.panel.MannequinObj.transform.TransformPoint(join.GetMedianPoint());
+        sb.transform.position = join.panel.MannequinObj.transform.TransformPoint(join.GetAveragePoint());
         // A button closer than 0.1 m to the mannequin's vertical axis is pushed out to 0.15 m,
         // keeping its height, so it doesn't sit inside the body.
         if (sb.transform.localPosition.WithY(0).magnitude < ZoomFocusHeightMin)

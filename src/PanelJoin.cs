@@ -50,7 +50,7 @@ public class PanelJoin
     /// Averages both ends of each panel edge; shared vertices count again each time they appear. An
     /// empty list divides by zero.
     /// </summary>
-    public Vector3 GetMedianPoint()
+    public Vector3 GetAveragePoint()
     {
 
         var v = Vector3.zero;
@@ -58,9 +58,8 @@ public class PanelJoin
 
         foreach (var e in joinedEdges)
         {
-            var t = e;
-            v += EdgeHelpers.GetVertexPositionFromIndex(panel.definition.mannequinMesh, t.panelEdge.v1);
-            v += EdgeHelpers.GetVertexPositionFromIndex(panel.definition.mannequinMesh, t.panelEdge.v2);
+            v += EdgeHelpers.GetVertexPositionFromIndex(panel.definition.mannequinMesh, e.panelEdge.v1);
+            v += EdgeHelpers.GetVertexPositionFromIndex(panel.definition.mannequinMesh, e.panelEdge.v2);
             count += 2;
         }
 

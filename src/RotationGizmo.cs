@@ -206,8 +206,8 @@ public class RotationGizmo : MonoBehaviour
 
         // The rings follow the item's surface frame: its surface normal maps to local forward, and
         // the result is rotated with the mannequin.
-        var itemLocalRotation = Mannequin.transform.rotation * Quaternion.LookRotation(target.state.surfaceNormal);
-        for (int i = 0; i < RingCount; i++) axes[i] = itemLocalRotation * Units[i];
+        var surfaceFrameRotation = Mannequin.transform.rotation * Quaternion.LookRotation(target.state.surfaceNormal);
+        for (int i = 0; i < RingCount; i++) axes[i] = surfaceFrameRotation * Units[i];
 
         var viewDirection = (cam.transform.position - center).normalized;
         for (int ring = 0; ring < RingCount; ring++)

@@ -93,11 +93,11 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
     {
         // Check if we hit the UI
 
-        var rcr = GetEventSystemRaycastResults();
+        var raycastResults = GetEventSystemRaycastResults();
 
-        if (IsPointerOverInventory(rcr))
+        if (IsPointerOverInventory(raycastResults))
         {
-            foreach (var result in rcr)
+            foreach (var result in raycastResults)
             {
                 if (result.gameObject.GetComponent<OnMouseDownInventoryButton>() != null)
                 {
@@ -139,9 +139,9 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
 
     public bool IsPointerOver(GameObject go)
     {
-        var rcr = GetEventSystemRaycastResults();
+        var raycastResults = GetEventSystemRaycastResults();
 
-        foreach (var result in rcr)
+        foreach (var result in raycastResults)
         {
             if (result.gameObject == go) return true;
         }
@@ -161,7 +161,7 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
 
     public void RunDrag(float dragLiftAmount = 0.03f, float depth = 0)
     {
-        var rcr = GetEventSystemRaycastResults();
+        var raycastResults = GetEventSystemRaycastResults();
 
         if (InputReader.LeftMouse && SelectedPanel != null && SelectedPanel.beingCut == false) 
         {
@@ -220,9 +220,9 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
             t.position = new Vector3(smoothed.x, smoothed.y, baseZ);
             IsDragging = true;
 
-            if (IsPointerOverInventory(rcr) || IsPointerOver(DiscardBinUI.Instance.gameObject))
+            if (IsPointerOverInventory(raycastResults) || IsPointerOver(DiscardBinUI.Instance.gameObject))
             {
-                RunDragOverInventory(rcr);
+                RunDragOverInventory(raycastResults);
                 PatternRotationKnob.Instance.Hide();
             }
             else
@@ -235,7 +235,7 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
 
         // Releasing over the sidebar drops the piece into the inventory and deselects it. This
         // check runs even when the drag branch above did not.
-        if (InputReader.LeftMouseUp && SelectedPanel && IsPointerOverInventory(rcr)) 
+        if (InputReader.LeftMouseUp && SelectedPanel && IsPointerOverInventory(raycastResults)) 
         {
             SoundManager.EffectSoundBankExtenstions.Play(SoundController.Instance.dropFabricInventory);
             ClearSelection();
@@ -248,7 +248,7 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
         _grabLocalOffset = SelectedPanel.PatternRenderer.transform.InverseTransformPoint(GetMouseWorldPosition2D());
     }
 
-    void RunDragOverInventory(List<RaycastResult> rcr)
+    void RunDragOverInventory(List<RaycastResult> raycastResults)
     {
         // Recorded before the button is activated. A panel dragged in from the work area has no
         // slot yet, so the neighbour it hovers is not swapped.
@@ -265,7 +265,7 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
         SelectedPanel.lastPlacedOn = null;
         SelectedPanel.ShowWorldObj(false);
 
-        foreach (var result in rcr)
+        foreach (var result in raycastResults)
         {
             var inventoryButton = result.gameObject.GetComponent<OnMouseDownInventoryButton>();
             if (inventoryButton != null && inventoryButton.panel != SelectedPanel)
@@ -310,9 +310,9 @@ public class SharedPanelInteractor : SingletonBehaviour<SharedPanelInteractor>
         return cam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, -cam.transform.position.z));
     }
 
-    bool IsPointerOverInventory(List<RaycastResult> rcr)
+    bool IsPointerOverInventory(List<RaycastResult> raycastResults)
     {
-        foreach (var result in rcr)
+        foreach (var result in raycastResults)
         {
             // Check that the result is on the UI layer and has a SidebarPanel in its parents
             if (result.gameObject.layer == LayerMask.NameToLayer("UI") && result.gameObject.GetComponentInParent<SidebarPanel>() != null) { return true; }

@@ -54,11 +54,11 @@ public class ShopPreviewCamera : SingletonBehaviour<ShopPreviewCamera>
         var size = _bounds.max - _bounds.min;
         // The largest side is used, so long thin items fit. For example, a 60° FOV gives a height
         // factor of about 1.155.
-        var radius = Mathf.Max(size.x, size.y, size.z);
+        var largestSide = Mathf.Max(size.x, size.y, size.z);
         var cameraHeight = 2.0f * Mathf.Tan(0.5f * Mathf.Deg2Rad * GetComponent<Camera>().fieldOfView);
-        float distance = cameraDistance * radius / cameraHeight;
+        float distance = cameraDistance * largestSide / cameraHeight;
         // Adds half the size so the near face does not clip at the computed distance.
-        distance += 0.5f * radius;
+        distance += 0.5f * largestSide;
         
         previewObject.transform.position = transform.position + Vector3.forward * distance;
         // The bounds are measured again after the move so LookAt aims at the true visual centre

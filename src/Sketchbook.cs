@@ -740,12 +740,12 @@ public class Sketchbook : SingletonBehaviour<Sketchbook>
                 break;
             case SketchbookSection.OldDresses:
                 oldDressViewHolder.SetActive(true);
-                var questStateOldDress = PlayerProgress.Current.completedQuests[_oldQuestIndex].dress;
+                var oldDressState = PlayerProgress.Current.completedQuests[_oldQuestIndex].dress;
                 var oldDressCommission =
                     PlayerProgress.Current.completedQuests[_oldQuestIndex];
 
                 _displayDress = Instantiate(GameManager.Instance.dressPrefab);
-                _displayDress.Initialize(questStateOldDress, false, previewMannequin);
+                _displayDress.Initialize(oldDressState, false, previewMannequin);
                 _displayDress.StartCoroutine(_displayDress.LoadDresStateAsync());
 
                 comissionScoreDisplay.Setup(oldDressCommission, _displayDress, true);
@@ -1229,9 +1229,9 @@ public class Sketchbook : SingletonBehaviour<Sketchbook>
 
     private int FlipIndex(int i)
     {
-        var deciRow = Mathf.FloorToInt(i / 1024f);
-        var relativeX = i - 1024 * deciRow;
-        return Mathf.Clamp(deciRow * 1024 + (1024 - relativeX), 0, 1048575);
+        var row = Mathf.FloorToInt(i / 1024f);
+        var relativeX = i - 1024 * row;
+        return Mathf.Clamp(row * 1024 + (1024 - relativeX), 0, 1048575);
     }
 
     public float GetTagValue(ItemTag tag)
@@ -1276,7 +1276,6 @@ public class Sketchbook : SingletonBehaviour<Sketchbook>
             Dress.GetGarmentScoreForSketchbook(_selectedBodice, _selectedSkirt, _selectedCollar, _selectedSleeve);
 
         var tagsForQuest = PlayerProgress.Current.CurrentQuestDefinition.GetQuestTags();
-        var reqs = PlayerProgress.Current.CurrentQuestDefinition.ActiveRequirements(PlayerProgress.Current);
         
         foreach (var bar in _tagBars)
         {

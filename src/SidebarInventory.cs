@@ -544,16 +544,6 @@ public class SidebarInventory : SingletonBehaviour<SidebarInventory>
 
     public void RefreshPatternEmptyStatus()
     {
-        // Stops at the first active pattern button; the blank indicator is updated either way.
-        foreach (var child in patternParent.GetChildren())
-        {
-            if (child.gameObject.activeInHierarchy)
-            {
-                UpdateBlankIndicator();
-                return;
-            }
-        }
-
         UpdateBlankIndicator();
     }
 

@@ -852,7 +852,8 @@ public class TutorialManager : SingletonBehaviour<TutorialManager>
 			yield return new WaitForSeconds(1f);
 
 			// If no owned fabric piece is longer than 1, every piece is reset to 1.5 so the player
-			// cannot get stuck with the first dress half cut.
+			// cannot get stuck with the first dress half cut; with every piece discarded, the
+			// starting cotton comes back.
 			if (PlayerProgress.Current.ownedFabricPieces.Contains(fp => fp.length > 1) == false)
 			{
 				CuttingRoom.Instance.FabricScissors.ActivateScissors(false);
@@ -860,6 +861,10 @@ public class TutorialManager : SingletonBehaviour<TutorialManager>
 				ShowMessage(TutorialStrings.CuttingOutOfFabric);
 				yield return new WaitUntil(() => !tutorialMessage.isActiveAndEnabled);
 
+				if (PlayerProgress.Current.ownedFabricPieces.Count == 0)
+				{
+					PlayerProgress.Current.ownedFabricPieces.Add(new FabricPiece { fabric = Fabric.CottonDarkGrey });
+				}
 				foreach (var fp in PlayerProgress.Current.ownedFabricPieces)
 				{
 					fp.length = 1.5f;

@@ -60,9 +60,10 @@ public class CuttingRoomTests : GameTest
 
     // The cutting room as its scene file sets it up: an orthographic camera over the fabric, the scissors' blade and
     // discard band, the bin under the sidebar.
-    static Dress EnterCuttingRoom()
+    static Dress EnterCuttingRoom(bool guide = false)
     {
         Workshop.Open();
+        PlayerProgress.Current.hasShownCuttingTutorial = !guide;
         Get<Transform>(Room, "cameraPos").position = new Vector3(1f, 0f, -10f);
         gm.mainCamera.orthographicSize = 1f;
         SharedPanelInteractor.Instance.iconMask = new GameObject("iconMask", typeof(RectTransform)).transform;
@@ -183,6 +184,61 @@ public class CuttingRoomTests : GameTest
         var linen = PlayerProgress.Current.ownedFabricPieces[1];
         Get<List<InventoryItem>>(SidebarInventory.Instance, "_fabricItems").First(i => i.FabricPiece == linen).OnPointerClick(null);
         Assert.Same(linen, Room.GetCurrentDisplayedFabricPiece());
+    }
+
+    // The first visit's guide, run to its last loop: with every piece of fabric discarded, the out-of-fabric hint gives
+    // fabric back, so the dress can still be cut.
+    [Fact]
+    public void CuttingGuideLeavesFabricToFinishTheDress()
+    {
+        var dress = EnterCuttingRoom(guide: true);
+        var bodice = dress.PanelPieces[0];
+        var owned = PlayerProgress.Current.ownedFabricPieces;
+        var message = Get<TutorialMessage>(TutorialManager.Instance, "tutorialMessage");
+        // Another fabric picked, the patterns tab, the bodice dragged on, the grain-line hint closed, the piece turned
+        // to the grain, cut out, the recut hint closed, the piece sent back.
+        Frames(3f);
+        Get<List<InventoryItem>>(SidebarInventory.Instance, "_fabricItems").First(i => i.FabricPiece == owned[1]).OnPointerClick(null);
+        Frames(2f);
+        SidebarInventory.Instance.SelectPatternTab();
+        StandIn.RunFrame();
+        bodice.ShowRepresentation3D();
+        Drag(bodice, OnScreen(new Vector3(1.4f, 0.1f, 0f)));
+        Frames(1.5f);
+        message.Hide();
+        Frames(0.5f);
+        StandIn.MouseScroll = new Vector2(0f, 10f);
+        StandIn.RunFrame();
+        Frames(1.5f);
+        Cut(bodice);
+        Frames(1.5f);
+        message.Hide();
+        Frames(0.5f);
+        StandIn.MousePosition = OnScreen(bodice.WorldObj.transform.position);
+        StandIn.SetMouseButton(1, true);
+        StandIn.RunFrame();
+        StandIn.SetMouseButton(1, false);
+        Frames(2f);
+
+        // Over a metre used: the discard hint, closed.
+        Assert.True(StandIn.RunUntil(() => message.isActiveAndEnabled, 200));
+        message.Hide();
+        Frames(0.5f);
+
+        // Each piece is cut down to a metre and a half, then cut away whole.
+        foreach (var step in new[] { 0.5f, 0.5f, 0.5f, 1.47f, 0.5f, 0.5f, 0.5f, 1.47f })
+        {
+            Assert.True(StandIn.RunUntil(() => Room.GetCurrentDisplayedFabricPieceRolloutLength() > step, 3000));
+            Discard(step);
+        }
+        Assert.Empty(owned);
+
+        // The out-of-fabric hint, closed: a piece of a metre and a half is there, and the hint does not come back.
+        Assert.True(StandIn.RunUntil(() => message.isActiveAndEnabled, 200));
+        message.Hide();
+        Frames(1.5f);
+        Assert.Equal(1.5f, Assert.Single(owned).length);
+        Assert.False(message.isActiveAndEnabled);
     }
 
     [Fact]
